@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.IO;
+using BookKeeping;
 
 namespace POSRest
 {

@@ -6,8 +6,6 @@ using System.IO;
 using System.IO.Ports;
 using System.Net.Http;
 using System.Security.Cryptography;
-using com.clover.remotepay.transport.http.response;
-using CloverConnector;
 using static System.Net.Mime.MediaTypeNames;
 using System.Management;
 using Microsoft.SqlServer.Server;

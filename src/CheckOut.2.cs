@@ -9,7 +9,6 @@ using Global = POSRest.Global;
 using Azure.Storage.Blobs;
 using FireSharp.Config;
 using Newtonsoft.Json;
-using Twilio.AspNet.Mvc;
 using System.Runtime.CompilerServices;
 
 namespace POSRest

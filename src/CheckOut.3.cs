@@ -10,7 +10,6 @@ using com.clover.remotepay.sdk;
 
 using System.Net.Sockets;
 using System.Drawing.Printing;
-using static POSRest.Weekly_tickets_functions;
 using Newtonsoft.Json;
 using FireSharp.Interfaces;
 using FireSharp.Config;
@@ -60,10 +59,6 @@ namespace POSRest
 
 
         private static int SelectedRowIndx = 0;
-        private enum ClientTab
-        {
-            ORDER, ORDERLIST, REFUND, TEST
-        }
 
         private enum TRANSITION_STATE
         {

@@ -3,35 +3,22 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using PosExam.Helpers;
 using com.clover.remote.order;
-using com.clover.remote.order.operation;
-using com.clover.common2;
 using com.clover.remote;
 using com.clover.remotepay.sdk;
-using com.clover.sdk.v3.order;
 using com.clover.sdk.v3.printer;
 using System.Linq;
 using System.Drawing.Printing;
 using Response = com.clover.sdk.v3.printer.Response;
 using System.Windows.Forms.VisualStyles;
 using POSRest.UiPages;
-using POSRest.UiView;
 using System.Data.SqlClient;
 using FireSharp.Response;
 using Firebase.Database;
 using Firebase.Database.Query;
-using ResourceOrder;
-using ResourcesTableDemo;
-using BasePath;
 using Firebase;
 using System.Web.Script.Serialization;
-using Resources;
-using VideoOffice;
-using class_Warehouse;
-using POSRest.HelperGlue;
 using POSRest;
-using POSRest.Warehouse;
 using System.Threading;
 using Image = System.Drawing.Image;
 
@@ -124,7 +111,6 @@ namespace POSRest
         dirPathDef dirPath;
         string MainDirPath;
 
-        private CloverExamplePosData data;
         DateTime GDate;
         string FromForm;
 

@@ -964,7 +964,7 @@ namespace POSRest
             {
                 if (CheckoutOrderDGV.RowCount > 0)
                 {
-                    int currentSelectRecord = (int)DGV_utilities.geDGVCell_returnFloat_if_Empty(CheckoutOrderDGV.Rows[0].Cells["OrderNumber"]);
+                    int currentSelectRecord = Convert.ToInt32(DGV_utilities.geDGVCell_returnFloat_if_Empty(CheckoutOrderDGV.Rows[0].Cells["OrderNumber"]));
 
                     SqlConnection con = SQL_dbTodayTicket.SQL_dbConnectAndOpen(dirPath.todayTicketFileDirPath , Global.TodayTicketLogFileName);
 

@@ -3,10 +3,7 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using static POSRest.Global;
 using Newtonsoft.Json;
-using Clover.CloverConnectorSdk;
 using System.Drawing;
-using CloverWindowsTransport;
-using CloverWindowsSDK;
 
 namespace POSRest
 {

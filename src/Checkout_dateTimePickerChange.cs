@@ -1,9 +1,7 @@
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using static POSRest.Global;
-using Clover.CloverConnectorSdk;
 using Newtonsoft.Json;
-using CloverWindowsSDK;
 
 namespace POSRest
 {

@@ -166,7 +166,7 @@ namespace POSRest
                 if (empCbx.Text == "Manager")
                 {
                     string fileMgrname = Global.ManagerLicensePathFile;
-                    ManagerName_password_Rec data = Utilities.getManagerNameAndPassword(fileMgrname);
+                    managerRecDef data = Utilities.getManagerNameAndPassword(fileMgrname);
                     storedpassword = data.passWord;
                 }
                 else

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Clover.CloverConnectorSdk;
-using CloverWindowsSDK.Testing;
 
 
 namespace POSRest

@@ -4,12 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data.SqlClient;
-using com.clover.remotepay.transport.http.response;
-using CloverConnector;
 using com.clover.remote.order;
-using CloverWindowsSDK;
-using com.clover.sdk.v3.payments;
-using com.clover.remotepay.transport;
 
 namespace POSRest
 {

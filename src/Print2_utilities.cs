@@ -871,10 +871,10 @@ namespace POSRest
 
             //  printing Income panel
 
-            if (!string.Equals(order?.Customer?.Address, "N/A"))
+            if (!string.Equals(order.Customer.Address, "N/A"))
             {
-                // The column header is drawn whenever order?.Customer?.Address is not exactly
-                // "N/A". A null order gives null, which is not equal, so the header is drawn.
+                // The column header is drawn whenever order.Customer.Address is not exactly
+                // "N/A".
                 start_yAxix += section_linespacing;
                 PrintHeader_2("Type    Cash     CCard     Others      Total", start_yAxix);
                 start_yAxix += line_spacing;

@@ -2094,7 +2094,7 @@ namespace POSRest
 
 
         // **********  returns ordernumber of the set ticket number and wanted ordernumber
-        public string get_orderNumberFromTicketNumber_ofOrder(POSRest.dirPathDef dirPath, string orderDate, int tickeNumber)
+        public string get_orderNumberFromTicketNumber_ofOrder(dirPathDef dirPath, string orderDate, int tickeNumber)
         {
 
             // Each of these helpers opens its own connection to the ticket file and closes it
@@ -2110,7 +2110,7 @@ namespace POSRest
         }// get_orderNumberFromTicketNumber_ofOrder
 
         // **********  returns the highest ticket number of the passed in database date string
-        public int get_theHighestTicketNumber_ofOrder(POSRest.dirPathDef dirPath, string orderDate)
+        public int get_theHighestTicketNumber_ofOrder(dirPathDef dirPath, string orderDate)
         {
 
             SqlConnection TicketInfo_CONN = SQL_dbConnectAndOpen(dirPath.todayTicketFileDirPath, Global.TodayTicketLogFileName);
@@ -2121,7 +2121,7 @@ namespace POSRest
             return ret;
         }// get_theHighestTicketNumber_ofOrder
 
-        public string get_theOrderType_of_the_HighestTicketNumber(POSRest.dirPathDef dirPath, string orderDate)
+        public string get_theOrderType_of_the_HighestTicketNumber(dirPathDef dirPath, string orderDate)
         {
 
             SqlConnection TicketInfo_CONN = SQL_dbConnectAndOpen(dirPath.todayTicketFileDirPath, Global.TodayTicketLogFileName);
@@ -2132,7 +2132,7 @@ namespace POSRest
             return strRet;
         }// get_theOrderType_of_the_HighestTicketNumber
 
-        public int get_theHeighestOrderNumber_of_the_OrderType(POSRest.dirPathDef dirPath, string orderDate, string orderType)
+        public int get_theHeighestOrderNumber_of_the_OrderType(dirPathDef dirPath, string orderDate, string orderType)
         {
 
             int iRet = -1;

@@ -1,4 +1,3 @@
-using Firebase.Auth;
 using FireSharp;
 using FireSharp.Config;
 using FireSharp.Interfaces;

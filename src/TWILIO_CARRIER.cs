@@ -10,9 +10,6 @@ using Twilio.Rest.Serverless.V1.Service.Asset;
 using Twilio.Rest.Lookups.V1;
 
 using System.Net.Http;
-using Twilio.AspNet.Common;
-using Twilio.AspNet.Mvc;
-using System.Web.Mvc;
 using PhoneNumbers;
 
 

@@ -14,7 +14,6 @@ namespace POSRest
     using Twilio;
     using Twilio.Rest.Api.V2010.Account;
     using Twilio.Types;
-    using WMPLib;
 
     /// <summary>
     /// Builds the settings dialog in code on each call. All edits go into one userConfigRecDef

@@ -528,9 +528,7 @@ namespace POSRest
                     updatedList.fieldName = "Refund";
                     updatedList.fieldValue = dgv.Rows[ia].Cells["Refund"].Value.ToString();
                     updateFieldList.Add(updatedList);
-                    // The returned task is not awaited, so the loop and the printing that follows
-                    // go on without waiting for the save.
-                    Task task = putSlave_orders.update_itemList(tel,
+                    putSlave_orders.update_itemList(tel,
                                    salonName,
                                    date1,
                                    orderNumber,
@@ -548,7 +546,7 @@ namespace POSRest
                 updatedList.fieldName = "Refund";
                 updatedList.fieldValue = dgv.Rows[refund_type.dgvIndex].Cells["Refund"].Value.ToString();
                 updateFieldList.Add(updatedList);
-                Task task = putSlave_orders.update_itemList(tel,
+                putSlave_orders.update_itemList(tel,
                                salonName,
                                date1,
                                orderNumber,

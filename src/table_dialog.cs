@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data.SqlClient;
-using CloverConnector;
 using System.Drawing.Imaging;
 
 namespace POSRest

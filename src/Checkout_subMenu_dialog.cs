@@ -1,0 +1,6 @@
+namespace POSRest
+{
+    class Checkout_subMenu_dialog
+    {
+    }
+}

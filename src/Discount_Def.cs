@@ -1,0 +1,6 @@
+namespace POSRest
+{
+    public struct Discount_Def
+    {
+    }
+}

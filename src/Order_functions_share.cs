@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace POSRest
+{
+    /// <summary>
+    /// The order grid: its columns, bill numbers, paid test and its copy in the cloud order store.
+    /// </summary>
+    class Order_functions_share
+    {
+        public struct OrderArrayDef
+        {
+            public string OrderType;
+            public string TableNumber;
+            public string OrderNumber;
+            public string CustName;
+            public string CustPhone;
+        }
+
+        /// <summary>
+        /// The order slots that new orders take their defaults from (one slot, all empty).
+        /// </summary>
+        public static OrderArrayDef[] myOrderArrayDef = new OrderArrayDef[1];
+
+        public static readonly string[] OrderColumns =
+        {
+            "Date", "ID", "BillNumber", "PayStatus", "CreditCardFee", "ItemNumber", "OrderNumber",
+            "TableNumber", "TicketNumber", "PickupTime", "CustName", "CustPhone", "Server", "OrderType",
+            "MenuID", "Quanity", "Size", "ItemName", "Customize", "PayType", "Amount", "TipAmount",
+            "Discount", "Refund", "SaleTax", "GiftCard", "OrderStatus"
+        };
+
+        putSlave_orders putSlave_orders = new putSlave_orders();
+        ToHost_deletes ToHost_deletes = new ToHost_deletes();
+        DGV_utilities DGV_utilities = new DGV_utilities();
+
+        public void DGV_create(DataGridView dgv)
+        {
+            foreach (string name in OrderColumns)
+                dgv.Columns.Add(name, name);
+            dgv.AllowUserToAddRows = false;
+        }
+
+        public void DGV_insert_theRemove_columnBtn(DataGridView dgv)
+        {
+            if (dgv.Columns.Contains("Remove")) return;
+            dgv.Columns.Add(new DataGridViewButtonColumn { Name = "Remove", HeaderText = "Remove", Text = "Remove", UseColumnTextForButtonValue = true });
+        }
+
+        /// <summary>
+        /// The bill numbers on the order, each once, in the order they first appear.
+        /// </summary>
+        public List<string> estimateBillNumber(DataGridView dgv)
+        {
+            List<string> bills = new List<string>();
+            foreach (DataGridViewRow row in dgv.Rows)
+            {
+                string bill = DGV_utilities.geDGVCell_returnNULL_if_Empty(row.Cells["BillNumber"]).Trim();
+                if (bill != "" && !bills.Contains(bill)) bills.Add(bill);
+            }
+            return bills;
+        }
+
+        /// <summary>
+        /// The bill numbers that still have an unpaid row.
+        /// </summary>
+        public List<string> get_unpaid_BillNumber(DataGridView dgv)
+        {
+            List<string> bills = new List<string>();
+            foreach (DataGridViewRow row in dgv.Rows)
+            {
+                string bill = DGV_utilities.geDGVCell_returnNULL_if_Empty(row.Cells["BillNumber"]).Trim();
+                if (!isRowPaid(row) && bill != "" && !bills.Contains(bill)) bills.Add(bill);
+            }
+            return bills;
+        }
+
+        private bool isRowPaid(DataGridViewRow row)
+        {
+            return DGV_utilities.geDGVCell_returnNULL_if_Empty(row.Cells["PayStatus"]).Trim() == "Paid";
+        }
+
+        /// <summary>
+        /// True when the order has rows and every one of them is paid.
+        /// </summary>
+        public bool isOrderPaid(DataGridView dgv)
+        {
+            if (dgv.RowCount == 0) return false;
+            foreach (DataGridViewRow row in dgv.Rows)
+                if (!isRowPaid(row)) return false;
+            return true;
+        }
+
+        /// <summary>
+        /// Saves an unpaid order to the cloud order store under today's date: a new order number
+        /// when the order has none (negative), else in place of the stored one.
+        /// </summary>
+        public async void save_newOrder_DGV_to_realtimeDB(DataGridView dgv, userConfigRecDef userConfig)
+        {
+            pullSlave_orders pullSlave_orders = new pullSlave_orders();
+            string restPhone = Appointment_Utilities.SalonRec[0].tel.Trim();
+            string restName = Appointment_Utilities.SalonRec[0].name.Trim();
+            string orderDate = DateTime.Now.ToString("yyyy-MM-dd");
+            DataGridViewRow first = dgv.Rows[0];
+            int orderNumber = Convert.ToInt32(DGV_utilities.geDGVCell_returnFloat_if_Empty(first.Cells["OrderNumber"]));
+            if (orderNumber < 0)
+            {
+                orderNumber = await pullSlave_orders.get_orderNumber(restPhone, restName, orderDate) + 1;
+                await putSlave_orders.set_newOrderCount_toFireBase(restPhone, restName, orderDate, orderNumber);
+            }
+            else
+                ToHost_deletes.delete_Order(restPhone, restName, orderDate, orderNumber.ToString());
+            putSlave_orders.Save_NewOrder_toFireBaseDatabase(restPhone, restName, orderDate,
+                DGV_utilities.geDGVCell_returnNULL_if_Empty(first.Cells["PickupTime"]), dgv,
+                DGV_utilities.geDGVCell_returnNULL_if_Empty(first.Cells["OrderType"]), "Save",
+                DGV_utilities.geDGVCell_returnNULL_if_Empty(first.Cells["Server"]),
+                DGV_utilities.geDGVCell_returnNULL_if_Empty(first.Cells["ID"]),
+                DGV_utilities.geDGVCell_returnNULL_if_Empty(first.Cells["TableNumber"]),
+                orderNumber.ToString(), userConfig);
+        }
+
+        /// <summary>
+        /// After a row is removed: the stored order's item list is written again from the rows left.
+        /// </summary>
+        public void Network_delete_and_updateNewItemList(DataGridView dgv)
+        {
+            if (dgv.RowCount == 0) return;
+            string restPhone = Appointment_Utilities.SalonRec[0].tel.Trim();
+            string restName = Appointment_Utilities.SalonRec[0].name.Trim();
+            string orderNumber = DGV_utilities.geDGVCell_returnNULL_if_Empty(dgv.Rows[0].Cells["OrderNumber"]).Trim();
+            if (orderNumber == "" || orderNumber.StartsWith("-")) return;
+            string orderDate = DateTime.Now.ToString("yyyy-MM-dd");
+            ToHost_deletes.delete_Order_AllItemList(restPhone, restName, orderDate, orderNumber);
+            for (int i = 0; i < dgv.RowCount; i++)
+                putSlave_orders.Insert_a_itemList_toFireBaseDatabase(restPhone, restName, orderDate, orderNumber, i.ToString(), dgv.RowCount.ToString(), dgv.Rows[i]);
+        }
+    }
+}

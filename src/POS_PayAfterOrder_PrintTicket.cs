@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+
+namespace POSRest
+{
+    /// <summary>
+    /// The order ticket: the header set in Info (company, ticket number and date, table) and
+    /// every row of Info.itemDGV.
+    /// </summary>
+    class POS_PayAfterOrder_PrintTicket
+    {
+        DGV_utilities DGV_utilities = new DGV_utilities();
+        public Print_orderItemToBarPrinter.TicketHaderDef Info;
+
+        public void Print(string printerName)
+        {
+            PrintDocument printDocument = new PrintDocument();
+            printDocument.PrinterSettings.PrinterName = printerName;
+            printDocument.PrintPage += FormatPage;
+            printDocument.Print();
+        }
+
+        private void FormatPage(object sender, PrintPageEventArgs e)
+        {
+            List<string> lines = new List<string> { Info.CompanyName, Info.Address, Info.City + ", " + Info.State + " " + Info.ZipCode, Info.CompanyTel, "",
+                "Ticket #" + Info.TicketNo + "   " + Info.TicketDate, "Table " + Info.TableNo, "" };
+            foreach (DataGridViewRow row in Info.itemDGV.Rows)
+            {
+                if (row.IsNewRow) continue;
+                lines.Add(DGV_utilities.geDGVCell_returnNULL_if_Empty(row.Cells["Quanity"]) + " " +
+                          DGV_utilities.geDGVCell_returnNULL_if_Empty(row.Cells["ItemName"]) + "   " +
+                          DGV_utilities.geDGVCell_returnNULL_if_Empty(row.Cells["Amount"]));
+            }
+            Font font = new Font("Helvetica", 9, FontStyle.Regular);
+            float y = 10;
+            foreach (string line in lines)
+            {
+                e.Graphics.DrawString(line, font, Brushes.Black, 15, y);
+                y += font.GetHeight(e.Graphics) + 2;
+            }
+        }
+    }
+}
