@@ -132,7 +132,7 @@ namespace POSRest
                     // StreamWriter(path) replaces any existing file. The C:\TELREVEXRest folder
                     // must already exist.
                     System.IO.StreamWriter POSIDInfoFile = new System.IO.StreamWriter(path);
-                    POSIDInfoFile.WriteLine("POSID");
+                    POSIDInfoFile.WriteLine("POS-Station");
                     POSIDInfoFile.WriteLine(POSIDInfo.POSID);
 
                     POSIDInfoFile.Close();

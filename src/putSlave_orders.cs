@@ -52,7 +52,7 @@ namespace POSRest
                 Dictionary<string, object> childUpdates = new Dictionary<string, object>();
                 childUpdates[individualOrderNumberNode + "OrderNumber"] = OrderNumber.ToString();
 
-                await firebaseClient.SetTaskAsync(
+                await firebaseClient.UpdateTaskAsync(
                     USA_node, childUpdates);
 
                 return true;
@@ -161,7 +161,7 @@ namespace POSRest
 
                         // Sent once per row. Each call carries every entry collected so far, so
                         // the last call holds the header and all items.
-                        await firebaseClient.SetTaskAsync(
+                        await firebaseClient.UpdateTaskAsync(
                               USA_node,                     // parent node
                               childUpdates);                // child node
                     }

@@ -70,7 +70,7 @@ namespace POSRest
 
                             // The dictionary grows across rows and each call sends all of it. With
                             // 3 rows the last call carries all 15 entries, 5 fields per row.
-                            await firebaseClient.SetTaskAsync(node, childUpdates);
+                            await firebaseClient.UpdateTaskAsync(node, childUpdates);
                         }
                     }
                 };
