@@ -14,6 +14,9 @@ namespace POSRest
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // The program writes and reads amounts as US dollars ("$12.50").
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("en-US");
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
             Global.startDir = Environment.CurrentDirectory + Path.DirectorySeparatorChar;
             new Appointment_Utilities().getCompanyInformationFromSQL(Global.startDir, Appointment_Utilities.SalonRec);
             Application.Run(new StartupForm());

@@ -57,6 +57,24 @@ namespace POSRest.Tests
         }
 
         [Fact]
+        public void PosIdDialogWritesThePosIdFile()
+        {
+            Timer timer = new Timer { Interval = 300 };
+            timer.Tick += (sender, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault();
+                if (form == null) return;
+                timer.Stop();
+                form.Controls.OfType<ComboBox>().First().Text = "2";
+                form.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
+            string id = "";
+            new POS_ID_config_dialog().POS_ID_InfoDialog(ref id);
+            Assert.Equal(new[] { "POS-Station", "2" }, File.ReadAllLines(Global.ConfigDir + "\\POSIDInfo.txt"));
+        }
+
+        [Fact]
         public void CompanyRecordIsSavedAndLoaded()
         {
             saveCompany("Grill", "555-123-4567");
