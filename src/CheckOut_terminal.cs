@@ -184,10 +184,7 @@ namespace POSRest
         /// </summary>
         private void PayNowButton_Click()
         {
-            long amount = 0;
-            currentOrder.Items.ForEach(item => amount += item.Price);
-            currentOrder.Discounts.ForEach(discount => amount -= discount.AmountOff);
-            cloverConnector.Sale(new SaleRequest { ExternalId = DateTime.Now.Ticks.ToString(), Amount = amount });
+            cloverConnector.Sale(new SaleRequest { ExternalId = DateTime.Now.Ticks.ToString(), Amount = currentOrder.Total });
         }
 
         private void payNowByCreditCardBtn_Click(object sender, EventArgs e, DataGridView billDGV)
