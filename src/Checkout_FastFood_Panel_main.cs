@@ -540,6 +540,7 @@ namespace POSRest
                 closeOrderBtn.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 
                 CheckoutOrderItemPanel.Controls.AddRange(new System.Windows.Forms.Control[] { searchArea, dataGridViewMainDisplay});
+                dataGridViewMainDisplay.CellContentClick += (sender, e) => orderDGV_CellContentClick(sender, e, dirPath, dataGridViewMainDisplay);
 
                 // clear the field before using
                 myStruct.ntable = new List<string>();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace POSRest
@@ -49,31 +50,38 @@ namespace POSRest
         }
 
         /// <summary>
-        /// The bill numbers on the order, each once, in the order they first appear.
+        /// The bills of the order in the order they first appear, each as its bill number and a
+        /// second line with the indexes of its rows: "Bill #0\r\nItem #0,2".
         /// </summary>
         public List<string> estimateBillNumber(DataGridView dgv)
         {
-            List<string> bills = new List<string>();
-            foreach (DataGridViewRow row in dgv.Rows)
-            {
-                string bill = DGV_utilities.geDGVCell_returnNULL_if_Empty(row.Cells["BillNumber"]).Trim();
-                if (bill != "" && !bills.Contains(bill)) bills.Add(bill);
-            }
-            return bills;
+            return billsWithRows(dgv, false);
         }
 
         /// <summary>
-        /// The bill numbers that still have an unpaid row.
+        /// The bills that still have unpaid rows, each with the indexes of those rows.
         /// </summary>
         public List<string> get_unpaid_BillNumber(DataGridView dgv)
         {
+            return billsWithRows(dgv, true);
+        }
+
+        private List<string> billsWithRows(DataGridView dgv, bool unpaidOnly)
+        {
             List<string> bills = new List<string>();
-            foreach (DataGridViewRow row in dgv.Rows)
+            Dictionary<string, List<int>> rows = new Dictionary<string, List<int>>();
+            for (int i = 0; i < dgv.RowCount; i++)
             {
-                string bill = DGV_utilities.geDGVCell_returnNULL_if_Empty(row.Cells["BillNumber"]).Trim();
-                if (!isRowPaid(row) && bill != "" && !bills.Contains(bill)) bills.Add(bill);
+                string bill = DGV_utilities.geDGVCell_returnNULL_if_Empty(dgv.Rows[i].Cells["BillNumber"]).Trim();
+                if (bill == "" || (unpaidOnly && isRowPaid(dgv.Rows[i]))) continue;
+                if (!rows.ContainsKey(bill))
+                {
+                    bills.Add(bill);
+                    rows[bill] = new List<int>();
+                }
+                rows[bill].Add(i);
             }
-            return bills;
+            return bills.Select(bill => bill + "\r\nItem #" + string.Join(",", rows[bill])).ToList();
         }
 
         private bool isRowPaid(DataGridViewRow row)
