@@ -12,6 +12,8 @@ for f in userConfig.txt POSIDInfo.txt menus.json; do
   [ -f "$WORK/$CONFIG_DIR\\$f" ] || cp "data/$f" "$WORK/$CONFIG_DIR\\$f"
 done
 bash stubs/printers.sh || true
+# Serial ports played by socat pseudo-terminals (stubs/serial.sh) need their modem-line ioctls.
+gcc -shared -fPIC -o "$WORK/ptysignals.so" stubs/ptysignals.c -ldl && export LD_PRELOAD="$PWD/$WORK/ptysignals.so"
 cd "$WORK"
 if [ -z "$DISPLAY" ]; then exec xvfb-run -a -s "-screen 0 1920x1080x24" mono ../src/bin/Debug/net48/POSRest.exe; fi
 exec mono ../src/bin/Debug/net48/POSRest.exe

@@ -1,81 +1,101 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace POSRest
 {
     /// <summary>
-    /// The one-day sales report (Batch out): the day's orders from the cloud order store summed by
-    /// pay type into Sale, Tips, Sale &amp; Tips, Refund, Discount, Sale Tax, Credit card Fee and
-    /// Total, for the day picked on the calendar (today at first).
+    /// The one-day sales report (Batch out): the day's orders read as the weekly report reads them
+    /// and summed by pay type into Sale, Tips, Sale &amp; Tips, Refund, Discount, Sale Tax, Credit
+    /// card Fee and Total, for the day picked on the calendar (today at first), printed on the
+    /// receipt printer.
     /// </summary>
     class Income_Daily_Funcs
     {
         pullSlave_orders pullSlave_orders = new pullSlave_orders();
+        Upload_Search_Click_dialog Upload_Search_Click_dialog = new Upload_Search_Click_dialog();
+        Income_Weekly_Funcs Income_Weekly_Funcs = new Income_Weekly_Funcs();
         BigCalendarPanel_dialog BigCalendarPanel_dialog = new BigCalendarPanel_dialog();
-        Checkout_utilities Checkout_utilities = new Checkout_utilities();
-        public static readonly string[] PayTypes = { "Cash", "Credit Card", "GiftCard", "Others" };
-        public static readonly string[] Buckets = { "Sale", "Tips", "Sale & Tips", "Refund", "Discount", "Sale Tax", "Credit card Fee", "Total" };
+        DGV_utilities DGV_utilities = new DGV_utilities();
+        DateTimeUtility DateTimeUtility = new DateTimeUtility();
+        FileUtilities FileUtilities = new FileUtilities();
+        Print_report Print_report = new Print_report();
+        static readonly string[] OrderTypes = { "DineOut", "DineIn", "Call-In", "WEB" };
 
         public void Daily_income_Entry(string configFilePath)
         {
             Form form = new Form { Text = "Daily Income", Size = new Size(900, 420), StartPosition = FormStartPosition.CenterScreen };
             DateTimePicker datePicker = new DateTimePicker { Enabled = false, Value = DateTime.Now, Bounds = new Rectangle(10, 10, 250, 30) };
             Button calendarBtn = new Button { Text = "Big Calendar", Bounds = new Rectangle(280, 8, 140, 34) };
-            Button closeBtn = new Button { Text = "Close", Bounds = new Rectangle(440, 8, 140, 34) };
+            Button printBtn = new Button { Text = "Print", Bounds = new Rectangle(440, 8, 140, 34) };
+            Button closeBtn = new Button { Text = "Close", Bounds = new Rectangle(600, 8, 140, 34) };
             DataGridView totalDGV = new DataGridView { Bounds = new Rectangle(10, 60, 860, 300), ReadOnly = true, AllowUserToAddRows = false };
-            form.Controls.AddRange(new Control[] { datePicker, calendarBtn, closeBtn, totalDGV });
-            Func<System.Threading.Tasks.Task> load = async () =>
-                totalDGV.DataSource = await getDailyTotals(datePicker.Value.ToString("yyyy-MM-dd"));
+            form.Controls.AddRange(new Control[] { datePicker, calendarBtn, printBtn, closeBtn, totalDGV });
+            Func<Task> load = async () =>
+                totalDGV.DataSource = totalsTable(await getDailyTotals(datePicker.Value.ToString("yyyy-MM-dd")), DateTimeUtility.getStringDay(datePicker.Value));
             form.Shown += async (sender, e) => await load();
             calendarBtn.Click += async (sender, e) => { datePicker.Value = BigCalendarPanel_dialog.createMonthlyCalendarPanel_dialog(); await load(); };
+            printBtn.Click += (sender, e) =>
+            {
+                Print_report.IncomeDGV = totalDGV;
+                Print_report.Date = DateTimeUtility.getStringDay(datePicker.Value);
+                Print_report.Print_todayRepor(FileUtilities.getUserConfig(configFilePath).receiptPrinterName);
+            };
             closeBtn.Click += (sender, e) => form.Close();
             form.ShowDialog();
             form.Dispose();
         }
 
         /// <summary>
-        /// One row per bucket, one column per pay type and a Total column. Refund and discount
-        /// reduce the Total row; the tip of an item counts under its pay type.
+        /// The day's rows of DineOut, DineIn, Call-In and WEB orders added into their pay types
+        /// (Income_Weekly_Funcs.fillOrderPay); other order types are left out, as in the weekly report.
         /// </summary>
-        public async System.Threading.Tasks.Task<DataTable> getDailyTotals(string date)
+        public async Task<EachPayTypeRecDef> getDailyTotals(string date)
         {
-            DataTable dt = new DataTable();
-            dt.Columns.Add("Type");
-            foreach (string payType in PayTypes) dt.Columns.Add(payType, typeof(double));
-            dt.Columns.Add("Total", typeof(double));
-            foreach (string bucket in Buckets)
+            EachPayTypeRecDef total = new EachPayTypeRecDef();
+            int maxOrder = await pullSlave_orders.get_orderNumber(Appointment_Utilities.SalonRec[0].tel.Trim(), Appointment_Utilities.SalonRec[0].name.Trim(), date);
+            for (int orderNum = 0; orderNum <= maxOrder; orderNum++)
             {
-                DataRow row = dt.Rows.Add(bucket);
-                for (int c = 1; c < dt.Columns.Count; c++) row[c] = 0.0;
-            }
-            EACH_TABLE_MSG[] orders = await pullSlave_orders.firebase_read_all_orders(Appointment_Utilities.SalonRec[0].tel.Trim(), Appointment_Utilities.SalonRec[0].name.Trim(), date);
-            foreach (EACH_TABLE_MSG order in orders ?? new EACH_TABLE_MSG[0])
-            {
-                foreach (EACH_ITEMLIST_MSG item in order?.eachItemMsg ?? new EACH_ITEMLIST_MSG[0])
+                DataGridView order = Upload_Search_Click_dialog.Search_orders_fromFireBase_entry(date, orderNum.ToString());
+                foreach (DataGridViewRow row in order.Rows)
                 {
-                    if (item == null) continue;
-                    int col = Array.IndexOf(PayTypes, (item.PayType ?? "").Trim()) + 1;
-                    if (col == 0) continue;   // unpaid
-                    double sale = Checkout_utilities.getAmount(item.Amount ?? "0"), tip = number(item.TipAmount), refund = number(item.Refund),
-                           discount = number(item.Discount), tax = number(item.SaleTax), fee = number(item.CreditCardFee);
-                    double[] values = { sale, tip, sale + tip, refund, discount, tax, fee, sale + tip - refund - discount + tax + fee };
-                    for (int b = 0; b < values.Length; b++)
-                    {
-                        dt.Rows[b][col] = (double)dt.Rows[b][col] + values[b];
-                        dt.Rows[b]["Total"] = (double)dt.Rows[b]["Total"] + values[b];
-                    }
+                    if (!OrderTypes.Contains(DGV_utilities.geDGVCell_returnNULL_if_Empty(row.Cells["OrderType"]))) continue;
+                    double sale = DGV_utilities.convertDVGToDouble(row.Cells["Amount"]), tip = DGV_utilities.convertDVGToDouble(row.Cells["TipAmount"]);
+                    total = Income_Weekly_Funcs.fillOrderPay(total, DGV_utilities.geDGVCell_returnNULL_if_Empty(row.Cells["PayType"]),
+                        sale, tip, sale + tip, DGV_utilities.convertDVGToDouble(row.Cells["SaleTax"]), DGV_utilities.convertDVGToDouble(row.Cells["Refund"]),
+                        DGV_utilities.convertDVGToDouble(row.Cells["Discount"]), DGV_utilities.convertDVGToDouble(row.Cells["CreditCardFee"]));
                 }
             }
-            return dt;
+            return total;
         }
 
-        private static double number(string str)
+        /// <summary>
+        /// The weekly report's table for one day (its columns are what Print_report prints): a
+        /// date row, then a row per bucket with a column per pay type and a Total column. The Total
+        /// row is sale and tips less refund and discount, plus tax, and the card fee under card.
+        /// </summary>
+        public DataTable totalsTable(EachPayTypeRecDef total, string date)
         {
-            double value;
-            Double.TryParse((str ?? "").Replace("$", ""), out value);
-            return value;
+            PayTotalRecDef[] byPayType = { total.payByCash, total.payByCreditCard, total.payByGiftCard, total.payByOthers };
+            DataTable dt = new DataTable();
+            foreach (string column in new[] { "Date", "Types", "Cash", "CreditCard", "GiftCard", "Others", "Total" }) dt.Columns.Add(column);
+            dt.Rows.Add(date);
+            Func<PayTotalRecDef, double>[] buckets =
+            {
+                p => p.totalOfSale, p => p.totalOfTips, p => p.totalOfSaleAndTips, p => p.totalOfRefund, p => p.totalOfDiscount,
+                p => p.totalOfSaleTax, p => p.totalOfCreditCardFee,
+                p => p.totalOfSaleAndTips - p.totalOfRefund - p.totalOfDiscount + p.totalOfSaleTax + p.totalOfCreditCardFee
+            };
+            string[] names = { "Sale", "Tips", "Sale & Tips", "Refund", "Discount", "Sale Tax", "Credit card Fee", "Total" };
+            for (int b = 0; b < buckets.Length; b++)
+            {
+                double[] values = byPayType.Select(p => Math.Round(buckets[b](p), 2)).ToArray();
+                dt.Rows.Add(new object[] { null, names[b] }.Concat(values.Cast<object>()).Concat(new object[] { values.Sum() }).ToArray());
+            }
+            return dt;
         }
     }
 }

@@ -22,7 +22,8 @@ namespace POSRest
         /// <summary>
         /// The order slots that new orders take their defaults from (one slot, all empty).
         /// </summary>
-        public static OrderArrayDef[] myOrderArrayDef = new OrderArrayDef[1];
+        public static OrderArrayDef[] myOrderArrayDef =
+            { new OrderArrayDef { OrderType = "", TableNumber = "", OrderNumber = "", CustName = "", CustPhone = "" } };
 
         public static readonly string[] OrderColumns =
         {
