@@ -50,7 +50,7 @@ namespace POSRest
 
             Form Month_Income = new Form();
 
-            Month_Income.Text = "Weekly Income";
+            Month_Income.Text = "Monthly Income";
 
             // Config and SalonRec[0] are read once here; SalonRec must already hold at least one
             // entry, and its trimmed tel and name key every order lookup.
@@ -339,8 +339,9 @@ namespace POSRest
                     }
                 }
 
-                // Every order-type record is folded into monthTotal once per day, one payment
-                // method at a time; each call returns the new sum, which is stored back.
+                // The order-type records hold the month so far, so monthTotal is folded from them
+                // anew each day, one payment method at a time; each call returns the new sum.
+                monthTotal[0] = new EachPayTypeRecDef();
                 monthTotal[0].payByCash = getAllOrdertypeTotal(monthTotal[0].payByCash, DineInOrder[0].payByCash);
                 monthTotal[0].payByCreditCard = getAllOrdertypeTotal(monthTotal[0].payByCreditCard, DineInOrder[0].payByCreditCard);
                 monthTotal[0].payByGiftCard = getAllOrdertypeTotal(monthTotal[0].payByGiftCard, DineInOrder[0].payByGiftCard);

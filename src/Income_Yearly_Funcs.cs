@@ -359,6 +359,8 @@ namespace POSRest
                         }
                     }
                 }
+                // The order-type records hold the month so far, so the month's total is folded anew.
+                eachDayTotal[dateIndex] = new PayTotalRecDef();
                 eachDayTotal[dateIndex] = getAllOrdertypeTotal(eachDayTotal[dateIndex], DineInOrder[dateIndex].payByCash);
                 eachDayTotal[dateIndex] = getAllOrdertypeTotal(eachDayTotal[dateIndex], DineInOrder[dateIndex].payByCreditCard);
                 eachDayTotal[dateIndex] = getAllOrdertypeTotal(eachDayTotal[dateIndex], DineInOrder[dateIndex].payByGiftCard);
