@@ -38,9 +38,9 @@ namespace POSRest
             dgv.Rows.Clear();
             dgv.Columns.Clear();
 
-            if (dt.Rows.Count == 0)
+            if (dt.Columns.Count == 0)
             {
-                // An empty table gets hand-built columns so the headers still show.
+                // With no table read, hand-built columns still show the headers.
                 makeDefaultDGVHeader(dgv);
             }
             else

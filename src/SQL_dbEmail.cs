@@ -137,19 +137,19 @@ namespace POSRest
             }
         }
         /// <summary>
-        /// Reads only when the connection is open, the table exists and it has at least one row;
-        /// otherwise dt is left untouched.
+        /// Reads only when the connection is open and the table exists; an empty table still gives
+        /// dt its columns. Otherwise dt is left untouched.
         /// </summary>
         public void SQL_readAllEmailFromSQLTo_dt(SqlConnection CONN, DataTable dt, string tableName)
         {
             try
             {
-                if (CONN.State == ConnectionState.Open && SQL_dbCommon.SQL_dbCheckTableExist(tableName, CONN) && SQL_dbEmailGetTableRowCount(tableName, CONN) > 0)
+                if (CONN.State == ConnectionState.Open && SQL_dbCommon.SQL_dbCheckTableExist(tableName, CONN))
                 {
                     SqlDataAdapter DA = new SqlDataAdapter("select * from " + tableName, CONN);
                     DataSet DS = new DataSet();
                     DA.Fill(DS, tableName);
-                    dt.Rows.Add(DS.Tables[tableName]);
+                    dt.Merge(DS.Tables[tableName]);
                 }
             }
             catch
@@ -187,7 +187,7 @@ namespace POSRest
                     DA.SelectCommand.Parameters.AddWithValue("@Date", date ?? "");
                     DataSet DS = new DataSet();
                     DA.Fill(DS, tableName);
-                    dt.Rows.Add(DS.Tables[tableName]);
+                    dt.Merge(DS.Tables[tableName]);
                 }
             }
             catch
@@ -215,7 +215,7 @@ namespace POSRest
                     {
                         // QuoteIdentifier brackets each name and doubles any "]", e.g. Subject
                         // becomes [Subject], so names with spaces or reserved words stay valid.
-                        string ColumnName = builder.QuoteIdentifier(Convert.ToString(dt.Rows[0][i]).Trim());
+                        string ColumnName = builder.QuoteIdentifier(dt.Columns[i].ColumnName);
                         if (i < dt.Columns.Count - 1)               // Don't add comma if it is the last field
                         {
                             fieldNames = fieldNames + ColumnName + ",";
@@ -225,7 +225,7 @@ namespace POSRest
                     }
                     string field = "INSERT INTO " + tableName + "(" + fieldNames + ")";
 
-                    for (int row = 0; row < rowCount - 1; row++)
+                    for (int row = 0; row < rowCount; row++)
                     {
                         string rowValsStr = "";
                         for (int col = 0; col < colCount; col++)
@@ -243,7 +243,7 @@ namespace POSRest
                         cmd = new SqlCommand(sql, CONN);
                         for (int col = 0; col < colCount; col++)
                         {
-                            cmd.Parameters.AddWithValue("@v" + col, Convert.ToString(dt.Rows[0][col]).Trim());
+                            cmd.Parameters.AddWithValue("@v" + col, Convert.ToString(dt.Rows[row][col]).Trim());
                         }
                         cmd.ExecuteNonQuery();
                     }
