@@ -435,7 +435,7 @@ namespace POSRest
                             DGV.AllowUserToAddRows = false;
                             if (DGV.RowCount == 0) //---> init
                             {
-                                 DGV.Rows.Add(barCodeScanText.Text, "", "", "", ""); ;
+                                 DGV.Rows.Add(barCodeScanText.Text.Trim(), "", "", "", ""); ;
                             }
                             else // keep up the row 0 , so that new item is updated/saved
                             {
@@ -443,9 +443,9 @@ namespace POSRest
                                 // other fields so the previous item's values are not uploaded
                                 // under the new number. Rescanning the same number keeps what was
                                 // entered.
-                                if (DGV.Rows[0].Cells["ItemNumber"].Value.ToString() != barCodeScanText.Text)
+                                if (DGV.Rows[0].Cells["ItemNumber"].Value.ToString() != barCodeScanText.Text.Trim())
                                 {
-                                    DGV.Rows[0].Cells["ItemNumber"].Value = barCodeScanText.Text;
+                                    DGV.Rows[0].Cells["ItemNumber"].Value = barCodeScanText.Text.Trim();
                                     DGV.Rows[0].Cells["ItemName"].Value = "";
                                     DGV.Rows[0].Cells["Quanity"].Value = "";
                                     DGV.Rows[0].Cells["SoldQuanity"].Value = "";
