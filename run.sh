@@ -13,7 +13,7 @@ for f in userConfig.txt POSIDInfo.txt menus.json; do
 done
 bash stubs/printers.sh || true
 # Serial ports played by socat pseudo-terminals (stubs/serial.sh) need their modem-line ioctls.
-gcc -shared -fPIC -o "$WORK/ptysignals.so" stubs/ptysignals.c -ldl && export LD_PRELOAD="$PWD/$WORK/ptysignals.so"
+export LD_PRELOAD=$(bash stubs/serial.sh lib "$WORK")
 cd "$WORK"
 if [ -z "$DISPLAY" ]; then exec xvfb-run -a -s "-screen 0 1920x1080x24" mono ../src/bin/Debug/net48/POSRest.exe; fi
 exec mono ../src/bin/Debug/net48/POSRest.exe

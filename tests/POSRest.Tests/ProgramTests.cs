@@ -16,7 +16,7 @@ namespace POSRest.Tests
     /// Each test runs in a fresh main folder holding the sample files, with the cloud store kept
     /// in that folder, as the start command sets them up.
     /// </summary>
-    public class ProgramTests : IDisposable
+    public partial class ProgramTests : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "posrest-" + Guid.NewGuid().ToString("N"));
         readonly string data = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../data"));
@@ -27,6 +27,9 @@ namespace POSRest.Tests
             Environment.CurrentDirectory = dir;
             Environment.SetEnvironmentVariable("FIREBASE_STANDIN_DIR", Path.Combine(dir, "cloud"));
             Global.startDir = dir + Path.DirectorySeparatorChar;
+            // As Program.Main sets it: amounts are US dollars.
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("en-US");
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
             foreach (string f in new[] { "userConfig.txt", "POSIDInfo.txt", "menus.json" })
                 File.Copy(Path.Combine(data, f), Global.ConfigDir + "\\" + f);
         }
