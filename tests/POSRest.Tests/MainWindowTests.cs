@@ -53,6 +53,16 @@ namespace POSRest.Tests
                 Ui.Click(checkout, "Checkout Order");
         }
 
+        void payCash(CheckOut checkout, string cash)
+        {
+            using (new Dialogs(form => { form.Controls.OfType<TextBox>().First().Text = cash; Ui.Click(form, "Check out"); }, form => Ui.Click(form, "Yes")))
+                Ui.Click(Ui.Field<Button>(checkout, "PayCashBtn"));
+        }
+
+        /// <summary>The Cash column of a report table's row of that type.</summary>
+        static double cash(DataGridView report, string type) =>
+            Convert.ToDouble(report.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["Types"].Value) == type).Cells["Cash"].Value);
+
         [Fact]
         public void CashCheckoutSavesThePaidOrderPrintsItAndOpensTheDrawer()
         {
@@ -64,9 +74,7 @@ namespace POSRest.Tests
                 CheckOut checkout = openCheckout();
                 takeOrder(checkout, "Fries $3.00");
                 checkoutBill(checkout, "Cash");
-                using (new Dialogs(form => { form.Controls.OfType<TextBox>().First().Text = "20"; Ui.Click(form, "Check out"); }, form => Ui.Click(form, "Yes")))
-                    Ui.Click(Ui.Field<Button>(checkout, "PayCashBtn"));
-
+                payCash(checkout, "20");
                 Assert.True(Ui.Until(() => cloudDay(DateTime.Now.ToString("yyyy-MM-dd"))?.SelectToken("OrderData['0'].Status")?.ToString() == "Paid"));
                 JObject day = cloudDay(DateTime.Now.ToString("yyyy-MM-dd"));
                 Assert.Equal("0", day.SelectToken("OrderNumber.OrderNumber").ToString());
@@ -80,6 +88,90 @@ namespace POSRest.Tests
                 checkout.Dispose();
                 drawer.Kill();
             }
+        }
+
+        [Fact]
+        public void CardPaymentOnTheTerminalPaysTheBillAndShowReceiptPutsTheOrderOnItsDisplay()
+        {
+            CheckOut checkout = openCheckout();
+            Assert.Equal("Ready", Ui.Field<Label>(checkout, "deviceConnectStatusLabel").Text);
+            takeOrder(checkout, "Fries $3.00");
+            var terminal = Ui.Field<com.clover.remotepay.sdk.CloverConnector>(checkout, "cloverConnector");
+
+            Ui.Click(checkout, "Show receipt");
+            Assert.Equal(new[] { "1 - Fries $3.00 (Regular, $3.00)", "Tax" }, terminal.Display.lineItems.Select(line => line.name));
+
+            checkoutBill(checkout, "Credit Card");
+            using (new Dialogs(form => Ui.Click(form, "Yes")))
+                Ui.Click(Ui.Field<Button>(checkout, "PayCCardBtn"));
+            Assert.True(Ui.Until(() => cloudDay(DateTime.Now.ToString("yyyy-MM-dd"))?.SelectToken("OrderData['0'].Status")?.ToString() == "Paid"));
+            Assert.Equal(331, terminal.Journal.Single(r => r.Success).Amount);   // $3.00, 3 % card fee, 7.5 % tax, each line in whole cents
+            Assert.Equal("Credit Card", cloudDay(DateTime.Now.ToString("yyyy-MM-dd")).SelectToken("OrderData['0'].ItemList['0'].PayType").ToString());
+            checkout.Dispose();
+        }
+
+        [Fact]
+        public void SavedUnpaidOrderIsListedUnderShowAllOrders()
+        {
+            CheckOut checkout = openCheckout();
+            takeOrder(checkout, "Fries $3.00");
+            using (new Dialogs(form => Ui.Click(form, "Yes")))
+                Ui.Click(checkout, "Save & Pay Later");
+            Assert.True(Ui.Until(() => cloudDay(DateTime.Now.ToString("yyyy-MM-dd"))?.SelectToken("OrderData['0'].Status")?.ToString() == "Save"));
+
+            DataGridView listed = null;
+            using (new Dialogs(calendar => calendar.Close(), list =>
+                   {
+                       Ui.Until(() => Ui.All(list).OfType<DataGridView>().Any(g => g.RowCount > 0), 10);
+                       listed = Ui.All(list).OfType<DataGridView>().First(g => g.RowCount > 0);
+                       Ui.Click(list, "Cancel & Close");
+                   }))
+                Ui.Click(checkout, "Show All Orders");
+            Assert.True(Ui.Until(() => listed != null, 10));
+            Assert.Equal("Save", listed.Rows[0].Cells["OrderStatus"].Value.ToString());
+            checkout.Dispose();
+        }
+
+        [Fact]
+        public void DailyReportPrintsTheDaysSalesAndMonthlyReportCountsEachOrderOnce()
+        {
+            CheckOut checkout = openCheckout();
+            takeOrder(checkout, "Fries $3.00");
+            checkoutBill(checkout, "Cash");
+            payCash(checkout, "20");
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            Assert.True(Ui.Until(() => cloudDay(today)?.SelectToken("OrderData['0'].Status")?.ToString() == "Paid"));
+            checkout.Dispose();
+            // Another day of this month holds the same order.
+            string file = Path.Combine(dir, "cloud", "pos-orders-db.example.json");
+            JObject store = JObject.Parse(File.ReadAllText(file));
+            ((JObject)store.SelectToken("USA.Food.ToHost.Grill-5551234567")).Add(DateTime.Now.AddDays(DateTime.Now.Day > 1 ? -1 : 1).ToString("yyyy-MM-dd"), cloudDay(today));
+            File.WriteAllText(file, store.ToString());
+
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            double daily = 0;
+            using (new Dialogs(form =>
+                   {
+                       DataGridView grid = Ui.All(form).OfType<DataGridView>().First();
+                       Ui.Until(() => grid.RowCount > 0, 10);
+                       daily = cash(grid, "Sale");
+                       Ui.Click(form, "Print");
+                       Ui.Click(form, "Close");
+                   }))
+                new Income_Daily_Funcs().Daily_income_Entry(Global.UserConfigFile);
+            Assert.Equal(3.0, daily);
+            Assert.True(Ui.Until(() => Ui.PrintedSince(start).Contains("Sale")));
+            Assert.Contains("$3.00", Ui.PrintedSince(start));
+
+            double monthly = 0;
+            using (new Dialogs(form =>
+                   {
+                       Ui.Until(() => Ui.All(form).OfType<DataGridView>().Any(g => g.Visible && g.RowCount > 2), 20);
+                       monthly = cash(Ui.All(form).OfType<DataGridView>().First(g => g.Visible && g.RowCount > 2), "Sale");
+                       Ui.Click(form, "Close");
+                   }))
+                new Income_Monthly_Funcs().Monthly_income_Entry(Global.UserConfigFile);
+            Assert.Equal(6.0, monthly);
         }
     }
 }
