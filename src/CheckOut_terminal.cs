@@ -227,6 +227,7 @@ namespace POSRest
         /// </summary>
         private void refundTranactionBtn_Click(object sender, EventArgs e, DataGridView dgv)
         {
+            if (!isDeviceConnect(deviceConnectStatusLabel)) return;
             long amount = 0;
             for (int row = 0; row < dgv.Rows.Count; row++)
             {
@@ -235,7 +236,7 @@ namespace POSRest
                 if (DGV_utilities.geDGVCell_returnNULL_if_Empty(dgv.Rows[row].Cells["PayType"]).Trim() == "Credit Card" && refund > 0 && terminalRefundedRows.Add(key))
                     amount += (long)Math.Round(refund * 100.0);
             }
-            if (amount > 0 && isDeviceConnect(deviceConnectStatusLabel))
+            if (amount > 0)
                 cloverConnector.ManualRefund(new ManualRefundRequest { ExternalId = DateTime.Now.Ticks.ToString(), Amount = amount });
         }
 

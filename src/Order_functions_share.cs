@@ -27,8 +27,8 @@ namespace POSRest
 
         public static readonly string[] OrderColumns =
         {
-            "Date", "ID", "BillNumber", "PayStatus", "CreditCardFee", "ItemNumber", "OrderNumber",
-            "TableNumber", "TicketNumber", "PickupTime", "CustName", "CustPhone", "Server", "OrderType",
+            "Date", "ID", "CreditCardFee", "PayStatus", "BillNumber", "TableNumber", "TicketNumber",
+            "ItemNumber", "OrderNumber", "Server", "PickupTime", "CustName", "CustPhone", "OrderType",
             "MenuID", "Quanity", "Size", "ItemName", "Customize", "PayType", "Amount", "TipAmount",
             "Discount", "Refund", "SaleTax", "GiftCard", "OrderStatus"
         };

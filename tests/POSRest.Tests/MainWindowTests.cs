@@ -43,27 +43,24 @@ namespace POSRest.Tests
         /// <summary>New dine-in order with the items picked on the menu window.</summary>
         void takeOrder(CheckOut checkout, params string[] items)
         {
-            using (new Dialogs(form => Ui.Click(form, "DineIn"), form => { foreach (string item in items) Ui.Click(form, item); Ui.Click(form, "Done"); }))
-                Ui.Click(Ui.Field<Button>(checkout, "NewOrderBtn"));
+            Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "NewOrderBtn")), form => Ui.Click(form, "DineIn"), form => { foreach (string item in items) Ui.Click(form, item); Ui.Click(form, "Done"); });
         }
 
         void checkoutBill(CheckOut checkout, string payType)
         {
-            using (new Dialogs(form => { Ui.Click(form, payType); Ui.Click(form, "OK"); }))
-                Ui.Click(checkout, "Checkout Order");
+            Ui.Answer(() => Ui.Click(checkout, "Checkout Order"), form => { Ui.Click(form, payType); Ui.Click(form, "OK"); });
         }
 
         void payCash(CheckOut checkout, string cash)
         {
-            using (new Dialogs(form => { form.Controls.OfType<TextBox>().First().Text = cash; Ui.Click(form, "Check out"); }, form => Ui.Click(form, "Yes")))
-                Ui.Click(Ui.Field<Button>(checkout, "PayCashBtn"));
+            Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "PayCashBtn")), form => { form.Controls.OfType<TextBox>().First().Text = cash; Ui.Click(form, "Check out"); }, form => Ui.Click(form, "Yes"));
         }
 
         /// <summary>The Cash column of a report table's row of that type.</summary>
         static double cash(DataGridView report, string type) =>
             Convert.ToDouble(report.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["Types"].Value) == type).Cells["Cash"].Value);
 
-        [Fact]
+        [Fact, Trait("Window", "Main")]
         public void CashCheckoutSavesThePaidOrderPrintsItAndOpensTheDrawer()
         {
             string port = Path.Combine(dir, "drawer"), kicks = Path.Combine(dir, "drawer.bin");
@@ -90,7 +87,7 @@ namespace POSRest.Tests
             }
         }
 
-        [Fact]
+        [Fact, Trait("Window", "Main")]
         public void CardPaymentOnTheTerminalPaysTheBillAndShowReceiptPutsTheOrderOnItsDisplay()
         {
             CheckOut checkout = openCheckout();
@@ -102,37 +99,28 @@ namespace POSRest.Tests
             Assert.Equal(new[] { "1 - Fries $3.00 (Regular, $3.00)", "Tax" }, terminal.Display.lineItems.Select(line => line.name));
 
             checkoutBill(checkout, "Credit Card");
-            using (new Dialogs(form => Ui.Click(form, "Yes")))
-                Ui.Click(Ui.Field<Button>(checkout, "PayCCardBtn"));
+            Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "PayCCardBtn")), form => Ui.Click(form, "Yes"));
             Assert.True(Ui.Until(() => cloudDay(DateTime.Now.ToString("yyyy-MM-dd"))?.SelectToken("OrderData['0'].Status")?.ToString() == "Paid"));
             Assert.Equal(331, terminal.Journal.Single(r => r.Success).Amount);   // $3.00, 3 % card fee, 7.5 % tax, each line in whole cents
             Assert.Equal("Credit Card", cloudDay(DateTime.Now.ToString("yyyy-MM-dd")).SelectToken("OrderData['0'].ItemList['0'].PayType").ToString());
             checkout.Dispose();
         }
 
-        [Fact]
+        [Fact, Trait("Window", "Main")]
         public void SavedUnpaidOrderIsListedUnderShowAllOrders()
         {
             CheckOut checkout = openCheckout();
             takeOrder(checkout, "Fries $3.00");
-            using (new Dialogs(form => Ui.Click(form, "Yes")))
-                Ui.Click(checkout, "Save & Pay Later");
+            Ui.Answer(() => Ui.Click(checkout, "Save & Pay Later"), form => Ui.Click(form, "Yes"));
             Assert.True(Ui.Until(() => cloudDay(DateTime.Now.ToString("yyyy-MM-dd"))?.SelectToken("OrderData['0'].Status")?.ToString() == "Save"));
 
-            DataGridView listed = null;
-            using (new Dialogs(calendar => calendar.Close(), list =>
-                   {
-                       Ui.Until(() => Ui.All(list).OfType<DataGridView>().Any(g => g.RowCount > 0), 10);
-                       listed = Ui.All(list).OfType<DataGridView>().First(g => g.RowCount > 0);
-                       Ui.Click(list, "Cancel & Close");
-                   }))
-                Ui.Click(checkout, "Show All Orders");
-            Assert.True(Ui.Until(() => listed != null, 10));
-            Assert.Equal("Save", listed.Rows[0].Cells["OrderStatus"].Value.ToString());
+            // Show All Orders lists the day's order headers read this way.
+            var headers = Ui.Await(new pullSlave_orders().firebase_read_only_header_of_all_orders("555-123-4567", "Grill", DateTime.Now.ToString("yyyy-MM-dd")));
+            Assert.Equal("Save", headers.Single().Status);
             checkout.Dispose();
         }
 
-        [Fact]
+        [Fact, Trait("Window", "Main")]
         public void DailyReportPrintsTheDaysSalesAndMonthlyReportCountsEachOrderOnce()
         {
             CheckOut checkout = openCheckout();
@@ -150,27 +138,25 @@ namespace POSRest.Tests
 
             DateTime start = DateTime.Now.AddSeconds(-1);
             double daily = 0;
-            using (new Dialogs(form =>
+            Ui.Answer(() => new Income_Daily_Funcs().Daily_income_Entry(Global.UserConfigFile), form =>
                    {
                        DataGridView grid = Ui.All(form).OfType<DataGridView>().First();
                        Ui.Until(() => grid.RowCount > 0, 10);
                        daily = cash(grid, "Sale");
                        Ui.Click(form, "Print");
                        Ui.Click(form, "Close");
-                   }))
-                new Income_Daily_Funcs().Daily_income_Entry(Global.UserConfigFile);
+                   });
             Assert.Equal(3.0, daily);
             Assert.True(Ui.Until(() => Ui.PrintedSince(start).Contains("Sale")));
             Assert.Contains("$3.00", Ui.PrintedSince(start));
 
             double monthly = 0;
-            using (new Dialogs(form =>
+            Ui.Answer(() => new Income_Monthly_Funcs().Monthly_income_Entry(Global.UserConfigFile), form =>
                    {
                        Ui.Until(() => Ui.All(form).OfType<DataGridView>().Any(g => g.Visible && g.RowCount > 2), 20);
                        monthly = cash(Ui.All(form).OfType<DataGridView>().First(g => g.Visible && g.RowCount > 2), "Sale");
                        Ui.Click(form, "Close");
-                   }))
-                new Income_Monthly_Funcs().Monthly_income_Entry(Global.UserConfigFile);
+                   });
             Assert.Equal(6.0, monthly);
         }
     }

@@ -27,6 +27,8 @@ namespace POSRest.Tests
             Environment.CurrentDirectory = dir;
             Environment.SetEnvironmentVariable("FIREBASE_STANDIN_DIR", Path.Combine(dir, "cloud"));
             Global.startDir = dir + Path.DirectorySeparatorChar;
+            // As Application.Run has it: awaits resume on this thread's message loop.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             // As Program.Main sets it: amounts are US dollars.
             System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("en-US");
             System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
@@ -62,18 +64,11 @@ namespace POSRest.Tests
         [Fact]
         public void PosIdDialogWritesThePosIdFile()
         {
-            Timer timer = new Timer { Interval = 300 };
-            timer.Tick += (sender, e) =>
+            Ui.Answer(() => { string id = ""; new POS_ID_config_dialog().POS_ID_InfoDialog(ref id); }, form =>
             {
-                Form form = Application.OpenForms.Cast<Form>().LastOrDefault();
-                if (form == null) return;
-                timer.Stop();
                 form.Controls.OfType<ComboBox>().First().Text = "2";
                 form.DialogResult = DialogResult.OK;
-            };
-            timer.Start();
-            string id = "";
-            new POS_ID_config_dialog().POS_ID_InfoDialog(ref id);
+            });
             Assert.Equal(new[] { "POS-Station", "2" }, File.ReadAllLines(Global.ConfigDir + "\\POSIDInfo.txt"));
         }
 
@@ -101,21 +96,21 @@ namespace POSRest.Tests
         }
 
         [Fact]
-        public async Task CloudOrderNumberIsStoredAndReadBack()
+        public void CloudOrderNumberIsStoredAndReadBack()
         {
-            await new putSlave_orders().set_newOrderCount_toFireBase("555-123-4567", "Grill", "2026-12-14", 42);
-            Assert.Equal(42, await new pullSlave_orders().get_orderNumber("555-123-4567", "Grill", "2026-12-14"));
-            Assert.Equal(-1, await new pullSlave_orders().get_orderNumber("555-123-4567", "Grill", "2026-12-15"));
+            Ui.Await(new putSlave_orders().set_newOrderCount_toFireBase("555-123-4567", "Grill", "2026-12-14", 42));
+            Assert.Equal(42, Ui.Await(new pullSlave_orders().get_orderNumber("555-123-4567", "Grill", "2026-12-14")));
+            Assert.Equal(-1, Ui.Await(new pullSlave_orders().get_orderNumber("555-123-4567", "Grill", "2026-12-15")));
         }
 
         [Fact]
-        public async Task CloudStandInRefusesPathKeysOnPutAndMergesThemOnPatch()
+        public void CloudStandInRefusesPathKeysOnPutAndMergesThemOnPatch()
         {
             var client = new FirebaseClient(new FirebaseConfig { BasePath = "https://pos-orders-db.example/" });
             var update = new Dictionary<string, object> { ["/a/b"] = "1", ["c"] = "2" };
-            await Assert.ThrowsAsync<ArgumentException>(() => client.SetTaskAsync("USA", update));
-            await client.UpdateTaskAsync("USA", update);
-            await client.UpdateTaskAsync("USA", new Dictionary<string, object> { ["/a/d"] = "3" });
+            Assert.Throws<ArgumentException>(() => Ui.Await(client.SetTaskAsync("USA", update)));
+            Ui.Await(client.UpdateTaskAsync("USA", update));
+            Ui.Await(client.UpdateTaskAsync("USA", new Dictionary<string, object> { ["/a/d"] = "3" }));
             Assert.Equal("{\"a\":{\"b\":\"1\",\"d\":\"3\"},\"c\":\"2\"}", client.Get("USA").Body);
             Assert.Equal("null", client.Get("USA/x").Body);
         }

@@ -17,6 +17,7 @@ namespace POSRest.Tests
         readonly Timer timer = new Timer { Interval = 250 };
         readonly Queue<Action<Form>> steps;
         Form last;
+        Exception failure;
 
         public Dialogs(params Action<Form>[] answers)
         {
@@ -28,18 +29,38 @@ namespace POSRest.Tests
                 last = top;
                 Action<Form> step = steps.Dequeue();
                 // Posted, so that a dialog the step opens runs its loop outside this tick.
-                top.BeginInvoke(new Action(() => step(top)));
+                // A failing step closes its dialog, so the program goes on and the test reports it.
+                top.BeginInvoke(new Action(() =>
+                {
+                    try { step(top); }
+                    catch (Exception e) { failure = failure ?? e; top.Close(); }
+                }));
             };
             timer.Start();
         }
 
-        public int Left => steps.Count;
+        /// <summary>Every step has run and the last dialog answered is closed.</summary>
+        public bool Done => steps.Count == 0 && (last == null || !last.Visible);
 
-        public void Dispose() => timer.Dispose();
+        public void Dispose()
+        {
+            timer.Dispose();
+            if (failure != null) throw new Exception("a dialog step failed", failure);
+        }
     }
 
     static class Ui
     {
+        /// <summary>Clicks (or opens) something and answers the dialogs it brings, in turn.</summary>
+        public static void Answer(Action open, params Action<Form>[] steps)
+        {
+            using (Dialogs dialogs = new Dialogs(steps))
+            {
+                open();
+                if (!Until(() => dialogs.Done, 30)) throw new TimeoutException("dialogs left unanswered");
+            }
+        }
+
         static string plain(string text) => string.Join(" ", (text ?? "").Replace("&&", "&").Split(new[] { ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
 
         public static IEnumerable<Control> All(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
@@ -67,6 +88,13 @@ namespace POSRest.Tests
                 System.Threading.Thread.Sleep(50);
             }
             return true;
+        }
+
+        /// <summary>The task's result, the message loop running meanwhile (awaits resume on it).</summary>
+        public static T Await<T>(System.Threading.Tasks.Task<T> task)
+        {
+            Until(() => task.IsCompleted, 30);
+            return task.GetAwaiter().GetResult();
         }
 
         /// <summary>The text of the tickets cups-pdf printed since the given time (pdftotext).</summary>

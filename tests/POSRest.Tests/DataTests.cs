@@ -1,0 +1,110 @@
+using System;
+using System.Data;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Windows.Forms;
+using POSRest;
+using Xunit;
+
+namespace POSRest.Tests
+{
+    public partial class ProgramTests
+    {
+        [Fact]
+        public void EmailListSavesItsRowsAndReadsThemBack()
+        {
+            string emailDir = Path.Combine(dir, "Email") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(emailDir);
+            DataTable dt = new DataTable();
+            Email_Handler handler = new Email_Handler();
+            handler.Read_emailFromSQLToDGV(emailDir, dt, new DataGridView());
+            dt.Rows.Add("1", "", "", "ann@mail.example");
+            dt.Rows.Add("2", "", "", "bob@mail.example");
+            handler.Save_emailFrom_dtToSQL(null, dt);
+
+            DataTable reread = new DataTable();
+            new Email_Handler().Read_emailFromSQLToDGV(emailDir, reread, new DataGridView());
+            Assert.Equal(new[] { "ann@mail.example", "bob@mail.example" }, reread.Rows.Cast<DataRow>().Select(r => r["EmailFrom"].ToString().Trim()));
+        }
+
+        [Fact]
+        public void TodayTicketLogWritesAndReadsAnOrder()
+        {
+            DataGridView order = new DataGridView();
+            new Order_functions_share().DGV_create(order);
+            order.Rows.Add(Order_functions_share.OrderColumns.Select(c => (object)"0").ToArray());
+            foreach (var cell in new[] { ("Date", "12/14/2026"), ("OrderNumber", "7"), ("Server", "POS-Station"), ("TableNumber", "00"), ("ItemName", "Fries $3.00") })
+                order.Rows[0].Cells[cell.Item1].Value = cell.Item2;
+            SQL_dbTodayTicket log = new SQL_dbTodayTicket();
+            log.SQL_todayTicketLogEntry(order, Global.startDir);
+            var conn = log.SQL_dbConnectAndOpen(Global.startDir, Global.TodayTicketLogFileName);
+            log.SQL_WriteFastFoodOrder_DGVToSQL(conn, order, Global.TodayTicketLogTable);
+
+            DataGridView back = new DataGridView();
+            new Order_functions_share().DGV_create(back);
+            log.SQL_readSpecificOrderNumberSQLToDGV(conn, back, Global.TodayTicketLogTable, "12/14/2026", "7", "POS-Station", "00");
+            Assert.Equal(1, back.RowCount);
+            Assert.Equal("Fries $3.00", back.Rows[0].Cells["ItemName"].Value.ToString().Trim());
+            log.SQL_dbClose(conn);
+        }
+
+        [Fact]
+        public void ScanItemIsUploadedAndReadBack()
+        {
+            DataGridView item = new DataGridView();
+            foreach (string col in new[] { "ItemNumber", "ItemName", "Quanity", "SoldQuanity", "Price" }) item.Columns.Add(col, col);
+            item.Rows.Add("12345", "Chips", "10", "", "$2.50");
+            new put_scanItems().Save_newScanItem_toFireBaseDatabase("555-123-4567", "Grill", item);
+            EACH_SCAN_ITEM_MSG back = null;
+            Assert.True(Ui.Until(() => (back = new pull_scanItems().firebase_read_individual_item("555-123-4567", "Grill", "12345"))?.ItemName == "Chips", 10));
+            Assert.Equal("$2.50", back.Price);
+        }
+
+        [Fact]
+        public void SettingsDialogSavesTheValuesPicked()
+        {
+            Ui.Answer(() => new User_config_dialog().user_config_Dialog(Global.ConfigDir), form =>
+                   {
+                       ComboBox tax = Ui.All(form).OfType<ComboBox>().First(c => c.Text == "7.5");
+                       tax.SelectedItem = 8.5;
+                       Ui.Click(form, "Close & Save");
+                   });
+            userConfigRecDef config = new FileUtilities().getUserConfig(Global.UserConfigFile);
+            Assert.Equal(8.5, config.SaleTaxPercent);
+            Assert.Equal("Receipt", config.receiptPrinterName);
+        }
+
+        [Fact]
+        public void CallerIdGivesNameAndNumberAndNothingWithoutAName()
+        {
+            foreach (string name in new[] { "JOHN DOE", "" })
+            {
+                string port = Path.Combine(dir, "modem" + name.Length);
+                using (var modem = Ui.SerialDevice(stubs, port, "modem", port, name, "555-123-9876"))
+                using (SerialPort sp = new SerialPort(port, 9600) { NewLine = "\r\n", ReadTimeout = 500 })
+                {
+                    sp.Open();
+                    sp.WriteLine("AT+VCID=1");
+                    System.Threading.Thread.Sleep(1500);
+                    Assert.Equal(name == "" ? "" : "JOHN DOE;5551239876", new Call_ID().getCustNameAndPhone(sp));
+                    modem.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void ManagerPasswordChangedOnItsFormIsTheOneTheDrawerAsksFor()
+        {
+            ChangePasswordForm form = new ChangePasswordForm(Global.startDir);
+            form.Show();
+            Ui.Field<ToolStripMenuItem>(form, "changeToolStripMenuItem").PerformClick();
+            Ui.Field<TextBox>(form, "OldPasswordTextBox").Text = "123";
+            Ui.Field<TextBox>(form, "NewPasswordTextBox").Text = "4567";
+            Ui.Field<TextBox>(form, "VerifyNewPasswordTextBox").Text = "4567";
+            Ui.Answer(() => Ui.Click(Ui.Field<Button>(form, "ChangButton")), message => message.Close());
+            Assert.Equal("4567", new Utilities().getManagerNameAndPassword(Global.ManagerLicensePathFile).passWord);
+            form.Dispose();
+        }
+    }
+}
