@@ -1036,6 +1036,12 @@ namespace POSRest
                         // The order panel is built into mainPanel with the same grid and menu, so
                         // both screens work on one grid instance.
                         Checkout_FastFood_Panel_main.Checkout_order_mainDialog(mainPanel, ticketDate, dirPath, 0, dataGridViewMainDisplay, MenuMainListRec);
+
+                        // The watchdog asks after WatchDogTimer_ms whether the order goes on.
+                        NewMain_watchDogTimer.Interval = Convert.ToInt32(userConfig.WatchDogTimer_ms);
+                        NewMain_watchDogTimer.Tick += timer_Tick;
+                        FormClosed += (sender, EventArgs) => { NewMain_watchDogTimer.Stop(); NewMain_watchDogTimer.Tick -= timer_Tick; };
+                        NewMain_watchDogTimer.Start();
                     }
                 }
                 catch (Exception ex)

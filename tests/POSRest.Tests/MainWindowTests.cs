@@ -159,5 +159,15 @@ namespace POSRest.Tests
                    });
             Assert.Equal(6.0, monthly);
         }
+
+        [Fact, Trait("Window", "Main")]
+        public void WatchdogAsksAndNoCancelsTheOrder()
+        {
+            setConfig(15, "5000");
+            CheckOut checkout = openCheckout();
+            takeOrder(checkout, "Fries $3.00");
+            Ui.Answer(() => Ui.Until(() => !checkout.Visible, 10), expired => Ui.Click(expired, "NO Thanks Cancel Order"));
+            Assert.False(checkout.Visible);
+        }
     }
 }
