@@ -106,5 +106,14 @@ namespace POSRest.Tests
             Assert.Equal("4567", new Utilities().getManagerNameAndPassword(Global.ManagerLicensePathFile).passWord);
             form.Dispose();
         }
+
+        [Fact]
+        public void LicenceLookupAnswersAsForAnUnknownAccountAndTheFeedIsEmpty()
+        {
+            System.Threading.Tasks.Task<licenseRecDef> lookup = null;
+            Ui.Answer(() => lookup = new firebase_util().firebase_get_license("B-1001"), notice => notice.Close());   // "need to signup or activate"
+            Assert.Equal("No Information", Ui.Await(lookup).Restaurant);
+            Assert.Null(Ui.Await(new firebase_util().firebase_get_advertise()));
+        }
     }
 }
