@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.IO.Ports;
@@ -114,6 +115,28 @@ namespace POSRest.Tests
             Ui.Answer(() => lookup = new firebase_util().firebase_get_license("B-1001"), notice => notice.Close());   // "need to signup or activate"
             Assert.Equal("No Information", Ui.Await(lookup).Restaurant);
             Assert.Null(Ui.Await(new firebase_util().firebase_get_advertise()));
+        }
+
+        [Fact]
+        public void CloudOrderItemIsUpdatedAndTheOrderDeleted()
+        {
+            DataGridView order = new DataGridView();
+            new Order_functions_share().DGV_create(order);
+            order.Rows.Add(Order_functions_share.OrderColumns.Select(c => (object)"0").ToArray());
+            order.AllowUserToAddRows = false;
+            foreach (var cell in new[] { ("ItemName", "Fries $3.00"), ("Amount", "$3.00"), ("PayType", "Unpaid"), ("OrderType", "DineIn"), ("Customize", "No:\r\nExtra:\r\nSpecial Note:") })
+                order.Rows[0].Cells[cell.Item1].Value = cell.Item2;
+            userConfigRecDef config = new FileUtilities().getUserConfig(Global.UserConfigFile);
+            new putSlave_orders().Save_NewOrder_toFireBaseDatabase("555-123-4567", "Grill", "2026-12-14", "9:00 AM", order, "DineIn", "Save", "POS-Station", "1", "00", "3", config);
+            pullSlave_orders pull = new pullSlave_orders();
+            Assert.True(Ui.Until(() => pull.firebase_read_AllItemList_ofIndividual_order("555-123-4567", "Grill", "2026-12-14", "3")?.Length == 1, 10));
+
+            new putSlave_orders().update_itemList("555-123-4567", "Grill", "2026-12-14", "3", "0",
+                new List<updateFieldListDef> { new updateFieldListDef { fieldName = "Refund", fieldValue = "1.50" } });
+            Assert.True(Ui.Until(() => pull.firebase_read_AllItemList_ofIndividual_order("555-123-4567", "Grill", "2026-12-14", "3")[0].Refund == "1.50", 10));
+
+            Assert.True(new ToHost_deletes().delete_Order("555-123-4567", "Grill", "2026-12-14", "3"));
+            Assert.True(Ui.Until(() => pull.firebase_read_toHost_individual_order_header("555-123-4567", "Grill", "2026-12-14", "3") == null, 10));
         }
     }
 }

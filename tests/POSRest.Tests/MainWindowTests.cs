@@ -169,5 +169,35 @@ namespace POSRest.Tests
             Ui.Answer(() => Ui.Until(() => !checkout.Visible, 10), expired => Ui.Click(expired, "NO Thanks Cancel Order"));
             Assert.False(checkout.Visible);
         }
+
+        [Fact, Trait("Window", "Main")]
+        public void SkippedPrintersPrintNothingAndASkippedDrawerIsNotOpened()
+        {
+            foreach (int line in new[] { 9, 10, 11, 13 }) setConfig(line, "SKIP_PRINT");
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            CheckOut checkout = openCheckout();
+            Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "NewOrderBtn")), form => Ui.Click(form, "DineIn"),
+                menu => { Ui.Click(menu, "Fries $3.00"); Ui.Click(menu, "Soda $2.00"); Ui.Click(menu, "Done"); },
+                size => { Ui.All(size).OfType<CheckBox>().First().Checked = true; Ui.Click(size, "Done"); });
+            checkoutBill(checkout, "Cash");
+            payCash(checkout, "20");
+            Assert.True(Ui.Until(() => cloudDay(DateTime.Now.ToString("yyyy-MM-dd"))?.SelectToken("OrderData['0'].Status")?.ToString() == "Paid"));
+            Ui.Until(() => false, 3);
+            Assert.Equal("", Ui.PrintedSince(start));
+        }
+
+        [Fact, Trait("Window", "Main")]
+        public void WithNoTerminalCardPaymentAsksToCheckTheConnection()
+        {
+            setConfig(1, "NONE");
+            CheckOut checkout = openCheckout();
+            Assert.Null(Ui.Field<com.clover.remotepay.sdk.CloverConnector>(checkout, "cloverConnector"));
+            takeOrder(checkout, "Fries $3.00");
+            checkoutBill(checkout, "Credit Card");
+            string notice = null;
+            Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "PayCCardBtn")), form => { notice = string.Join(" ", Ui.All(form).Select(c => c.Text)); form.Close(); });
+            Assert.Contains("Please check credit card connection.", notice);
+            Assert.Equal("Unpaid", Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay").Rows[0].Cells["PayStatus"].Value);
+        }
     }
 }
