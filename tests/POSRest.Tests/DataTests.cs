@@ -138,5 +138,70 @@ namespace POSRest.Tests
             Assert.True(new ToHost_deletes().delete_Order("555-123-4567", "Grill", "2026-12-14", "3"));
             Assert.True(Ui.Until(() => pull.firebase_read_toHost_individual_order_header("555-123-4567", "Grill", "2026-12-14", "3") == null, 10));
         }
+
+        static DataGridView employeeGrid()
+        {
+            DataGridView grid = new DataGridView();
+            grid.Columns.Add("ID", "ID");
+            grid.Columns.Add("Name", "Name");
+            for (int c = 2; c < 14; c++) grid.Columns.Add("Field" + c, "Field" + c);
+            return grid;
+        }
+
+        [Fact]
+        public void EmployeeRecordsAreSavedAndShownBack()
+        {
+            new SQL_dbCommon().SQL_dbCheckAndCreateDatabaseFile(Global.startDir, Global.EmpRecFileName);
+            DataGridView employees = employeeGrid();
+            employees.Rows.Add(new object[] { "2", "Ann" }.Concat(Enumerable.Range(2, 12).Select(c => (object)("v" + c))).ToArray());
+            SQL_dataBaseEmpRec table = new SQL_dataBaseEmpRec();
+            table.CONN_employee = table.SQL_dbConnectAndOpen(Global.startDir);
+            table.SQL_dbEmpReccheckAndCreateTable("Employee", employees);
+            table.SQL_dbClose(table.CONN_employee);
+            table.SQL_saveEmpRecFromDGVToSQL(new Utilities(), Global.startDir, employees, "Employee");
+
+            DataGridView back = employeeGrid();
+            var conn = table.SQL_dbConnectAndOpen(Global.startDir);
+            table.SQL_dispayEmpRecFromSQLToDGV(back, "Employee", conn);
+            table.SQL_dbClose(conn);
+            Assert.Equal(new[] { "002", "Ann", "v2" }, new[] { 0, 1, 2 }.Select(c => back.Rows[0].Cells[c].Value.ToString()));
+        }
+
+        [Fact]
+        public void ExpensesAreSavedAndReadBack()
+        {
+            new SQL_dbCommon().SQL_dbCheckAndCreateDatabaseFile(Global.startDir, Global.ExpenseFileName);
+            DataGridView expenses = new DataGridView();
+            foreach (string col in new[] { "Date", "Item", "Amount", "Note" }) expenses.Columns.Add(col, col);
+            expenses.Rows.Add("12/14/2026", "Oil", "12.50", "fryer");
+            SQL_dbExpense table = new SQL_dbExpense();
+            table.CONN_expense = table.SQL_dbConnectAndOpen(Global.startDir);
+            table.SQL_dbExpensecheckAndCreateTable("Expense", expenses);
+            table.SQL_dbClose(table.CONN_expense);
+            table.SQL_saveExpenseFromDGVToSQL(Global.startDir, expenses, "Expense");
+
+            var conn = table.SQL_dbConnectAndOpen(Global.startDir);
+            DataTable back = table.SQL_dbReadExpenseFromSQLToDataTable(conn, "Expense");
+            table.SQL_dbClose(conn);
+            Assert.Equal(new[] { "12/14/2026", "Oil", "12.50", "fryer" }, back.Rows.Cast<DataRow>().Single().ItemArray.Select(v => v.ToString().Trim()));
+        }
+
+        [Fact]
+        public void DailyCustomerIsAddedOnceAndThenUpdatedByPhone()
+        {
+            new SQL_dbCommon().SQL_dbCheckAndCreateDatabaseFile(Global.startDir, Global.CheckInSingleCustomerFileName);
+            SQL_dbDailyCustomer table = new SQL_dbDailyCustomer();
+            table.SQL_dbCustomerCheckAndCreateTable("Customer", Global.startDir);
+            var conn = table.SQL_dbConnectAndOpen(Global.startDir);
+            singleDayCustomerRecDef visit = new singleDayCustomerRecDef { Name = "Ann", Phone = "5551239876", ServiceDate = "12/14/2026", ServiceTime = "9:00",
+                ServiceType = "DineIn", ServiceName = "Fries", HasAppointment = "No", AgreePolicy = "Yes", Count = "1", HasDiscountToday = "No", ServiceStatus = "Done" };
+            table.SQL_updateCust(conn, "Customer", visit);
+            visit.Name = "Ann Lee";
+            visit.Count = "2";
+            table.SQL_updateCust(conn, "Customer", visit);
+            DataTable rows = table.SQL_readSingleSQLRowIfPhoneMatched(conn, "Customer", "5551239876").Tables[0];
+            table.SQL_dbClose(conn);
+            Assert.Equal(new[] { "Ann Lee", "2" }, new[] { "Name", "Count" }.Select(c => rows.Rows.Cast<DataRow>().Single()[c].ToString().Trim()));
+        }
     }
 }
