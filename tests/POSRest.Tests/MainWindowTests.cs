@@ -56,9 +56,9 @@ namespace POSRest.Tests
             Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "PayCashBtn")), form => { form.Controls.OfType<TextBox>().First().Text = cash; Ui.Click(form, "Check out"); }, form => Ui.Click(form, "Yes"));
         }
 
-        /// <summary>The Cash column of a report table's row of that type.</summary>
-        static double cash(DataGridView report, string type) =>
-            Convert.ToDouble(report.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["Types"].Value) == type).Cells["Cash"].Value);
+        /// <summary>A column (Cash unless named) of a report table's row of that type.</summary>
+        static double cash(DataGridView report, string type, string column = "Cash") =>
+            Convert.ToDouble(report.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["Types"].Value) == type).Cells[column].Value);
 
         [Fact, Trait("Window", "Main")]
         public void CashCheckoutSavesThePaidOrderPrintsItAndOpensTheDrawer()
@@ -120,8 +120,16 @@ namespace POSRest.Tests
             checkout.Dispose();
         }
 
+        /// <summary>The report window's first table with rows, read once it has loaded, then closed.</summary>
+        static Action<Form> readReport(Action<DataGridView> read) => form =>
+        {
+            Ui.Until(() => Ui.All(form).OfType<DataGridView>().Any(g => g.Visible && g.RowCount > 2), 20);
+            read(Ui.All(form).OfType<DataGridView>().First(g => g.Visible && g.RowCount > 2));
+            Ui.Click(form, "Close");
+        };
+
         [Fact, Trait("Window", "Main")]
-        public void DailyReportPrintsTheDaysSalesAndMonthlyReportCountsEachOrderOnce()
+        public void ReportsSumTheOrdersOfTheirDaysOnceWithRefundsTaken()
         {
             CheckOut checkout = openCheckout();
             takeOrder(checkout, "Fries $3.00");
@@ -130,34 +138,36 @@ namespace POSRest.Tests
             string today = DateTime.Now.ToString("yyyy-MM-dd");
             Assert.True(Ui.Until(() => cloudDay(today)?.SelectToken("OrderData['0'].Status")?.ToString() == "Paid"));
             checkout.Dispose();
-            // Another day of this month holds the same order.
+            // Another day of this week and month holds the same order; today's has $1.00 refunded.
+            DateTime now = DateTime.Now;
+            string other = now.AddDays(now.Day > 1 && now.DayOfWeek != DayOfWeek.Monday ? -1 : 1).ToString("yyyy-MM-dd");
             string file = Path.Combine(dir, "cloud", "pos-orders-db.example.json");
             JObject store = JObject.Parse(File.ReadAllText(file));
-            ((JObject)store.SelectToken("USA.Food.ToHost.Grill-5551234567")).Add(DateTime.Now.AddDays(DateTime.Now.Day > 1 ? -1 : 1).ToString("yyyy-MM-dd"), cloudDay(today));
+            ((JObject)store.SelectToken("USA.Food.ToHost.Grill-5551234567")).Add(other, cloudDay(today));
             File.WriteAllText(file, store.ToString());
+            new putSlave_orders().update_itemList("555-123-4567", "Grill", today, "0", "0",
+                new System.Collections.Generic.List<updateFieldListDef> { new updateFieldListDef { fieldName = "Refund", fieldValue = "1.00" } });
+            Assert.True(Ui.Until(() => cloudDay(today).SelectToken("OrderData['0'].ItemList['0'].Refund").ToString() == "1.00"));
 
             DateTime start = DateTime.Now.AddSeconds(-1);
-            double daily = 0;
+            double[] daily = null;
             Ui.Answer(() => new Income_Daily_Funcs().Daily_income_Entry(Global.UserConfigFile), form =>
-                   {
-                       DataGridView grid = Ui.All(form).OfType<DataGridView>().First();
-                       Ui.Until(() => grid.RowCount > 0, 10);
-                       daily = cash(grid, "Sale");
-                       Ui.Click(form, "Print");
-                       Ui.Click(form, "Close");
-                   });
-            Assert.Equal(3.0, daily);
-            Assert.True(Ui.Until(() => Ui.PrintedSince(start).Contains("Sale")));
-            Assert.Contains("$3.00", Ui.PrintedSince(start));
+            {
+                DataGridView grid = Ui.All(form).OfType<DataGridView>().First();
+                Ui.Until(() => grid.RowCount > 0, 10);
+                daily = new[] { "Sale", "Refund", "Total" }.Select(type => cash(grid, type)).ToArray();
+                Ui.Click(form, "Print");
+                Ui.Click(form, "Close");
+            });
+            Assert.Equal(new[] { 3.0, 1.0, 2.23 }, daily);   // 3.00 - 1.00 + 0.23 tax
+            Assert.True(Ui.Until(() => Ui.PrintedSince(start).Contains("Refund")));
+            Assert.Contains("$2.23", Ui.PrintedSince(start));
 
-            double monthly = 0;
-            Ui.Answer(() => new Income_Monthly_Funcs().Monthly_income_Entry(Global.UserConfigFile), form =>
-                   {
-                       Ui.Until(() => Ui.All(form).OfType<DataGridView>().Any(g => g.Visible && g.RowCount > 2), 20);
-                       monthly = cash(Ui.All(form).OfType<DataGridView>().First(g => g.Visible && g.RowCount > 2), "Sale");
-                       Ui.Click(form, "Close");
-                   });
-            Assert.Equal(6.0, monthly);
+            double weekly = 0, monthly = 0, yearly = 0;
+            Ui.Answer(() => new Income_Weekly_Funcs().Weekly_income_Entry(Global.UserConfigFile), readReport(grid => weekly = cash(grid, "Sale")));
+            Ui.Answer(() => new Income_Monthly_Funcs().Monthly_income_Entry(Global.UserConfigFile), readReport(grid => monthly = cash(grid, "Sale")));
+            Ui.Answer(() => new Income_Yearly_Funcs().Yearly_income_Entry(Global.UserConfigFile), readReport(grid => yearly = cash(grid, "Sale", "Total")));
+            Assert.Equal(new[] { 6.0, 6.0, 6.0 }, new[] { weekly, monthly, yearly });
         }
 
         [Fact, Trait("Window", "Main")]
