@@ -145,9 +145,20 @@ namespace POSRest.Tests
             JObject store = JObject.Parse(File.ReadAllText(file));
             ((JObject)store.SelectToken("USA.Food.ToHost.Grill-5551234567")).Add(other, cloudDay(today));
             File.WriteAllText(file, store.ToString());
-            new putSlave_orders().update_itemList("555-123-4567", "Grill", today, "0", "0",
-                new System.Collections.Generic.List<updateFieldListDef> { new updateFieldListDef { fieldName = "Refund", fieldValue = "1.00" } });
-            Assert.True(Ui.Until(() => cloudDay(today).SelectToken("OrderData['0'].ItemList['0'].Refund").ToString() == "1.00"));
+            // Today also holds a copy paid by card ($0.09 fee) and one of an order type the reports leave out.
+            JObject byCard = (JObject)cloudDay(today).SelectToken("OrderData['0']").DeepClone(), kiosk = (JObject)byCard.DeepClone();
+            byCard.SelectToken("ItemList['0']")["PayType"] = "Credit Card";
+            byCard.SelectToken("ItemList['0']")["CreditCardFee"] = "$0.09";
+            kiosk["OrderType"] = "Kiosk";
+            store = JObject.Parse(File.ReadAllText(file));
+            JObject day = (JObject)store.SelectToken("USA.Food.ToHost.Grill-5551234567." + today);
+            ((JObject)day["OrderData"]).Add("1", byCard);
+            ((JObject)day["OrderData"]).Add("2", kiosk);
+            day["OrderNumber"]["OrderNumber"] = "2";
+            File.WriteAllText(file, store.ToString());
+            new putSlave_orders().update_itemList("555-123-4567", "Grill", today, "0", "0", new System.Collections.Generic.List<updateFieldListDef>
+                { new updateFieldListDef { fieldName = "Refund", fieldValue = "1.00" }, new updateFieldListDef { fieldName = "Discount", fieldValue = "0.50" } });
+            Assert.True(Ui.Until(() => cloudDay(today).SelectToken("OrderData['0'].ItemList['0'].Discount").ToString() == "0.50"));
 
             DateTime start = DateTime.Now.AddSeconds(-1);
             double[] daily = null;
@@ -155,19 +166,21 @@ namespace POSRest.Tests
             {
                 DataGridView grid = Ui.All(form).OfType<DataGridView>().First();
                 Ui.Until(() => grid.RowCount > 0, 10);
-                daily = new[] { "Sale", "Refund", "Total" }.Select(type => cash(grid, type)).ToArray();
+                daily = new[] { "Sale", "Refund", "Discount", "Total" }.Select(type => cash(grid, type))
+                    .Concat(new[] { "Sale", "Credit card Fee", "Total" }.Select(type => cash(grid, type, "CreditCard"))).ToArray();
                 Ui.Click(form, "Print");
                 Ui.Click(form, "Close");
             });
-            Assert.Equal(new[] { 3.0, 1.0, 2.23 }, daily);   // 3.00 - 1.00 + 0.23 tax
+            // Cash: 3.00 - 1.00 refund - 0.50 discount + 0.23 tax; card: 3.00 + 0.09 fee + 0.23 tax.
+            Assert.Equal(new[] { 3.0, 1.0, 0.5, 1.73, 3.0, 0.09, 3.32 }, daily);
             Assert.True(Ui.Until(() => Ui.PrintedSince(start).Contains("Refund")));
-            Assert.Contains("$2.23", Ui.PrintedSince(start));
+            Assert.Contains("$1.73", Ui.PrintedSince(start));
 
             double weekly = 0, monthly = 0, yearly = 0;
-            Ui.Answer(() => new Income_Weekly_Funcs().Weekly_income_Entry(Global.UserConfigFile), readReport(grid => weekly = cash(grid, "Sale")));
-            Ui.Answer(() => new Income_Monthly_Funcs().Monthly_income_Entry(Global.UserConfigFile), readReport(grid => monthly = cash(grid, "Sale")));
+            Ui.Answer(() => new Income_Weekly_Funcs().Weekly_income_Entry(Global.UserConfigFile), readReport(grid => weekly = cash(grid, "Sale", "Total")));
+            Ui.Answer(() => new Income_Monthly_Funcs().Monthly_income_Entry(Global.UserConfigFile), readReport(grid => monthly = cash(grid, "Sale", "Total")));
             Ui.Answer(() => new Income_Yearly_Funcs().Yearly_income_Entry(Global.UserConfigFile), readReport(grid => yearly = cash(grid, "Sale", "Total")));
-            Assert.Equal(new[] { 6.0, 6.0, 6.0 }, new[] { weekly, monthly, yearly });
+            Assert.Equal(new[] { 9.0, 9.0, 9.0 }, new[] { weekly, monthly, yearly });   // cash on two days and card today
         }
 
         [Fact, Trait("Window", "Main")]
