@@ -33,7 +33,7 @@ namespace POSRest
 
                 // Path.Combine does not add a second separator when the directory already ends
                 // with one.
-                string destinationDir = backup_Dir + "\\";
+                string destinationDir = backup_Dir + Path.DirectorySeparatorChar;
 
                 //copy if the original source directory exist
 

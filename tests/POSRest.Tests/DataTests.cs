@@ -203,5 +203,16 @@ namespace POSRest.Tests
             table.SQL_dbClose(conn);
             Assert.Equal(new[] { "Ann Lee", "2" }, new[] { "Name", "Count" }.Select(c => rows.Rows.Cast<DataRow>().Single()[c].ToString().Trim()));
         }
+
+        [Fact]
+        public void BackupCopiesTodaysDataUnderItsDateAndKeepsThreeDays()
+        {
+            dirPathDef paths = new Utilities_dailyTicket().getCurrentDirPaths(Global.startDir, DateTime.Today);
+            File.WriteAllText(paths.employeeFileDirPath + "EmployeeRec.mdf", "employees");
+            Directory.CreateDirectory(paths.backupDirPath + DateTime.Today.AddDays(-3).ToString("MM_dd_yyyy"));
+            new Backup().backupAll(new PathDirFuncs(), paths);
+            Assert.Equal("employees", File.ReadAllText(Path.Combine(paths.backupDirPath + DateTime.Today.ToString("MM_dd_yyyy"), "EmployeeRec.mdf")));
+            Assert.False(Directory.Exists(paths.backupDirPath + DateTime.Today.AddDays(-3).ToString("MM_dd_yyyy")));
+        }
     }
 }
