@@ -214,5 +214,18 @@ namespace POSRest.Tests
             Assert.Equal("employees", File.ReadAllText(Path.Combine(paths.backupDirPath + DateTime.Today.ToString("MM_dd_yyyy"), "EmployeeRec.mdf")));
             Assert.False(Directory.Exists(paths.backupDirPath + DateTime.Today.AddDays(-3).ToString("MM_dd_yyyy")));
         }
+
+        [Fact]
+        public void ElrevoViewerListsTheStoredRequests()
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "cloud"));
+            File.WriteAllText(Path.Combine(dir, "cloud", "elrevo.example.json"), "{\"ToHost\":{\"01-23-2021\":{\"5550100000\":{\"5551239876\":" +
+                "{\"ClientName\":\"Ann\",\"ClientPhone\":\"5551239876\",\"Services\":\"Fries\",\"Status\":\"New\"}}}}}");
+            Form start = new Form();
+            new Elrevo().Elrevo_entry(start, new ToolStripButton("Elrevo"));
+            DataGridView list = Application.OpenForms.Cast<Form>().Where(f => f.Text == "Elrevo").SelectMany(f => Ui.All(f).OfType<DataGridView>()).First();
+            Assert.True(Ui.Until(() => !list.AllowUserToAddRows && list.RowCount == 1, 10));
+            Assert.Equal(new[] { "Ann", "Fries" }, new[] { "ClientName", "Services" }.Select(c => list.Rows[0].Cells[c].Value.ToString()));
+        }
     }
 }
