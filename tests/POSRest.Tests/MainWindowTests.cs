@@ -222,5 +222,27 @@ namespace POSRest.Tests
             Assert.Contains("Please check credit card connection.", notice);
             Assert.Equal("Unpaid", Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay").Rows[0].Cells["PayStatus"].Value);
         }
+
+        /// <summary>Clicks the content of a cell of the order grid (the line-edit handler runs).</summary>
+        static void clickCell(DataGridView grid, int row, string column)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns[column].Index, row) });
+        }
+
+        [Fact, Trait("Window", "Main")]
+        public void OrderLinesChangeSizeAndAreRemoved()
+        {
+            CheckOut checkout = openCheckout();
+            Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "NewOrderBtn")), form => Ui.Click(form, "DineIn"),
+                menu => { Ui.Click(menu, "Cheeseburger $8.00"); Ui.Click(menu, "Fries $3.00"); Ui.Click(menu, "Done"); },
+                size => { Ui.All(size).OfType<CheckBox>().First().Checked = true; Ui.Click(size, "Done"); });
+            DataGridView grid = Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay");
+            Ui.Answer(() => clickCell(grid, 0, "Size"), size => { Ui.All(size).OfType<CheckBox>().Last().Checked = true; Ui.Click(size, "Done"); });
+            Assert.Equal(new[] { "Large, $9.50", "$9.50" }, new[] { "Size", "Amount" }.Select(c => grid.Rows[0].Cells[c].Value.ToString()));
+            Ui.Answer(() => clickCell(grid, 1, "Remove"), confirm => Ui.Click(confirm, "Yes"));
+            Assert.Equal("Cheeseburger $8.00", grid.Rows.Cast<DataGridViewRow>().Single().Cells["ItemName"].Value);
+        }
     }
 }
