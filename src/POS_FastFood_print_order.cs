@@ -12,12 +12,11 @@ namespace POSRest
     class POS_FastFood_print_order
     {
         DGV_utilities DGV_utilities = new DGV_utilities();
-        private List<string> lines;
 
         public void print_Entry(string printerName, DataGridView receiptDGV, List<int> index_list, double sumTotal, double feeTotal, double taxTotal)
         {
             salonRecDef company = Appointment_Utilities.SalonRec[0];
-            lines = new List<string> { company.name, company.address, company.city + ", " + company.state + " " + company.zifCode, company.tel, "" };
+            List<string> lines = new List<string> { company.name, company.address, company.city + ", " + company.state + " " + company.zifCode, company.tel, "" };
             foreach (int i in index_list)
             {
                 DataGridViewRow row = receiptDGV.Rows[i];
@@ -31,22 +30,27 @@ namespace POSRest
             lines.Add("Card fee   " + feeTotal.ToString("C2"));
             lines.Add("Tax        " + taxTotal.ToString("C2"));
             lines.Add("Total      " + (sumTotal + feeTotal + taxTotal).ToString("C2"));
-
-            PrintDocument printDocument = new PrintDocument();
-            printDocument.PrinterSettings.PrinterName = printerName;
-            printDocument.PrintPage += FormatPage;
-            printDocument.Print();
+            printLines(printerName, lines);
         }
 
-        private void FormatPage(object sender, PrintPageEventArgs e)
+        /// <summary>
+        /// Prints the lines one under another on the named printer (the receipt and the order ticket).
+        /// </summary>
+        public static void printLines(string printerName, List<string> lines)
         {
-            Font font = new Font("Helvetica", 9, FontStyle.Regular);
-            float y = 10;
-            foreach (string line in lines)
+            PrintDocument printDocument = new PrintDocument();
+            printDocument.PrinterSettings.PrinterName = printerName;
+            printDocument.PrintPage += (sender, e) =>
             {
-                e.Graphics.DrawString(line, font, Brushes.Black, 15, y);
-                y += font.GetHeight(e.Graphics) + 2;
-            }
+                Font font = new Font("Helvetica", 9, FontStyle.Regular);
+                float y = 10;
+                foreach (string line in lines)
+                {
+                    e.Graphics.DrawString(line, font, Brushes.Black, 15, y);
+                    y += font.GetHeight(e.Graphics) + 2;
+                }
+            };
+            printDocument.Print();
         }
     }
 }

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Printing;
 using System.Windows.Forms;
 
 namespace POSRest
@@ -16,14 +14,6 @@ namespace POSRest
 
         public void Print(string printerName)
         {
-            PrintDocument printDocument = new PrintDocument();
-            printDocument.PrinterSettings.PrinterName = printerName;
-            printDocument.PrintPage += FormatPage;
-            printDocument.Print();
-        }
-
-        private void FormatPage(object sender, PrintPageEventArgs e)
-        {
             List<string> lines = new List<string> { Info.CompanyName, Info.Address, Info.City + ", " + Info.State + " " + Info.ZipCode, Info.CompanyTel, "",
                 "Ticket #" + Info.TicketNo + "   " + Info.TicketDate, "Table " + Info.TableNo, "" };
             foreach (DataGridViewRow row in Info.itemDGV.Rows)
@@ -33,13 +23,7 @@ namespace POSRest
                           DGV_utilities.geDGVCell_returnNULL_if_Empty(row.Cells["ItemName"]) + "   " +
                           DGV_utilities.geDGVCell_returnNULL_if_Empty(row.Cells["Amount"]));
             }
-            Font font = new Font("Helvetica", 9, FontStyle.Regular);
-            float y = 10;
-            foreach (string line in lines)
-            {
-                e.Graphics.DrawString(line, font, Brushes.Black, 15, y);
-                y += font.GetHeight(e.Graphics) + 2;
-            }
+            POS_FastFood_print_order.printLines(printerName, lines);
         }
     }
 }
