@@ -108,7 +108,7 @@ namespace POSRest
             int rowHeight = 20;
             // The config is read once when the screen opens, and the printer name used by later
             // clicks comes from this copy.
-            userConfigRecDef userConfig = FileUtilities.getUserConfig("C:\\SolsaVo\\userConfig.txt");
+            userConfigRecDef userConfig = FileUtilities.getUserConfig(Global.UserConfigFile);
             // Each name must exist as a column both in itemsOrderDGV and in the grid built by
             // DGV_create, or the cell indexer throws. "Quanity" is spelled as those columns are.
             string[] copiedColumns = new string[]
@@ -581,7 +581,16 @@ namespace POSRest
                     mainDGV_itemNumberList = Bill_receipt_funcs.count_itemList_of_thisBill(billDGV);
                     if (Bill_receipt_funcs.check_and_see_if_it_paid(dataGridViewMainDisplay, mainDGV_itemNumberList))
                     {
-                        NumPadForm.DollarNumPadForm_Entry("Enter tips amount $", "");
+                        // The tip goes on the bill's first item, as a cash payment's tip does.
+                        int tipRow = mainDGV_itemNumberList[0];
+                        dataGridViewMainDisplay.Rows[tipRow].Cells["TipAmount"].Value = NumPadForm.DollarNumPadForm_Entry("Enter tips amount $", "");
+                        List<updateFieldListDef> tipFieldLists = new List<updateFieldListDef>();
+                        updateFieldListDef tipField;
+                        tipField.fieldName = "TipAmount";
+                        tipField.fieldValue = dataGridViewMainDisplay.Rows[tipRow].Cells["TipAmount"].Value.ToString();
+                        tipFieldLists.Add(tipField);
+                        putSlave_orders.update_itemList(Appointment_Utilities.SalonRec[0].tel.Trim(), Appointment_Utilities.SalonRec[0].name.Trim(), DateTime.Now.ToString("yyyy-MM-dd"),
+                            dataGridViewMainDisplay.Rows[tipRow].Cells["OrderNumber"].Value.ToString(), tipRow.ToString(), tipFieldLists);
                         return;
                     }
                     string tipsOnlyPaidMsg = "Add tips only apply to the bill has been paid";

@@ -139,7 +139,8 @@ namespace POSRest
         private void show_every_items_to_merchant_terminal(DataGridView dgv)
         {
             List<int> rows = new List<int>();
-            for (int i = 0; i < dgv.Rows.Count; i++) rows.Add(i);
+            for (int i = 0; i < dgv.Rows.Count; i++)
+                if (!string.IsNullOrEmpty(DGV_utilities.geDGVCell_returnNULL_if_Empty(dgv.Rows[i].Cells["ItemNumber"]))) rows.Add(i);
             show_item_payByCreditCard_to_terminal(dgv, rows, Checkout_utilities.estimate_bill_totals(dgv));
         }
 

@@ -198,6 +198,7 @@ namespace POSRest
                         dirPath = Utilities_dailyTicket.getCurrentDirPaths(mainDirPath, ticketDate);
 
                         Order_functions_share.DGV_create(dataGridViewMainDisplay);
+                        SQL_dbTodayTicket.SQL_todayTicketLogEntry(dataGridViewMainDisplay, dirPath.todayTicketFileDirPath);
                         Order_functions_share.DGV_insert_theRemove_columnBtn(dataGridViewMainDisplay);
 
                         Panel panel = new Panel();
@@ -763,6 +764,22 @@ namespace POSRest
                                 NewOrderBtn.Enabled = true;
                             }
 
+                        };
+
+                        // One panel per bill: print, pay by card, cash or gift card, refund, tips.
+                        Button billsBtn = new Button();
+                        botPanel.Controls.Add(billsBtn);
+                        billsBtn.Font = fontSubCtlBtn;
+                        billsBtn.Size = clearNextOrderBtn.Size;
+                        billsBtn.Left = clearNextOrderBtn.Right + delta;
+                        billsBtn.Top = btnClose.Top;
+                        billsBtn.BackColor = ColorTranslator.FromHtml("#4681f4");
+                        billsBtn.ForeColor = Color.White;
+                        billsBtn.Text = "Bills";
+                        billsBtn.Click += (sender, EventArgs) =>
+                        {
+                            if (dataGridViewMainDisplay.RowCount > 0)
+                                Display_ticket_bill(dataGridViewMainDisplay, Convert.ToInt32(dataGridViewMainDisplay.Rows[0].Cells["OrderNumber"].Value));
                         };
 
                         //-----------------------------------------

@@ -485,6 +485,25 @@ namespace POSRest
                     }
                 });
 
+                // ***** split bill and today's receipt ********
+                Button splitBillBtn = new Button();
+                Button viewBillsBtn = new Button();
+                CheckoutOrderBtnPanel.Controls.AddRange(new System.Windows.Forms.Control[] { splitBillBtn, viewBillsBtn });
+                foreach (Button billBtn in new Button[] { splitBillBtn, viewBillsBtn })
+                {
+                    billBtn.Font = myBtnFont;
+                    billBtn.Size = new System.Drawing.Size(menuBtnWidthh, menuBtnheight);
+                    billBtn.Left = printOrderBtn.Left;
+                    billBtn.BackColor = backColor;
+                    billBtn.ForeColor = foreColor;
+                }
+                splitBillBtn.Top = printOrderBtn.Bottom + tableRowTopOffset;
+                splitBillBtn.Text = "Split bill";
+                splitBillBtn.Click += (sender, EventArgs) => splitBills_Click(dirPath, dataGridViewMainDisplay, orderNumber);
+                viewBillsBtn.Top = splitBillBtn.Bottom + tableRowTopOffset;
+                viewBillsBtn.Text = "Today's receipt";
+                viewBillsBtn.Click += (sender, EventArgs) => viewBills_Click(dirPath, dataGridViewMainDisplay, orderNumber);
+
                 // ************ Save and close button *********
                 btnOrderDone.Text = "Save";
 				btnOrderDone.Font = myBtnFont;
@@ -943,8 +962,8 @@ namespace POSRest
 
         /// <summary>
         /// Loads today's receipt from the today-ticket SQL table and opens it in the receipt view.
-        /// The order is matched by date, by the orderNumber argument, and by the order type held in
-        /// myOrderArrayDef[0].
+        /// The order is matched by date and by the order number and order type of the grid's first
+        /// row.
         /// </summary>
         public void viewBills_Click(dirPathDef dirPath, DataGridView CheckoutOrderDGV, int orderNumber)
         {
@@ -972,9 +991,9 @@ namespace POSRest
                     string dateStr = selectedDateTime.ToString("MM/d/yyyy");
                     int i = 0;
 
-                    string orderType = Order_functions_share.myOrderArrayDef[i].OrderType;
+                    string orderType = DGV_utilities.geDGVCell_returnNULL_if_Empty(CheckoutOrderDGV.Rows[i].Cells["OrderType"]);
                     string orderNumber1 =  Order_functions_share.myOrderArrayDef[i].OrderNumber;
-                    string orderNumberStr = orderNumber.ToString();
+                    string orderNumberStr = currentSelectRecord.ToString();
 
                     List<MatchListDef> aList = new List<MatchListDef>();
                     MatchListDef aStruct;

@@ -60,6 +60,7 @@ namespace POSRest
         {
             dst.Rows.Clear();
             dst.Columns.Clear();
+            dst.AllowUserToAddRows = src.AllowUserToAddRows;
             foreach (DataGridViewColumn col in src.Columns)
                 dst.Columns.Add((DataGridViewColumn)col.Clone());
             foreach (DataGridViewRow row in src.Rows)

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace POSRest
@@ -37,17 +39,35 @@ namespace POSRest
         ToHost_deletes ToHost_deletes = new ToHost_deletes();
         DGV_utilities DGV_utilities = new DGV_utilities();
 
+        /// <summary>
+        /// The order columns, hidden (the Remove button column too); each screen shows the ones it
+        /// needs.
+        /// </summary>
         public void DGV_create(DataGridView dgv)
         {
             foreach (string name in OrderColumns)
-                dgv.Columns.Add(name, name);
+                dgv.Columns[dgv.Columns.Add(name, name)].Visible = false;
             dgv.AllowUserToAddRows = false;
+            dgv.Columns.CollectionChanged -= resetMonoScroll;
+            dgv.Columns.CollectionChanged += resetMonoScroll;
+        }
+
+        /// <summary>
+        /// Mono's DataGridView keeps the index of the column it scrolled to when all its columns
+        /// are cleared, and then throws painting the empty grid; this puts it back to the first.
+        /// </summary>
+        static void resetMonoScroll(object sender, CollectionChangeEventArgs e)
+        {
+            DataGridViewColumnCollection columns = (DataGridViewColumnCollection)sender;
+            FieldInfo firstColumn = typeof(DataGridView).GetField("first_col_index", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (columns.Count == 0 && firstColumn != null)
+                firstColumn.SetValue(typeof(DataGridViewColumnCollection).GetProperty("DataGridView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(columns), 0);
         }
 
         public void DGV_insert_theRemove_columnBtn(DataGridView dgv)
         {
             if (dgv.Columns.Contains("Remove")) return;
-            dgv.Columns.Add(new DataGridViewButtonColumn { Name = "Remove", HeaderText = "Remove", Text = "Remove", UseColumnTextForButtonValue = true });
+            dgv.Columns.Add(new DataGridViewButtonColumn { Name = "Remove", HeaderText = "Remove", Text = "Remove", UseColumnTextForButtonValue = true, Visible = false });
         }
 
         /// <summary>

@@ -244,5 +244,47 @@ namespace POSRest.Tests
             Ui.Answer(() => clickCell(grid, 1, "Remove"), confirm => Ui.Click(confirm, "Yes"));
             Assert.Equal("Cheeseburger $8.00", grid.Rows.Cast<DataGridViewRow>().Single().Cells["ItemName"].Value);
         }
+
+        [Fact, Trait("Window", "Main")]
+        public void SplitBillMovesAnItemToASecondBillAndTodaysReceiptListsTheOrder()
+        {
+            CheckOut checkout = openCheckout();
+            takeOrder(checkout, "Fries $3.00", "Fries $3.00");
+            Ui.Answer(() => Ui.Click(checkout, "Split bill"),
+                split => { Ui.Click(split, "+New bill"); Ui.Click(split, "Item #1"); Ui.Click(Ui.Find<Panel>(split, "Panel #1")); },
+                confirm => Ui.Click(confirm, "Yes"),
+                split => Ui.Click(split, "Save"),
+                confirm => Ui.Click(confirm, "Yes"));
+            DataGridView grid = Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay");
+            Assert.Equal(new[] { "Bill #0", "Bill #1" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["BillNumber"].Value));
+            Assert.Equal(2, new Order_functions_share().estimateBillNumber(grid).Count);   // Checkout Order offers both
+
+            string[] receipt = null;
+            Ui.Answer(() => Ui.Click(checkout, "Today's receipt"), form => { receipt = Ui.All(form).OfType<ListBox>().Single().Items.Cast<string>().ToArray(); form.Close(); });
+            Assert.Equal(2, receipt.Count(line => line.Contains("Fries")));   // both bills' rows, read back from the today-ticket log
+            Assert.Contains("Total    $6.45", receipt);
+            checkout.Dispose();
+        }
+
+        [Fact, Trait("Window", "Main")]
+        public void BillsScreenRefundsACardBillOnTheTerminalAndAddsTips()
+        {
+            CheckOut checkout = openCheckout();
+            takeOrder(checkout, "Fries $3.00");
+            checkoutBill(checkout, "Credit Card");
+            Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "PayCCardBtn")), form => Ui.Click(form, "Yes"));
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            Assert.True(Ui.Until(() => cloudDay(today)?.SelectToken("OrderData['0'].Status")?.ToString() == "Paid"));
+            var terminal = Ui.Field<com.clover.remotepay.sdk.CloverConnector>(checkout, "cloverConnector");
+
+            Ui.Answer(() => Ui.Click(checkout, "Bills"),
+                bills => Ui.Click(bills, "Refund"), confirm => Ui.Click(confirm, "Yes"), refunded => Ui.Click(refunded, "OK"),
+                bills => Ui.Click(bills, "Add tips"), pad => { pad.Controls.OfType<TextBox>().First().Text = "2.50"; Ui.Click(pad, "OK"); },
+                bills => Ui.Click(bills, "Close"), confirm => Ui.Click(confirm, "Yes"));
+            Assert.Equal(300, terminal.Journal.Last().Amount);   // the item's $3.00 back to the card
+            Assert.True(Ui.Until(() => cloudDay(today).SelectToken("OrderData['0'].ItemList['0'].TipAmount")?.ToString() == "2.50"));
+            Assert.Equal("3.00", cloudDay(today).SelectToken("OrderData['0'].ItemList['0'].Refund").ToString());
+            checkout.Dispose();
+        }
     }
 }
