@@ -246,6 +246,23 @@ namespace POSRest.Tests
         }
 
         [Fact, Trait("Window", "Main")]
+        public void CardSaleOfNoAmountIsDeclinedOnceAndLeavesTheBillUnpaid()
+        {
+            CheckOut checkout = openCheckout();
+            Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "NewOrderBtn")), form => Ui.Click(form, "DineIn"),
+                menu => Ui.Click(menu, "Other item"),
+                other => { var boxes = Ui.All(other).OfType<TextBox>().ToArray(); boxes[0].Text = "Water"; boxes[1].Text = "0"; Ui.Click(other, "OK"); },
+                menu => Ui.Click(menu, "Done"));
+            checkoutBill(checkout, "Credit Card");
+            var terminal = Ui.Field<com.clover.remotepay.sdk.CloverConnector>(checkout, "cloverConnector");
+            Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "PayCCardBtn")), form => Ui.Click(form, "Yes"), declined => Ui.Click(declined, "OK"));
+            Ui.Until(() => false, 2);   // the pay-state timer has stopped: no second sale
+            Assert.False(terminal.Journal.Single().Success);
+            Assert.Equal("Unpaid", Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay").Rows[0].Cells["PayStatus"].Value);
+            checkout.Dispose();
+        }
+
+        [Fact, Trait("Window", "Main")]
         public void SplitBillMovesAnItemToASecondBillAndTodaysReceiptListsTheOrder()
         {
             CheckOut checkout = openCheckout();
