@@ -232,7 +232,7 @@ namespace POSRest.Tests
         }
 
         [Fact, Trait("Window", "Main")]
-        public void OrderLinesChangeSizeAndAreRemoved()
+        public void OrderLinesChangeSizeQuantityCustomizeDiscountAndOrderTypeAndAreRemoved()
         {
             CheckOut checkout = openCheckout();
             Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "NewOrderBtn")), form => Ui.Click(form, "DineIn"),
@@ -243,6 +243,15 @@ namespace POSRest.Tests
             Assert.Equal(new[] { "Large, $9.50", "$9.50" }, new[] { "Size", "Amount" }.Select(c => grid.Rows[0].Cells[c].Value.ToString()));
             Ui.Answer(() => clickCell(grid, 1, "Remove"), confirm => Ui.Click(confirm, "Yes"));
             Assert.Equal("Cheeseburger $8.00", grid.Rows.Cast<DataGridViewRow>().Single().Cells["ItemName"].Value);
+
+            Ui.Answer(() => clickCell(grid, 0, "Quanity"), quantity => { Ui.Click(quantity, "+"); Ui.Click(quantity, "Done"); });
+            Assert.Equal(new[] { "2", "$19.00" }, new[] { "Quanity", "Amount" }.Select(c => grid.Rows[0].Cells[c].Value.ToString()));
+            Ui.Answer(() => clickCell(grid, 0, "Customize"), customize => { Ui.Find<CheckBox>(customize, "Cheese $1.00").Checked = true; Ui.Click(customize, "Done"); });
+            Assert.Contains("Extra:Cheese", grid.Rows[0].Cells["Customize"].Value.ToString());
+            Ui.Answer(() => clickCell(grid, 0, "Discount"), pad => { pad.Controls.OfType<TextBox>().First().Text = "1.50"; Ui.Click(pad, "OK"); });
+            Assert.Equal("1.50", grid.Rows[0].Cells["Discount"].Value);
+            Ui.Answer(() => clickCell(grid, 0, "OrderType"), type => Ui.Click(type, "DineOut"), all => Ui.Click(all, "Yes"));
+            Assert.Equal("DineOut", grid.Rows[0].Cells["OrderType"].Value);
         }
 
         [Fact, Trait("Window", "Main")]
