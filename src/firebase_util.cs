@@ -337,9 +337,7 @@ namespace POSRest
                 string ss_phone = SalonPhone.Replace("-", "").Trim();
                 string url_key2 = "USA/OnlineAppt/Stores/" + ss_phone + "/";
                 Dictionary<string, object> thListStates;              
-                // This method does not create a client; it uses the static one left by an earlier
-                // call on any instance. If none exists yet, the null reference is caught and
-                // shown, and storeInfo comes back with empty hours.
+                firebaseClient = new FireSharp.FirebaseClient(firebaseConfig);
                 FirebaseResponse res = await firebaseClient.GetTaskAsync(url_key2);
                 if (res.Body != "null")
                 {
@@ -880,7 +878,7 @@ namespace POSRest
                 string objStr = "/" + ss_phone + "/" + "/" + dateKey + "/" + "/" + techKey + "/";                
                 Dictionary<string, object> itemObj = new Dictionary<string, object>();
                 itemObj[objStr+ "busySchedule"] = busySchedule;
-                await firebaseClient.SetTaskAsync(servTechTreeParStr, itemObj);                
+                await firebaseClient.UpdateTaskAsync(servTechTreeParStr, itemObj);                
             }
             catch (Exception ex)
             {
@@ -933,7 +931,7 @@ namespace POSRest
                 }
                 itemObj[objStr ] = emp_tup;
 
-                await firebaseClient.SetTaskAsync(servTechTreeParStr, itemObj);
+                await firebaseClient.UpdateTaskAsync(servTechTreeParStr, itemObj);
             }
             catch (Exception ex)
             {
@@ -958,7 +956,7 @@ namespace POSRest
                 Dictionary<string, object> itemObj = new Dictionary<string, object>();
                 // The whole menu is stored as one string under the store's Menu key.
                 itemObj[objStr] = menuStr;
-                await firebaseClient.SetTaskAsync(servTechTreeParStr, itemObj);
+                await firebaseClient.UpdateTaskAsync(servTechTreeParStr, itemObj);
             }
             catch (Exception ex)
             {
@@ -984,7 +982,7 @@ namespace POSRest
                 // empStr is stored as given. set_onlineAptStoreInfo writes this same node as names
                 // joined by "; ".
                 itemObj[objStr] = empStr;                
-                await firebaseClient.SetTaskAsync(servTechTreeParStr, itemObj);
+                await firebaseClient.UpdateTaskAsync(servTechTreeParStr, itemObj);
             }
             catch (Exception ex)
             {
@@ -1117,7 +1115,7 @@ namespace POSRest
                 }
                 // Every day is collected first and sent in this one call, so a short list or
                 // malformed entry anywhere throws before it and nothing of the week is saved.
-                await firebaseClient.SetTaskAsync(servTechTreeParStr, itemObj);
+                await firebaseClient.UpdateTaskAsync(servTechTreeParStr, itemObj);
             }
             catch (Exception ex)
             {
@@ -1158,7 +1156,7 @@ namespace POSRest
                 itemObj[objStr + "CustRespSMS"] = custRespSMS;
                 // The returned task is not awaited, so the method returns before the write
                 // completes. The catch below sees only errors raised while building the request.
-                firebaseClient.SetTaskAsync(txt_tree_path, itemObj);
+                firebaseClient.UpdateTaskAsync(txt_tree_path, itemObj);
             }
             catch (Exception ex)
             {
@@ -1222,7 +1220,7 @@ namespace POSRest
                 itemObj[objStr + "Services"] = services;
                 itemObj[objStr + "Status"] = status;
                 // Not awaited, so the method returns before the write completes.
-                firebaseClient.SetTaskAsync(txt_tree_path, itemObj);                
+                firebaseClient.UpdateTaskAsync(txt_tree_path, itemObj);                
             }
             catch (Exception ex)
             {

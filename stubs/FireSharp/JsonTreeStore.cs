@@ -75,13 +75,15 @@ namespace FireSharp.StandIn
         }
 
         /// <summary>
-        /// As the service does, an object whose keys are all small integers (0, 1, ...) with over
-        /// half of the slots filled is returned as an array, null where a key is missing.
+        /// As the service does, keys come back in key order (integer keys first, by value), and an
+        /// object whose keys are all small integers (0, 1, ...) with over half of the slots filled
+        /// is returned as an array, null where a key is missing.
         /// </summary>
         static JToken AsArrays(JToken node)
         {
             if (!(node is JObject o)) return node;
-            var props = o.Properties().Select(p => new JProperty(p.Name, AsArrays(p.Value))).ToList();
+            var props = o.Properties().OrderBy(p => long.TryParse(p.Name, out long n) ? n : long.MaxValue).ThenBy(p => p.Name, StringComparer.Ordinal)
+                .Select(p => new JProperty(p.Name, AsArrays(p.Value))).ToList();
             if (props.Count > 0 && props.All(p => int.TryParse(p.Name, out int n) && n >= 0 && p.Name == n.ToString()))
             {
                 int max = props.Max(p => int.Parse(p.Name));

@@ -109,6 +109,54 @@ namespace POSRest.Tests
         }
 
         [Fact]
+        public void OnlineAppointmentsAreWrittenReadBackAndOneIsDeleted()
+        {
+            var cloud = new firebase_util();
+            Ui.Await(cloud.set_onlineAptStoreInfo("555-123-4567", new[] { "Ann", "Bo" }, 2));
+            Ui.Await(cloud.set_onlineAptStoreMenu("555-123-4567", "Cut;Color"));
+            apptOnlineStoreInfoRecDef store = Ui.Await(cloud.firebase_get_storeApptEmpNameHrsAndMenuInfo("555-123-4567"));
+            Assert.Equal(new object[] { "Ann; Bo", "Cut;Color" }, new[] { store.Emp, store.Menu });
+            Assert.Equal("Open,09:00 AM,07:00 PM", store.WeekHrs.Single(day => day.Date == "Mon").DateHrs.ToString());
+
+            cloud.set_fromHost_appt("555-123-4567", "555-987-6543", "Cat", "Ann", "10:00 AM", "12-14-2026", "Cut", "10:00 AM", "");
+            cloud.set_online_ToHost_appt("555-123-4567", "Grill", "555-222-3333", "Dan", "Bo", "11:00 AM", "12-15-2026", "Color", "New");
+            DataTable fromHost = null, toHost = null;
+            Assert.True(Ui.Until(() => (fromHost = Ui.Await(cloud.firebase_read_fromHostApt("555-123-4567", "12-14-2026"))).Rows.Count == 1));
+            Assert.Equal(new object[] { "Ann", "Cat", "5559876543", "From Host" }, new[] { "TechName", "CustName", "CustPhone", "Status" }.Select(c => fromHost.Rows[0][c]));
+            Assert.True(Ui.Until(() => (toHost = Ui.Await(cloud.firebase_read_onlineAppt_ToHost("555-123-4567"))).Rows.Count == 1));
+            Assert.Contains("Dan", toHost.Rows[0].ItemArray);
+
+            cloud.delete_onlineApt_FromHost_ClientAppt("555-123-4567", "555-987-6543", "12-14-2026", "Ann");
+            Assert.Equal(0, Ui.Await(cloud.firebase_read_fromHostApt("555-123-4567", "12-14-2026")).Rows.Count);
+            Assert.Equal(1, Ui.Await(cloud.firebase_read_onlineAppt_ToHost("555-123-4567")).Rows.Count);
+        }
+
+        [Fact]
+        public void FirebaseQueryReadsTwoChildrenInKeyOrderFromItsStartKey()
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "cloud"));
+            File.WriteAllText(Path.Combine(dir, "cloud", "dinosaur-facts.firebaseio.com.json"),
+                "{\"dinosaurs\":{\"triceratops\":{\"Height\":3},\"lambeosaurus\":{\"Height\":2.1},\"stegosaurus\":{\"Height\":4},\"pterodactyl\":{\"Height\":0.6}}}");
+            var query = new firebase_query.ChildQuery(new Firebase.Database.FirebaseClient("https://pos-database.example/"), () => "orders");
+            StringWriter output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            var run = (System.Threading.Tasks.Task)typeof(firebase_query.ChildQuery).GetMethod("Run", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(query, null);
+            Ui.Until(() => run.IsCompleted, 10);
+            Console.SetOut(console);
+            Assert.Equal(new[] { "pterodactyl is 0.6m high.", "stegosaurus is 4m high." }, output.ToString().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(line => line.Trim()));
+        }
+
+        [Fact]
+        public void HistogramWindowOpensWithABarPerValue()
+        {
+            Label[] bars = null;
+            Ui.Answer(() => new Histrogram().Test_histrogram(), chart => { bars = chart.Controls.OfType<Label>().ToArray(); chart.Close(); });
+            Assert.Equal(20, bars.Length);
+            Assert.Equal(new[] { 62, 77 }, bars.Take(2).Select(bar => bar.Height));
+        }
+
+        [Fact]
         public void LicenceLookupAnswersAsForAnUnknownAccountAndTheFeedIsEmpty()
         {
             System.Threading.Tasks.Task<licenseRecDef> lookup = null;
