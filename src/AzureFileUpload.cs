@@ -12,7 +12,10 @@ namespace POSRest
         {
             try
             {
-                string conn = "DefaultEndpointsProtocol=https;AccountName=exampleaccount;AccountKey=<ACCOUNT_KEY>;EndpointSuffix=core.windows.net";
+                // The setting AZURE_STORAGE_CONNECTION_STRING points the upload at another storage
+                // service, e.g. a local Azurite ("UseDevelopmentStorage=true").
+                string conn = Environment.GetEnvironmentVariable("AZURE_STORAGE_CONNECTION_STRING") ??
+                    "DefaultEndpointsProtocol=https;AccountName=exampleaccount;AccountKey=<ACCOUNT_KEY>;EndpointSuffix=core.windows.net";
                 string link = "fileupload";
                 string folderPath = @"C:\Csharp\POS\bin\Debug";
                 string Filename = "temp.txt";

@@ -157,6 +157,48 @@ namespace POSRest.Tests
         }
 
         [Fact]
+        public void FtpUtilityMakesAFolderAndUploadsAFileToTheLocalServer()
+        {
+            string root = Path.Combine(dir, "ftp"), local = Path.Combine(dir, "ticket.txt"), host = "ftp://127.0.0.1:2121";
+            Directory.CreateDirectory(root);
+            File.WriteAllText(local, "Ticket #7");
+            // Debian's pyftpdlib, with the account the utility logs in with.
+            using (var server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("/usr/bin/python3",
+                "-m pyftpdlib -i 127.0.0.1 -p 2121 -w -d \"" + root + "\" -u ftpuser@files.example -P \"<FTP_PASSWORD>\"") { UseShellExecute = false, RedirectStandardError = true }))
+            {
+                Ui.Until(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", 2121).Close(); return true; } catch { return false; } }, 10);
+                var ftp = new BookKeeping.FTP_utility();
+                Assert.False(ftp.FTP_doesDirectoryExist("backup", host));
+                Assert.True(ftp.FTP_createDir("backup", host));
+                Assert.True(ftp.FTP_uploadFiles(local, "backup/ticket.txt", host));
+                Assert.Equal("Ticket #7", File.ReadAllText(Path.Combine(root, "backup", "ticket.txt")));
+                Assert.True(ftp.FTP_doesDirectoryExist("backup", host));
+                server.Kill();
+            }
+        }
+
+        [Fact]
+        public void AzureUploadPutsTheFileIntoTheLocalBlobContainer()
+        {
+            // Azurite from the npm registry, the setting pointing the upload at it.
+            using (var azurite = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("azurite-blob",
+                "--silent --inMemoryPersistence --skipApiVersionCheck --blobHost 127.0.0.1 --blobPort 10000") { UseShellExecute = false }))
+            {
+                Environment.SetEnvironmentVariable("AZURE_STORAGE_CONNECTION_STRING", "UseDevelopmentStorage=true");
+                var container = new Azure.Storage.Blobs.BlobContainerClient("UseDevelopmentStorage=true", "fileupload");
+                Assert.True(Ui.Until(() => { try { container.CreateIfNotExists(); return true; } catch { return false; } }, 20));
+                Directory.CreateDirectory(@"C:\Csharp\POS\bin\Debug");
+                File.WriteAllText(Path.Combine(@"C:\Csharp\POS\bin\Debug", "temp.txt"), "daily totals");
+                File.WriteAllText("temp.txt", "daily totals");
+                AzureFileUpload.UploadFile();
+                var blob = container.GetBlobClient("temp.txt");
+                Assert.True(Ui.Until(() => blob.Exists().Value, 20));
+                Assert.Equal("daily totals", blob.DownloadContent().Value.Content.ToString());
+                azurite.Kill();
+            }
+        }
+
+        [Fact]
         public void LicenceLookupAnswersAsForAnUnknownAccountAndTheFeedIsEmpty()
         {
             System.Threading.Tasks.Task<licenseRecDef> lookup = null;
