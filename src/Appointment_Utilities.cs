@@ -79,9 +79,9 @@ namespace POSRest
         {
             string filepath = @"C:\TELREVEXRest\carriers_info.txt";
 
-            // Each line is read as "x=carrier, y=gateway". A line without a comma or an '=' throws
-            // out of carrier_setup. Lines past MAX_N_CARRIERS are skipped, and N_Carriers is
-            // capped at MAX_N_CARRIERS.
+            // Each line is read as "x=carrier, y=SMS gateway, z=MMS gateway". A line with fewer
+            // fields or an '=' missing throws out of carrier_setup. Lines past MAX_N_CARRIERS are
+            // skipped, and N_Carriers is capped at MAX_N_CARRIERS.
             if (File.Exists(filepath))
             {                
                 StreamReader sr = new StreamReader(filepath);
@@ -93,7 +93,7 @@ namespace POSRest
                     string[] combinedStr = sr.ReadLine().Split(',');
                     String[] carrier = combinedStr[0].Split('=');
                     String[] smsgateway = combinedStr[1].Split('=');
-                    String[] mmsgateway = combinedStr[1].Split('=');
+                    String[] mmsgateway = combinedStr[2].Split('=');
                     if (i < MAX_N_CARRIERS)
                     {
                         CarrierGateway[i].Carrier = carrier[1].Trim();
@@ -661,34 +661,22 @@ namespace POSRest
         }//end sendCmdAndReceiveResponse
 
         /// <summary>
-        /// Runs on all text received so far, testing BAD, then OK, then NO. A match at position 0
-        /// is ignored because every line begins with "$ " or "* ". The first word found anywhere
-        /// decides, including inside untagged lines.
+        /// Runs on all text received so far. The reply is complete at its tagged status line
+        /// ("$ OK", "$ NO" or "$ BAD"); the server greeting, which has no tag, is one "* OK" line.
         /// </summary>
         private ISL_RESP_TYPE checResp(string instr)
         {
             ISL_RESP_TYPE checkRespStatusType = ISL_RESP_TYPE.UNFINISHED;
-            if (instr.IndexOf("BAD") > 0) //found because 0 is the begining of string
+            System.Text.RegularExpressions.Match status = System.Text.RegularExpressions.Regex.Match(instr, @"(?:^|\n)\$ (OK|NO|BAD)[^\n]*\n");
+            if (!status.Success)
             {
-                System.Console.WriteLine("Resp type is BAD");
-                checkRespStatusType = ISL_RESP_TYPE.BAD;
+                status = System.Text.RegularExpressions.Regex.Match(instr, @"^\* (OK|NO|BAD)[^\n]*\n$");
             }
-            else if (instr.IndexOf("OK") > 0)
+            if (status.Success)
             {
-                System.Console.WriteLine("Resp type is OK");
-                checkRespStatusType = ISL_RESP_TYPE.OK;
+                System.Console.WriteLine("Resp type is " + status.Groups[1].Value);
+                checkRespStatusType = status.Groups[1].Value == "OK" ? ISL_RESP_TYPE.OK : status.Groups[1].Value == "NO" ? ISL_RESP_TYPE.NO : ISL_RESP_TYPE.BAD;
             }
-            else if (instr.IndexOf("NO") > 0)
-            {
-                System.Console.WriteLine("Resp type is NO");
-                checkRespStatusType = ISL_RESP_TYPE.NO;
-            }
-            else
-            {
-                System.Console.WriteLine("Resp type is still has more sample to read");
-                checkRespStatusType = ISL_RESP_TYPE.UNFINISHED;
-            }
-
             return checkRespStatusType;
         }
         public string IMAPReadEmail(string cmd)

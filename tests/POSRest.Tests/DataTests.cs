@@ -199,6 +199,39 @@ namespace POSRest.Tests
         }
 
         [Fact]
+        public void ImapClientDeletesTheInboxMessageOnTheLocalServer()
+        {
+            string mail = Path.Combine(dir, "imap");
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            var server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("bash",
+                "\"" + Path.Combine(stubs, "../tests/imap-server.sh") + "\" \"" + mail + "\" " + port + " pos@example.com secret") { UseShellExecute = false });
+            try
+            {
+                Assert.True(Ui.Until(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", port).Close(); return true; } catch { return false; } }, 20));
+                Assert.Single(Directory.GetFiles(Path.Combine(mail, "home/Maildir/new")));
+                new Appointment_Utilities().markDeleteAndThenExpunge("127.0.0.1", port, "pos@example.com", "secret", "INBOX", 1);
+                Assert.Empty(Directory.GetFiles(Path.Combine(mail, "home/Maildir/new")).Concat(Directory.GetFiles(Path.Combine(mail, "home/Maildir/cur"))));
+            }
+            finally
+            {
+                Ui.Run("kill", server.Id.ToString());
+            }
+        }
+
+        [Fact]
+        public void CarrierGatewaysGiveTheTextMessageAddress()
+        {
+            File.WriteAllText(Global.ConfigDir + "\\carriers_info.txt", "Carrier=Verizon, SMS=@vtext.com, MMS=@vzwpix.com\nCarrier=T-Mobile, SMS=@tmomail.net, MMS=@tmomail.net\n");
+            var phone = new Appointment_Utilities();
+            phone.carrier_setup();
+            Assert.Equal("@vzwpix.com", phone.CarrierGateway[0].MMSGateway);
+            Assert.Equal("5551234567@tmomail.net", phone.buildToAddrEmailFromSCarrierTypeAndPhone("T-Mobile", "5551234567"));
+        }
+
+        [Fact]
         public void LicenceLookupAnswersAsForAnUnknownAccountAndTheFeedIsEmpty()
         {
             System.Threading.Tasks.Task<licenseRecDef> lookup = null;
