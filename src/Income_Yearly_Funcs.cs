@@ -165,7 +165,8 @@ namespace POSRest
                     topPos = yearTotalDGV.Bottom + spaceBetween;
                     displaceEachMonth(topPos, eachMonthTotal.dt, eachMonthTotalDGV);
                 }
-                CalendarPrintFunc();
+                // The picked date's whole year, month by month, as the report first loads.
+                RatePrintFunc();
             });
 
             PrinterBtn.Text = "Print";

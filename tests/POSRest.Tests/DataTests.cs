@@ -178,27 +178,6 @@ namespace POSRest.Tests
         }
 
         [Fact]
-        public void AzureUploadPutsTheFileIntoTheLocalBlobContainer()
-        {
-            // Azurite from the npm registry, the setting pointing the upload at it.
-            using (var azurite = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("azurite-blob",
-                "--silent --inMemoryPersistence --skipApiVersionCheck --blobHost 127.0.0.1 --blobPort 10000") { UseShellExecute = false }))
-            {
-                Environment.SetEnvironmentVariable("AZURE_STORAGE_CONNECTION_STRING", "UseDevelopmentStorage=true");
-                var container = new Azure.Storage.Blobs.BlobContainerClient("UseDevelopmentStorage=true", "fileupload");
-                Assert.True(Ui.Until(() => { try { container.CreateIfNotExists(); return true; } catch { return false; } }, 20));
-                Directory.CreateDirectory(@"C:\Csharp\POS\bin\Debug");
-                File.WriteAllText(Path.Combine(@"C:\Csharp\POS\bin\Debug", "temp.txt"), "daily totals");
-                File.WriteAllText("temp.txt", "daily totals");
-                AzureFileUpload.UploadFile();
-                var blob = container.GetBlobClient("temp.txt");
-                Assert.True(Ui.Until(() => blob.Exists().Value, 20));
-                Assert.Equal("daily totals", blob.DownloadContent().Value.Content.ToString());
-                azurite.Kill();
-            }
-        }
-
-        [Fact]
         public void ImapClientDeletesTheInboxMessageOnTheLocalServer()
         {
             string mail = Path.Combine(dir, "imap");

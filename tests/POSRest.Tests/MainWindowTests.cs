@@ -181,6 +181,14 @@ namespace POSRest.Tests
             Ui.Answer(() => new Income_Monthly_Funcs().Monthly_income_Entry(Global.UserConfigFile), readReport(grid => monthly = cash(grid, "Sale", "Total")));
             Ui.Answer(() => new Income_Yearly_Funcs().Yearly_income_Entry(Global.UserConfigFile), readReport(grid => yearly = cash(grid, "Sale", "Total")));
             Assert.Equal(new[] { 9.0, 9.0, 9.0 }, new[] { weekly, monthly, yearly });   // cash on two days and card today
+
+            // Another month picked on the Big Calendar: its week has no orders; its year is this one.
+            string otherMonth = now.Month == 1 ? ">>" : "<<";
+            Action<Form> openCalendar = form => { Ui.Until(() => Ui.All(form).OfType<DataGridView>().Any(g => g.Visible && g.RowCount > 2), 20); Ui.Click(form, "Big Calendar"); };
+            Action<Form> pickOtherMonth = calendar => { Ui.Click(calendar, otherMonth); Ui.Click(calendar, "Ok"); };
+            Ui.Answer(() => new Income_Weekly_Funcs().Weekly_income_Entry(Global.UserConfigFile), openCalendar, pickOtherMonth, readReport(grid => weekly = cash(grid, "Sale", "Total")));
+            Ui.Answer(() => new Income_Yearly_Funcs().Yearly_income_Entry(Global.UserConfigFile), openCalendar, pickOtherMonth, readReport(grid => yearly = cash(grid, "Sale", "Total")));
+            Assert.Equal(new[] { 0.0, 9.0 }, new[] { weekly, yearly });
         }
 
         [Fact, Trait("Window", "Main")]
