@@ -3,11 +3,13 @@
 # state in statics and leaves background work behind its windows), with the serial-port preload
 # of stubs/serial.sh.
 cd "$(dirname "$0")/.."
+# One X server for all of them (back-to-back xvfb-run -a runs can race for a display).
+if [ -z "$DISPLAY" ]; then exec xvfb-run -a -s "-screen 0 1920x1080x24" bash tests/run.sh "$@"; fi
 export LD_PRELOAD=$(bash stubs/serial.sh lib /tmp)
 dotnet build tests/POSRest.Tests -v q -nologo || exit 1
 failed=0
 run() {
-  timeout 300 xvfb-run -a -s "-screen 0 1920x1080x24" dotnet test tests/POSRest.Tests --no-build --filter "$1" \
+  timeout 300 dotnet test tests/POSRest.Tests --no-build --filter "$1" \
     | grep -E "Passed!|Failed!|Failed |Error Message|Assert|Exception" | sed "s|^|$1: |"
   [ "${PIPESTATUS[0]}" = 0 ] || { echo "FAILED: $1"; failed=1; }
 }

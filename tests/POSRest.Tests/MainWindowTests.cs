@@ -280,6 +280,20 @@ namespace POSRest.Tests
         }
 
         [Fact, Trait("Window", "Main")]
+        public void BillsScreenPaysAnOrderByGiftCard()
+        {
+            CheckOut checkout = openCheckout();
+            takeOrder(checkout, "Fries $3.00");
+            Ui.Answer(() => Ui.Click(checkout, "Bills"),
+                bills => Ui.Click(bills, "Pay with gift card"), confirm => Ui.Click(confirm, "Yes"),
+                gift => { TextBox[] boxes = Ui.All(gift).OfType<TextBox>().ToArray(); boxes[0].Text = "5.00"; boxes[1].Text = "1001"; Ui.Click(gift, "OK"); },
+                remaining => Ui.Click(remaining, "OK"),
+                bills => Ui.Click(bills, "Close"), confirm => Ui.Click(confirm, "Yes"));
+            Assert.Equal("$3.00", Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay").Rows[0].Cells["GiftCard"].Value);
+            checkout.Dispose();
+        }
+
+        [Fact, Trait("Window", "Main")]
         public void SplitBillMovesAnItemToASecondBillAndTodaysReceiptListsTheOrder()
         {
             CheckOut checkout = openCheckout();
