@@ -294,6 +294,39 @@ namespace POSRest.Tests
         }
 
         [Fact, Trait("Window", "Main")]
+        public void OrderIsSentToKitchenAndBarAndPrinted()
+        {
+            CheckOut checkout = openCheckout();
+            takeOrder(checkout, "Fries $3.00");
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            Ui.Answer(() => Ui.Click(checkout, "Send to kitchen & to bar"), confirm => Ui.Click(confirm, "Yes"));
+            Assert.True(Ui.Until(() => Ui.PrintedSince(start).Contains("Fries")));
+            start = DateTime.Now.AddSeconds(-1);
+            Ui.Answer(() => Ui.Click(checkout, "Print order"), confirm => Ui.Click(confirm, "Yes"));
+            Assert.True(Ui.Until(() => Ui.PrintedSince(start).Contains("Grill")));   // the order ticket, under the company name
+            Assert.Contains("Fries", Ui.PrintedSince(start));
+            checkout.Dispose();
+        }
+
+        [Fact, Trait("Window", "Main")]
+        public void OpenRegisterDrawTakesOnlyTheManagerPassword()
+        {
+            string port = Path.Combine(dir, "drawer"), kicks = Path.Combine(dir, "drawer.bin");
+            using (var drawer = Ui.SerialDevice(stubs, port, "drawer", port, kicks))
+            {
+                setConfig(8, port);
+                CheckOut checkout = openCheckout();
+                Ui.Answer(() => Ui.Click(checkout, "Open Register Draw"), pad => { Ui.All(pad).OfType<TextBox>().First().Text = "999"; Ui.Click(pad, "Done"); }, refused => Ui.Click(refused, "OK"));
+                Ui.Until(() => false, 2);
+                Assert.False(File.Exists(kicks) && File.ReadAllBytes(kicks).Length > 0);
+                Ui.Answer(() => Ui.Click(checkout, "Open Register Draw"), pad => { Ui.All(pad).OfType<TextBox>().First().Text = "123"; Ui.Click(pad, "Done"); });
+                Assert.True(Ui.Until(() => File.Exists(kicks) && File.ReadAllBytes(kicks).Length >= 5, 10));
+                checkout.Dispose();
+                drawer.Kill();
+            }
+        }
+
+        [Fact, Trait("Window", "Main")]
         public void SplitBillMovesAnItemToASecondBillAndTodaysReceiptListsTheOrder()
         {
             CheckOut checkout = openCheckout();
