@@ -327,6 +327,19 @@ namespace POSRest.Tests
         }
 
         [Fact, Trait("Window", "Main")]
+        public void AddItemExtendsTheOrderAndClearEmptiesTheWindow()
+        {
+            CheckOut checkout = openCheckout();
+            takeOrder(checkout, "Fries $3.00");
+            Ui.Answer(() => Ui.Click(checkout, "+ item"), menu => { Ui.Click(menu, "Fries $3.00"); Ui.Click(menu, "Done"); });
+            DataGridView grid = Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay");
+            Assert.Equal(2, grid.RowCount);
+            Ui.Answer(() => Ui.Click(checkout, "Clear for next Order"), confirm => Ui.Click(confirm, "Yes"));
+            Assert.Equal(0, grid.RowCount);
+            checkout.Dispose();
+        }
+
+        [Fact, Trait("Window", "Main")]
         public void SplitBillMovesAnItemToASecondBillAndTodaysReceiptListsTheOrder()
         {
             CheckOut checkout = openCheckout();
