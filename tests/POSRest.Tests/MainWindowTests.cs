@@ -340,6 +340,22 @@ namespace POSRest.Tests
         }
 
         [Fact, Trait("Window", "Main")]
+        public void SavedOrderIsFoundByItsOrderNumber()
+        {
+            CheckOut checkout = openCheckout();
+            takeOrder(checkout, "Fries $3.00");
+            Ui.Answer(() => Ui.Click(checkout, "Save & Pay Later"), form => Ui.Click(form, "Yes"));
+            Assert.True(Ui.Until(() => cloudDay(DateTime.Now.ToString("yyyy-MM-dd"))?.SelectToken("OrderData['0'].Status")?.ToString() == "Save"));
+            Ui.Answer(() => Ui.Click(checkout, "Clear for next Order"), confirm => Ui.Click(confirm, "Yes"));
+            Button searchButton = Ui.All(checkout).OfType<Button>().Single(b => b.Text == "" && b.BackgroundImage != null);
+            Ui.Answer(() => Ui.Click(searchButton), search => { Ui.All(search).OfType<TextBox>().Single().Text = "0"; Ui.Click(search, "Search"); }, calendar => Ui.Click(calendar, "Ok"));
+            DataGridView grid = Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay");
+            Assert.True(Ui.Until(() => grid.RowCount == 1, 10));
+            Assert.Equal(new[] { "0", "Fries $3.00" }, new[] { "OrderNumber", "ItemName" }.Select(c => grid.Rows[0].Cells[c].Value.ToString()));
+            checkout.Dispose();
+        }
+
+        [Fact, Trait("Window", "Main")]
         public void SplitBillMovesAnItemToASecondBillAndTodaysReceiptListsTheOrder()
         {
             CheckOut checkout = openCheckout();
