@@ -356,6 +356,28 @@ namespace POSRest.Tests
         }
 
         [Fact, Trait("Window", "Main")]
+        public void CallInOrderTakesTheCallersNameAndNumberFromTheModem()
+        {
+            string port = Path.Combine(dir, "modem");
+            using (var modem = Ui.SerialDevice(stubs, port, "modem", port, "JOHN DOE", "555-123-9876"))
+            {
+                setConfig(4, "true");
+                File.WriteAllText(Global.ConfigDir + "\\comportFile.txt", port + ";\n");
+                CheckOut checkout = openCheckout();
+                Ui.Until(() => false, 2);   // the modem reports its call once caller ID is on
+                string[] caller = null;
+                Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "NewCallInOrderBtn")),
+                    form => { caller = Ui.All(form).OfType<TextBox>().Select(box => box.Text).ToArray(); Ui.Click(form, "OK"); },
+                    menu => { Ui.Click(menu, "Fries $3.00"); Ui.Click(menu, "Done"); });
+                Assert.Equal(new[] { "JOHN DOE", "5551239876" }, caller);
+                DataGridView grid = Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay");
+                Assert.Equal(new[] { "Call-In", "JOHN DOE", "5551239876" }, new[] { "OrderType", "Server", "ID" }.Select(c => grid.Rows[0].Cells[c].Value.ToString()));
+                checkout.Dispose();
+                modem.Kill();
+            }
+        }
+
+        [Fact, Trait("Window", "Main")]
         public void SplitBillMovesAnItemToASecondBillAndTodaysReceiptListsTheOrder()
         {
             CheckOut checkout = openCheckout();
