@@ -583,11 +583,12 @@ namespace POSRest
                     {
                         // The tip goes on the bill's first item, as a cash payment's tip does.
                         int tipRow = mainDGV_itemNumberList[0];
-                        dataGridViewMainDisplay.Rows[tipRow].Cells["TipAmount"].Value = NumPadForm.DollarNumPadForm_Entry("Enter tips amount $", "");
+                        string tips = NumPadForm.DollarNumPadForm_Entry("Enter tips amount $", "");
+                        dataGridViewMainDisplay.Rows[tipRow].Cells["TipAmount"].Value = tips;
                         List<updateFieldListDef> tipFieldLists = new List<updateFieldListDef>();
                         updateFieldListDef tipField;
                         tipField.fieldName = "TipAmount";
-                        tipField.fieldValue = dataGridViewMainDisplay.Rows[tipRow].Cells["TipAmount"].Value.ToString();
+                        tipField.fieldValue = tips;
                         tipFieldLists.Add(tipField);
                         putSlave_orders.update_itemList(Appointment_Utilities.SalonRec[0].tel.Trim(), Appointment_Utilities.SalonRec[0].name.Trim(), DateTime.Now.ToString("yyyy-MM-dd"),
                             dataGridViewMainDisplay.Rows[tipRow].Cells["OrderNumber"].Value.ToString(), tipRow.ToString(), tipFieldLists);

@@ -118,53 +118,9 @@ namespace POSRest
                 date = getDateTimePicker.Value.ToString("MM/d/yyyy");
                 dateTime = getDateTimePicker.Value;
 
-                firstDayOfMonth = DateTimeUtility.FirstDayOfWeek(dateTime);
-                lastDayOfMonth = DateTimeUtility.LastDayOfWeek(firstDayOfMonth);
-
-                nextDate = firstDayOfMonth;
-
                 Incomes_initialize.clrProgessBar(progressBar);
                 Incomes_initialize.setupProgressBar(progressBar, 100);
                 Incomes_initialize.setProgessBarStep(progressBar, 10);
-                async void CalendarPrintFunc()
-                {
-                    // Both loading routines add into the same field arrays, so they are cleared
-                    // first. Without this, a second run would add onto the previous totals.
-                    Incomes_initialize.arrayTotal_clear(eachDayTotal, 12);
-                    Incomes_initialize.arrayPayType_clear(DineInOrder, 12);
-                    Incomes_initialize.arrayPayType_clear(DineOutOrder, 12);
-                    Incomes_initialize.arrayPayType_clear(CallDineOutOrder, 12);
-                    Incomes_initialize.arrayPayType_clear(WebDineOutOrder, 12);
-                    Incomes_initialize.arrayPayType_clear(WebDeliveryOrder, 12);
-                    Incomes_initialize.arrayPayType_clear(ServerDineInOrder, 12);
-                    Incomes_initialize.arrayPayType_clear(StationPayOrder, 12);
-                    Incomes_initialize.arrayPayType_clear(StationUnPayOrder, 12);
-
-                    eachMonthTotalDGV.DataSource = null;
-                    yearTotalDGV.Visible = false;
-                    eachMonthTotalDGV.Visible = false;
-
-                    for (int monthIndex = 0; monthIndex < 12; monthIndex++)
-                    {
-                        dateStr = nextDate.ToString("yyyy-MM-dd");
-                        nextDate = nextDate.AddDays(1);
-
-                        await get_Date_income(dateStr, restPhone, restName, monthIndex);
-
-                        Incomes_initialize.updateProgessBar(progressBar);
-                    }
-
-                    Incomes_initialize.clrProgessBar(progressBar);
-
-                    yearTotalDGV.Visible = true;
-                    eachMonthTotalDGV.Visible = true;
-
-                    YearlyTotalDef eachMonthTotal = buildDailySaleTable(getDateTimePicker);
-                    topPos = progressBar.Bottom + spaceBetween;
-                    displaceYearTotal(TopPos, eachMonthTotal.total, yearTotalDGV, getDateTimePicker);
-                    topPos = yearTotalDGV.Bottom + spaceBetween;
-                    displaceEachMonth(topPos, eachMonthTotal.dt, eachMonthTotalDGV);
-                }
                 // The picked date's whole year, month by month, as the report first loads.
                 RatePrintFunc();
             });

@@ -166,7 +166,7 @@ namespace POSRest.Tests
             using (var server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("/usr/bin/python3",
                 "-m pyftpdlib -i 127.0.0.1 -p 2121 -w -d \"" + root + "\" -u ftpuser@files.example -P \"<FTP_PASSWORD>\"") { UseShellExecute = false, RedirectStandardError = true }))
             {
-                Ui.Until(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", 2121).Close(); return true; } catch { return false; } }, 10);
+                Ui.Until(() => Ui.Listening(2121), 10);
                 var ftp = new BookKeeping.FTP_utility();
                 Assert.False(ftp.FTP_doesDirectoryExist("backup", host));
                 Assert.True(ftp.FTP_createDir("backup", host));
@@ -189,7 +189,7 @@ namespace POSRest.Tests
                 "\"" + Path.Combine(stubs, "../tests/imap-server.sh") + "\" \"" + mail + "\" " + port + " pos@example.com secret") { UseShellExecute = false });
             try
             {
-                Assert.True(Ui.Until(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", port).Close(); return true; } catch { return false; } }, 20));
+                Assert.True(Ui.Until(() => Ui.Listening(port), 20));
                 Assert.Single(Directory.GetFiles(Path.Combine(mail, "home/Maildir/new")));
                 new Appointment_Utilities().markDeleteAndThenExpunge("127.0.0.1", port, "pos@example.com", "secret", "INBOX", 1);
                 Assert.Empty(Directory.GetFiles(Path.Combine(mail, "home/Maildir/new")).Concat(Directory.GetFiles(Path.Combine(mail, "home/Maildir/cur"))));

@@ -107,7 +107,7 @@ namespace POSRest.Tests
         }
 
         [Fact, Trait("Window", "Main")]
-        public void SavedUnpaidOrderIsListedUnderShowAllOrders()
+        public void SavedUnpaidOrderIsListedUnderShowAllOrdersAndFoundByItsNumber()
         {
             CheckOut checkout = openCheckout();
             takeOrder(checkout, "Fries $3.00");
@@ -117,6 +117,13 @@ namespace POSRest.Tests
             // Show All Orders lists the day's order headers read this way.
             var headers = Ui.Await(new pullSlave_orders().firebase_read_only_header_of_all_orders("555-123-4567", "Grill", DateTime.Now.ToString("yyyy-MM-dd")));
             Assert.Equal("Save", headers.Single().Status);
+
+            Ui.Answer(() => Ui.Click(checkout, "Clear for next Order"), confirm => Ui.Click(confirm, "Yes"));
+            Button searchButton = Ui.All(checkout).OfType<Button>().Single(b => b.Text == "" && b.BackgroundImage != null);
+            Ui.Answer(() => Ui.Click(searchButton), search => { Ui.All(search).OfType<TextBox>().Single().Text = "0"; Ui.Click(search, "Search"); }, calendar => Ui.Click(calendar, "Ok"));
+            DataGridView grid = Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay");
+            Assert.True(Ui.Until(() => grid.RowCount == 1, 10));
+            Assert.Equal(new[] { "0", "Fries $3.00" }, new[] { "OrderNumber", "ItemName" }.Select(c => grid.Rows[0].Cells[c].Value.ToString()));
             checkout.Dispose();
         }
 
@@ -336,22 +343,6 @@ namespace POSRest.Tests
             Assert.Equal(2, grid.RowCount);
             Ui.Answer(() => Ui.Click(checkout, "Clear for next Order"), confirm => Ui.Click(confirm, "Yes"));
             Assert.Equal(0, grid.RowCount);
-            checkout.Dispose();
-        }
-
-        [Fact, Trait("Window", "Main")]
-        public void SavedOrderIsFoundByItsOrderNumber()
-        {
-            CheckOut checkout = openCheckout();
-            takeOrder(checkout, "Fries $3.00");
-            Ui.Answer(() => Ui.Click(checkout, "Save & Pay Later"), form => Ui.Click(form, "Yes"));
-            Assert.True(Ui.Until(() => cloudDay(DateTime.Now.ToString("yyyy-MM-dd"))?.SelectToken("OrderData['0'].Status")?.ToString() == "Save"));
-            Ui.Answer(() => Ui.Click(checkout, "Clear for next Order"), confirm => Ui.Click(confirm, "Yes"));
-            Button searchButton = Ui.All(checkout).OfType<Button>().Single(b => b.Text == "" && b.BackgroundImage != null);
-            Ui.Answer(() => Ui.Click(searchButton), search => { Ui.All(search).OfType<TextBox>().Single().Text = "0"; Ui.Click(search, "Search"); }, calendar => Ui.Click(calendar, "Ok"));
-            DataGridView grid = Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay");
-            Assert.True(Ui.Until(() => grid.RowCount == 1, 10));
-            Assert.Equal(new[] { "0", "Fries $3.00" }, new[] { "OrderNumber", "ItemName" }.Select(c => grid.Rows[0].Cells[c].Value.ToString()));
             checkout.Dispose();
         }
 

@@ -90,6 +90,13 @@ namespace POSRest.Tests
             return true;
         }
 
+        /// <summary>A local server accepts connections on this port.</summary>
+        public static bool Listening(int port)
+        {
+            try { new System.Net.Sockets.TcpClient("127.0.0.1", port).Close(); return true; }
+            catch { return false; }
+        }
+
         /// <summary>The task's result, the message loop running meanwhile (awaits resume on it).</summary>
         public static T Await<T>(System.Threading.Tasks.Task<T> task)
         {
