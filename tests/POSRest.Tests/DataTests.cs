@@ -157,6 +157,30 @@ namespace POSRest.Tests
         }
 
         [Fact]
+        public void AzureUploadPutsTheFileIntoTheLocalBlobContainer()
+        {
+            // Azurite from the npm registry, the setting pointing the upload at it.
+            using (var azurite = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("azurite-blob",
+                "--silent --inMemoryPersistence --skipApiVersionCheck --blobHost 127.0.0.1 --blobPort 10000") { UseShellExecute = false }))
+            {
+                Environment.SetEnvironmentVariable("AZURE_STORAGE_CONNECTION_STRING", "UseDevelopmentStorage=true");
+                var container = new Azure.Storage.Blobs.BlobContainerClient("UseDevelopmentStorage=true", "fileupload");
+                Assert.True(Ui.Until(() => { try { container.CreateIfNotExists(); return true; } catch { return false; } }, 20));
+                Directory.CreateDirectory(@"C:\Csharp\POS\bin\Debug");
+                File.WriteAllText(Path.Combine(@"C:\Csharp\POS\bin\Debug", "temp.txt"), "daily totals");
+                File.WriteAllText("temp.txt", "daily totals");
+                TextWriter console = Console.Out, output = new StringWriter();
+                Console.SetOut(output);
+                AzureFileUpload.UploadFile();
+                // The upload goes on after UploadFile returns; it says when it is done.
+                Assert.True(Ui.Until(() => output.ToString().Contains("Upload complete")));
+                Console.SetOut(console);
+                Assert.Equal("daily totals", container.GetBlobClient("temp.txt").DownloadContent().Value.Content.ToString());
+                azurite.Kill();
+            }
+        }
+
+        [Fact]
         public void FtpUtilityMakesAFolderAndUploadsAFileToTheLocalServer()
         {
             string root = Path.Combine(dir, "ftp"), local = Path.Combine(dir, "ticket.txt"), host = "ftp://127.0.0.1:2121";

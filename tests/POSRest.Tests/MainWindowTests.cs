@@ -368,6 +368,45 @@ namespace POSRest.Tests
             }
         }
 
+        /// <summary>Answers an order list (Show All Orders, search by phone): clicks that column of the order's row.</summary>
+        static Action<Form> clickOrderRow(string number, string column) => form =>
+        {
+            Ui.Until(() => Ui.All(form).OfType<DataGridView>().Any(g => g.RowCount > 0), 20);
+            DataGridView list = Ui.All(form).OfType<DataGridView>().First();
+            list.CurrentCell = list.Rows.Cast<DataGridViewRow>().First(r => r.Cells["OrderNumber"].Value.ToString() == number).Cells[column];
+            Ui.Click(list);
+        };
+
+        [Fact, Trait("Window", "Main")]
+        public void ShowAllOrdersDeletesAnUnpaidOrderAndACallInOrderIsFoundByItsPhone()
+        {
+            CheckOut checkout = openCheckout();
+            takeOrder(checkout, "Fries $3.00");
+            Ui.Answer(() => Ui.Click(checkout, "Save & Pay Later"), form => Ui.Click(form, "Yes"));
+            Ui.Answer(() => Ui.Click(checkout, "Clear for next Order"), confirm => Ui.Click(confirm, "Yes"));
+            // A call-in order with no name is refused: no menu opens.
+            Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "NewCallInOrderBtn")), form => Ui.Click(form, "OK"));
+            Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "NewCallInOrderBtn")),
+                form => { TextBox[] boxes = Ui.All(form).OfType<TextBox>().ToArray(); boxes[0].Text = "ANN"; boxes[1].Text = "5550001111"; Ui.Click(form, "OK"); },
+                menu => { Ui.Click(menu, "Fries $3.00"); Ui.Click(menu, "Done"); });
+            Ui.Answer(() => Ui.Click(checkout, "Save & Pay Later"), form => Ui.Click(form, "Yes"));
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            Assert.True(Ui.Until(() => cloudDay(today)?.SelectToken("OrderData['1'].Status")?.ToString() == "Save"));
+
+            Ui.Answer(() => Ui.Click(checkout, "Show All Orders"), calendar => Ui.Click(calendar, "Ok"),
+                list => { clickOrderRow("0", "Delete")(list); Ui.Click(list, "Cancel & Close"); }, confirm => Ui.Click(confirm, "Yes"));
+            Assert.True(Ui.Until(() => cloudDay(today).SelectToken("OrderData['0']") == null));
+
+            Button searchButton = Ui.All(checkout).OfType<Button>().Single(b => b.Text == "" && b.BackgroundImage != null);
+            Ui.Answer(() => Ui.Click(searchButton),
+                search => { Ui.Find<RadioButton>(search, "Phone number").Checked = true; Ui.All(search).OfType<TextBox>().Single().Text = "5550001111"; Ui.Click(search, "Search"); },
+                calendar => Ui.Click(calendar, "Ok"), clickOrderRow("1", "Edit it"));
+            DataGridView grid = Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay");
+            Assert.True(Ui.Until(() => grid.RowCount == 1, 10));
+            Assert.Equal(new[] { "1", "Fries $3.00", "5550001111" }, new[] { "OrderNumber", "ItemName", "ID" }.Select(c => grid.Rows[0].Cells[c].Value.ToString()));
+            checkout.Dispose();
+        }
+
         [Fact, Trait("Window", "Main")]
         public void SplitBillMovesAnItemToASecondBillAndTodaysReceiptListsTheOrder()
         {
