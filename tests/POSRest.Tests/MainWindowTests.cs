@@ -180,7 +180,7 @@ namespace POSRest.Tests
             });
             // Cash: 3.00 - 1.00 refund - 0.50 discount + 0.23 tax; card: 3.00 + 0.09 fee + 0.23 tax.
             Assert.Equal(new[] { 3.0, 1.0, 0.5, 1.73, 3.0, 0.09, 3.32 }, daily);
-            Assert.True(Ui.Until(() => Ui.PrintedSince(start).Contains("Refund")));
+            Assert.True(Ui.Until(() => Ui.PrintedSince(start).Replace(" ", "").Contains("Subtotal$3.00")));   // the refunded item's ticket
             Assert.Contains("$1.73", Ui.PrintedSince(start));
 
             double weekly = 0, monthly = 0, yearly = 0;
@@ -267,6 +267,28 @@ namespace POSRest.Tests
             Assert.Equal("1.50", grid.Rows[0].Cells["Discount"].Value);
             Ui.Answer(() => clickCell(grid, 0, "OrderType"), type => Ui.Click(type, "DineOut"), all => Ui.Click(all, "Yes"));
             Assert.Equal("DineOut", grid.Rows[0].Cells["OrderType"].Value);
+        }
+
+        [Fact, Trait("Window", "Main")]
+        public void PaidItemAndThenTheWholeOrderAreRefunded()
+        {
+            CheckOut checkout = openCheckout();
+            takeOrder(checkout, "Fries $3.00", "Fries $3.00");
+            checkoutBill(checkout, "Cash");
+            payCash(checkout, "20");
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            Assert.True(Ui.Until(() => cloudDay(today)?.SelectToken("OrderData['0'].Status")?.ToString() == "Paid"));
+            DataGridView grid = Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay");
+            DateTime start = DateTime.Now.AddSeconds(-1);
+
+            Ui.Answer(() => clickCell(grid, 0, "Refund"), refund => Ui.Click(refund, "OK"), confirm => Ui.Click(confirm, "Yes"));
+            Assert.True(Ui.Until(() => cloudDay(today).SelectToken("OrderData['0'].ItemList['0'].Refund").ToString() == "3.00"));
+            Assert.NotEqual("3.00", cloudDay(today).SelectToken("OrderData['0'].ItemList['1'].Refund").ToString());
+            Assert.True(Ui.Until(() => Ui.PrintedSince(start).Replace(" ", "").Contains("Subtotal$3.00")));   // the refunded item's ticket
+
+            Ui.Answer(() => clickCell(grid, 1, "Refund"), refund => { Ui.Click(Ui.Find<CheckBox>(refund, "Apply to all?")); Ui.Click(refund, "OK"); }, confirm => Ui.Click(confirm, "Yes"));
+            Assert.True(Ui.Until(() => cloudDay(today).SelectToken("OrderData['0'].ItemList['1'].Refund").ToString() == "3.00"));
+            checkout.Dispose();
         }
 
         [Fact, Trait("Window", "Main")]
