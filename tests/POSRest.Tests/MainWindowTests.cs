@@ -356,13 +356,16 @@ namespace POSRest.Tests
         }
 
         [Fact, Trait("Window", "Main")]
-        public void AddItemExtendsTheOrderAndClearEmptiesTheWindow()
+        public void AddItemExtendsTheOrderWithABuildYourOwnBowlAndClearEmptiesTheWindow()
         {
             CheckOut checkout = openCheckout();
             takeOrder(checkout, "Fries $3.00");
-            Ui.Answer(() => Ui.Click(checkout, "+ item"), menu => { Ui.Click(menu, "Fries $3.00"); Ui.Click(menu, "Done"); });
+            Ui.Answer(() => Ui.Click(checkout, "+ item"), menu => { Ui.Click(menu, "Build Your Own Bowl $8.99"); Ui.Click(menu, "Done"); },
+                bowl => { foreach (string pick in new[] { "Rice", "Teriyaki", "Chicken, $2.00", "Done" }) Ui.Click(bowl, pick); });
             DataGridView grid = Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay");
             Assert.Equal(2, grid.RowCount);
+            Assert.Contains("Protein: Chicken", grid.Rows[1].Cells["ItemName"].Value.ToString());
+            Assert.Equal("$10.99", grid.Rows[1].Cells["Amount"].Value);   // $8.99 and the chicken's $2.00
             Ui.Answer(() => Ui.Click(checkout, "Clear for next Order"), confirm => Ui.Click(confirm, "Yes"));
             Assert.Equal(0, grid.RowCount);
             checkout.Dispose();
