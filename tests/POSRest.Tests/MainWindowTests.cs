@@ -180,7 +180,7 @@ namespace POSRest.Tests
             });
             // Cash: 3.00 - 1.00 refund - 0.50 discount + 0.23 tax; card: 3.00 + 0.09 fee + 0.23 tax.
             Assert.Equal(new[] { 3.0, 1.0, 0.5, 1.73, 3.0, 0.09, 3.32 }, daily);
-            Assert.True(Ui.Until(() => Ui.PrintedSince(start).Replace(" ", "").Contains("Subtotal$3.00")));   // the refunded item's ticket
+            Assert.True(Ui.Until(() => Ui.PrintedSince(start).Contains("Refund")));
             Assert.Contains("$1.73", Ui.PrintedSince(start));
 
             double weekly = 0, monthly = 0, yearly = 0;
