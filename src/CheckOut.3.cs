@@ -436,19 +436,24 @@ namespace POSRest
 
 
 						double totalItemsCost = 0;
+						double cardItemsCost = 0;
 						double creditCardFee = 0;
 						double cashSaleTax = 0;
 
-						for (int row = 0; row < dataGridViewMainDisplay.RowCount; row++)
+						// The receipt lists the paid bill's rows, so its totals are theirs.
+						foreach (int row in checkOut_bill_info.Bill.ItemsList)
 						{
 							DataGridViewRow currrent_row = dataGridViewMainDisplay.Rows[row];
 
 							totalItemsCost = totalItemsCost + Checkout_funcs.getDGVRow_totalItemCost(currrent_row);
+							if (currrent_row.Cells["PayType"].Value.ToString().Trim() == "Credit Card")
+								cardItemsCost = cardItemsCost + Checkout_funcs.getDGVRow_totalItemCost(currrent_row);
 						}
 
-						// Fee and tax are both taken from the item total, so tax does not include
-						// the fee. For example, 20.00 at 3% gives 0.60, and at 8.25% gives 1.65.
-						creditCardFee = (totalItemsCost * userConfig.CreditCardChargeFeePercent)/100;
+						// Fee and tax are both taken from item totals, so tax does not include the
+						// fee, and the fee only from the rows paid by card. For example, 20.00 at 3%
+						// gives 0.60, and at 8.25% gives 1.65.
+						creditCardFee = (cardItemsCost * userConfig.CreditCardChargeFeePercent)/100;
 
 						cashSaleTax = (totalItemsCost * userConfig.SaleTaxPercent) / 100;
                         // Only POS-Station orders print a receipt and kitchen, bar or label

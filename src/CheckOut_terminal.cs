@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using com.clover.remote.order;
@@ -129,9 +130,9 @@ namespace POSRest
                 CheckOut_StoreItems_ItemSelected(row.ToString(), itemName, (long)Math.Round(amount * 100.0), true);
             }
             if (totalCost.totalCreditCardFee > 0)
-                CheckOut_StoreItems_ItemSelected(dgv.Rows.Count.ToString(), "Credit Card Fee", (long)Math.Round(totalCost.totalCreditCardFee * 100.0), false);
+                CheckOut_StoreItems_ItemSelected(dgv.Rows.Count.ToString(), "Credit Card Fee", (long)Math.Round(totalCost.totalCreditCardFee * 100.0, MidpointRounding.AwayFromZero), false);
             if (totalCost.totalSaleTax > 0)
-                CheckOut_StoreItems_ItemSelected((dgv.Rows.Count + 1).ToString(), "Tax", (long)Math.Round(totalCost.totalSaleTax * 100.0), false);
+                CheckOut_StoreItems_ItemSelected((dgv.Rows.Count + 1).ToString(), "Tax", (long)Math.Round(totalCost.totalSaleTax * 100.0, MidpointRounding.AwayFromZero), false);
             if (totalCost.totalDiscount > 0)
                 StoreItems_DiscountSelected(new POSDiscount { Name = "Discount Off", AmountOff = (long)Math.Round(totalCost.totalDiscount * 100.0) });
         }
@@ -188,16 +189,30 @@ namespace POSRest
             cloverConnector.Sale(new SaleRequest { ExternalId = DateTime.Now.Ticks.ToString(), Amount = currentOrder.Total });
         }
 
+        /// <summary>
+        /// Charges the bill of the Bills screen (the rows on the terminal's display) as Checkout
+        /// Order's Pay Credit Card does: its totals with the card fee, on the terminal. The screen's
+        /// label of the bill shows it paid once the terminal approved it.
+        /// </summary>
         private void payNowByCreditCardBtn_Click(object sender, EventArgs e, DataGridView billDGV)
         {
-            List<int> rows = terminalPayRows;
-            payNowBtn_Click(sender, e, billDGV);
-            terminalPayRows = rows;
+            Button button = (Button)sender;
+            Label billLabel = button.FindForm().Controls.OfType<Label>().First(label => label.Text == "Bill #:" + button.Name + "; Unpaid");
+            checkOut_bill_info = new ORDER_CHECKOUT_DEF { PayType = "Credit Card", Bill = new BILL_DEF { Number = billDGV.Name, ItemsList = terminalPayRows } };
+            selected_bill_totalCost = Checkout_utilities.estimate_selected_bill_number_totals(dataGridViewMainDisplay, checkOut_bill_info);
+            show_item_payByCreditCard_to_terminal(dataGridViewMainDisplay, checkOut_bill_info.Bill.ItemsList, selected_bill_totalCost);
+            PayNowButton_Click();
+            if (Bill_receipt_funcs.check_and_see_if_it_paid(dataGridViewMainDisplay, checkOut_bill_info.Bill.ItemsList))
+            {
+                billLabel.Text = "Bill #:" + button.Name + "; Paid";
+                billLabel.ForeColor = Color.Red;
+            }
         }
 
         /// <summary>
         /// An approved sale marks the rows on the terminal paid by card; a fully paid order is saved
-        /// and printed, else the bill's receipt is printed.
+        /// and printed, else the bill's receipt is printed. As after a cash payment, the bill can't
+        /// be paid again from the pay button.
         /// </summary>
         public void OnSaleResponse(TransactionResponse response)
         {
@@ -208,6 +223,7 @@ namespace POSRest
                     MessageBox.Show("Card payment declined: " + response.Reason);
                     return;
                 }
+                PayCCardBtn.Enabled = false;
                 foreach (int row in terminalPayRows)
                 {
                     dataGridViewMainDisplay.Rows[row].Cells["PayStatus"].Value = "Paid";

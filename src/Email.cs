@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
 using System.Windows.Forms;
 
 
@@ -55,12 +56,18 @@ namespace POSRest
                     MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 // The reload below opens its own connection. CONN serves only the save and is
-                // closed last.
+                // closed last. Dt takes the rows shown, the one being typed included, and is
+                // emptied before the reload adds the stored rows to it.
                 SqlConnection CONN = SQL_dbEmail.SQL_dbConnectAndOpen(EmailDirPath);
+                dataGridViewEmail.EndEdit();
+                Dt.Clear();
+                foreach (DataGridViewRow row in dataGridViewEmail.Rows)
+                    if (!row.IsNewRow) Dt.Rows.Add(row.Cells.Cast<DataGridViewCell>().Select(cell => cell.Value).ToArray());
 
                 Email_Handler.Save_emailFrom_dtToSQL(CONN, Dt);
 
                 dataGridViewEmail.Rows.Clear();
+                Dt.Clear();
                 Email_Handler.Read_emailFromSQLToDGV(EmailDirPath, Dt, dataGridViewEmail);
 
                 SQL_dbEmail.SQL_dbClose(CONN);

@@ -38,15 +38,10 @@ namespace POSRest
             dgv.Rows.Clear();
             dgv.Columns.Clear();
 
-            if (dt.Columns.Count == 0)
-            {
-                // With no table read, hand-built columns still show the headers.
-                makeDefaultDGVHeader(dgv);
-            }
-            else
-            {
-                dgv.DataSource = dt;
-            }
+            // Mono's DataGridView loses rows typed into the new row of a grid bound to a table, so
+            // the grid gets the headers and copies of dt's rows; Email's Save copies them back.
+            makeDefaultDGVHeader(dgv);
+            foreach (DataRow row in dt.Rows) dgv.Rows.Add(row.ItemArray);
 
             //calculate dgv size
             if (dgv.RowCount > 0)

@@ -205,6 +205,8 @@ namespace POSRest
                 CONN = SQL_dbConnectAndOpen(dir);
                 if (CONN.State == ConnectionState.Open && SQL_dbCommon.SQL_dbCheckTableExist(tableName, CONN))               // SQL table
                 {
+                    // dt holds the whole list: it replaces the stored rows.
+                    new SqlCommand("DELETE FROM " + tableName, CONN).ExecuteNonQuery();
                     int rowCount = dt.Rows.Count;
                     int colCount = dt.Columns.Count;
 

@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace POSRest
@@ -21,11 +23,11 @@ namespace POSRest
             addButton("Checkout", button => new CheckOut(Global.startDir, DateTime.Today).ShowDialog());
             addButton("Company", button => companyDialog());
             addButton("Settings", button => new User_config_dialog().user_config_Dialog(Global.ConfigDir));
-            addButton("POS ID", button => { string id = ""; new POS_ID_config_dialog().POS_ID_InfoDialog(ref id); });
+            addButton("POS ID", button => { string id = storedPosId(); new POS_ID_config_dialog().POS_ID_InfoDialog(ref id); });
             addButton("Scan items", button => new ScanItemsRecord_Dialog().Enter_mainScanItemRecordDialog());
             addButton("Reports", button => new IncomeMain_Dialog().IncomeType_select("", Global.UserConfigFile));
             addButton("E-mail", button => new Email(this, emailDir(), new DataTable()).ShowDialog());
-            addButton("Manager password", button => new ChangePasswordForm(Global.startDir).ShowDialog());
+            addButton("Manager password", button => changePassword());
             addButton("Backup", button => new Backup().backupAll(new PathDirFuncs(), new Utilities_dailyTicket().getCurrentDirPaths(Global.startDir, DateTime.Today)));
             addButton("Elrevo", button => new Elrevo().Elrevo_entry(this, button));
         }
@@ -35,6 +37,25 @@ namespace POSRest
             ToolStripButton button = new ToolStripButton(text) { Font = new System.Drawing.Font("Arial", 12) };
             button.Click += (sender, e) => open(button);
             toolStrip.Items.Add(button);
+        }
+
+        /// <summary>The current POS id: line 2 of the POS id file the dialog writes.</summary>
+        private string storedPosId()
+        {
+            string file = Global.ConfigDir + "\\POSIDInfo.txt";
+            return File.Exists(file) ? File.ReadLines(file).Skip(1).FirstOrDefault() ?? "" : "";
+        }
+
+        /// <summary>
+        /// The password form ends by hiding itself; under Mono (with a window manager) a hidden
+        /// dialog keeps its loop, so hiding it ends the dialog, as on Windows.
+        /// </summary>
+        private void changePassword()
+        {
+            ChangePasswordForm form = new ChangePasswordForm(Global.startDir);
+            form.VisibleChanged += (sender, e) => { if (!form.Visible) form.DialogResult = DialogResult.Cancel; };
+            form.ShowDialog();
+            form.Dispose();
         }
 
         private string emailDir()

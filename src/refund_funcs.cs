@@ -381,10 +381,9 @@ namespace POSRest
                                         double TaxTotal = 0;
 
                                         DataGridViewRow itemRow = receiptDGV.Rows[SelectedRowIndx];
-                                        // Fee and tax are percentages of the item cost. For
-                                        // example, 20.00 at 3% and 8.25% gives 0.60 and 1.65.
+                                        // Tax is a percentage of the item cost, e.g. 20.00 at
+                                        // 8.25% gives 1.65; a row not paid by card has no card fee.
                                         sumTotal += Checkout_funcs.getDGVRow_totalItemCost(itemRow);
-                                        serverFee = sumTotal * userConfig.CreditCardChargeFeePercent / 100;
                                         TaxTotal = sumTotal * userConfig.SaleTaxPercent / 100;
                                         if (!String.IsNullOrEmpty(userConfig.receiptPrinterName) && userConfig.receiptPrinterName != "SKIP_PRINT")
                                         {

@@ -34,6 +34,8 @@ namespace POSRest
         {
             LoadFinished = STATUS.DONE;
             Close();
+            // Under Mono a form disabled by another's dialog ignores Close.
+            Dispose();
         }
     }
 }

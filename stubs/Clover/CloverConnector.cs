@@ -1,6 +1,7 @@
 // Stand-in for the card terminal SDK and the terminal (a device, can't be had here): the types that
 // POSRest names, and a connector whose terminal connects at once, records what is put on its
 // display, approves a sale or refund of exactly the amount requested and refuses one with no amount.
+// Each display change and each answer is printed to the program's console, one line each.
 using System;
 using System.Collections.Generic;
 using com.clover.remote.order;
@@ -98,28 +99,41 @@ namespace com.clover.remotepay.sdk
             listeners.ForEach(l => l.OnDeviceReady(info));
         }
 
-        public void ShowDisplayOrder(DisplayOrder order) => Display = order;
-
-        public void ShowWelcomeScreen() => Display = null;
-
-        static TransactionResponse Answer(string externalId, long amount) => new TransactionResponse
+        public void ShowDisplayOrder(DisplayOrder order)
         {
-            Success = amount > 0,
-            Reason = amount > 0 ? "APPROVED" : "No amount",
-            ExternalId = externalId,
-            Amount = amount > 0 ? amount : 0
-        };
+            Display = order;
+            Console.WriteLine("Terminal display: " + string.Join("; ", order.lineItems.ConvertAll(l => l.name + " " + l.price)) + "; total " + order.total);
+        }
+
+        public void ShowWelcomeScreen()
+        {
+            Display = null;
+            Console.WriteLine("Terminal display: welcome");
+        }
+
+        static TransactionResponse Answer(string kind, string externalId, long amount)
+        {
+            var response = new TransactionResponse
+            {
+                Success = amount > 0,
+                Reason = amount > 0 ? "APPROVED" : "No amount",
+                ExternalId = externalId,
+                Amount = amount > 0 ? amount : 0
+            };
+            Console.WriteLine("Terminal " + kind + " " + (amount / 100.0).ToString("0.00") + ": " + (response.Success ? "approved" : "declined, " + response.Reason));
+            return response;
+        }
 
         public void Sale(SaleRequest request)
         {
-            var response = Answer(request.ExternalId, request.Amount);
+            var response = Answer("sale", request.ExternalId, request.Amount);
             Journal.Add(response);
             listeners.ForEach(l => l.OnSaleResponse(response));
         }
 
         public void ManualRefund(ManualRefundRequest request)
         {
-            var response = Answer(request.ExternalId, request.Amount);
+            var response = Answer("refund", request.ExternalId, request.Amount);
             Journal.Add(response);
             listeners.ForEach(l => l.OnManualRefundResponse(response));
         }

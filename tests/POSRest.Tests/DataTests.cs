@@ -13,20 +13,35 @@ namespace POSRest.Tests
     public partial class ProgramTests
     {
         [Fact]
-        public void EmailListSavesItsRowsAndReadsThemBack()
+        public void EmailListKeepsTheRowsShownOnceEachTheRowBeingTypedIncluded()
         {
-            string emailDir = Path.Combine(dir, "Email") + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(emailDir);
-            DataTable dt = new DataTable();
-            Email_Handler handler = new Email_Handler();
-            handler.Read_emailFromSQLToDGV(emailDir, dt, new DataGridView());
-            dt.Rows.Add("1", "", "", "ann@mail.example");
-            dt.Rows.Add("2", "", "", "bob@mail.example");
-            handler.Save_emailFrom_dtToSQL(null, dt);
+            void type(DataGridView grid, string address)
+            {
+                grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["EmailFrom"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = address;
+            }
+            Action<Form> save = form => Ui.Field<ToolStripButton>(form, "SaveBtn").PerformClick();
+            Ui.Answer(() => startWindow("E-mail"),
+                form =>
+                {
+                    DataGridView grid = Ui.Field<DataGridView>(form, "dataGridViewEmail");
+                    type(grid, "ann@mail.example");
+                    grid.EndEdit();
+                    type(grid, "bob@mail.example");
+                    save(form);
+                },
+                confirm => Ui.Click(confirm, "Yes"),
+                save, confirm => Ui.Click(confirm, "Yes"),
+                form => Ui.Field<ToolStripButton>(form, "ExitBtn").PerformClick());
 
-            DataTable reread = new DataTable();
-            new Email_Handler().Read_emailFromSQLToDGV(emailDir, reread, new DataGridView());
-            Assert.Equal(new[] { "ann@mail.example", "bob@mail.example" }, reread.Rows.Cast<DataRow>().Select(r => r["EmailFrom"].ToString().Trim()));
+            string[] shown = null;
+            Ui.Answer(() => startWindow("E-mail"), form =>
+            {
+                shown = Ui.Field<DataGridView>(form, "dataGridViewEmail").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells["EmailFrom"].Value)).ToArray();
+                form.Close();
+            });
+            Assert.Equal(new[] { "ann@mail.example", "bob@mail.example" }, shown);
         }
 
         [Fact]
@@ -95,17 +110,18 @@ namespace POSRest.Tests
         }
 
         [Fact]
-        public void ManagerPasswordChangedOnItsFormIsTheOneTheDrawerAsksFor()
+        public void ManagerPasswordChangedFromTheStartWindowEndsItsDialogAndIsTheOneTheDrawerAsksFor()
         {
-            ChangePasswordForm form = new ChangePasswordForm(Global.startDir);
-            form.Show();
-            Ui.Field<ToolStripMenuItem>(form, "changeToolStripMenuItem").PerformClick();
-            Ui.Field<TextBox>(form, "OldPasswordTextBox").Text = "123";
-            Ui.Field<TextBox>(form, "NewPasswordTextBox").Text = "4567";
-            Ui.Field<TextBox>(form, "VerifyNewPasswordTextBox").Text = "4567";
-            Ui.Answer(() => Ui.Click(Ui.Field<Button>(form, "ChangButton")), message => message.Close());
+            // Answer returns only once the start window's dialog has ended.
+            Ui.Answer(() => startWindow("Manager password"), form =>
+            {
+                Ui.Field<ToolStripMenuItem>(form, "changeToolStripMenuItem").PerformClick();
+                Ui.Field<TextBox>(form, "OldPasswordTextBox").Text = "123";
+                Ui.Field<TextBox>(form, "NewPasswordTextBox").Text = "4567";
+                Ui.Field<TextBox>(form, "VerifyNewPasswordTextBox").Text = "4567";
+                Ui.Click(Ui.Field<Button>(form, "ChangButton"));
+            }, message => message.Close());
             Assert.Equal("4567", new Utilities().getManagerNameAndPassword(Global.ManagerLicensePathFile).passWord);
-            form.Dispose();
         }
 
         [Fact]
@@ -227,7 +243,6 @@ namespace POSRest.Tests
         [Fact]
         public void CarrierGatewaysGiveTheTextMessageAddress()
         {
-            File.WriteAllText(Global.ConfigDir + "\\carriers_info.txt", "Carrier=Verizon, SMS=@vtext.com, MMS=@vzwpix.com\nCarrier=T-Mobile, SMS=@tmomail.net, MMS=@tmomail.net\n");
             var phone = new Appointment_Utilities();
             phone.carrier_setup();
             Assert.Equal("@vzwpix.com", phone.CarrierGateway[0].MMSGateway);

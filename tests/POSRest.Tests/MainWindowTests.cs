@@ -80,6 +80,8 @@ namespace POSRest.Tests
                 string printed = Ui.PrintedSince(start);
                 Assert.Contains("Fries", printed);
                 Assert.Contains("Tax$0.23", printed.Replace(" ", ""));   // 7.5 % of $3.00
+                Assert.Contains("Cardfee$0.00", printed.Replace(" ", ""));   // paid by cash: what was charged
+                Assert.Contains("Total$3.23", printed.Replace(" ", ""));
                 Assert.True(Ui.Until(() => File.Exists(kicks) && File.ReadAllBytes(kicks).Length >= 5, 10));
                 Assert.Equal(new byte[] { 0x1B, 0x70 }, File.ReadAllBytes(kicks).Take(2));
                 checkout.Dispose();
@@ -99,9 +101,12 @@ namespace POSRest.Tests
             Assert.Equal(new[] { "1 - Fries $3.00 (Regular, $3.00)", "Tax" }, terminal.Display.lineItems.Select(line => line.name));
 
             checkoutBill(checkout, "Credit Card");
+            DateTime start = DateTime.Now.AddSeconds(-1);
             Ui.Answer(() => Ui.Click(Ui.Field<Button>(checkout, "PayCCardBtn")), form => Ui.Click(form, "Yes"));
             Assert.True(Ui.Until(() => cloudDay(DateTime.Now.ToString("yyyy-MM-dd"))?.SelectToken("OrderData['0'].Status")?.ToString() == "Paid"));
-            Assert.Equal(331, terminal.Journal.Single(r => r.Success).Amount);   // $3.00, 3 % card fee, 7.5 % tax, each line in whole cents
+            Assert.True(Ui.Until(() => Ui.PrintedSince(start).Replace(" ", "").Contains("Total$3.32")));
+            Assert.Equal(332, terminal.Journal.Single(r => r.Success).Amount);   // $3.00, 3 % card fee, 7.5 % tax: the total the pay button and the receipt show
+            Assert.False(Ui.Field<Button>(checkout, "PayCCardBtn").Enabled);   // the paid bill can't be charged again
             Assert.Equal("Credit Card", cloudDay(DateTime.Now.ToString("yyyy-MM-dd")).SelectToken("OrderData['0'].ItemList['0'].PayType").ToString());
             checkout.Dispose();
         }
@@ -285,6 +290,7 @@ namespace POSRest.Tests
             Assert.True(Ui.Until(() => cloudDay(today).SelectToken("OrderData['0'].ItemList['0'].Refund").ToString() == "3.00"));
             Assert.NotEqual("3.00", cloudDay(today).SelectToken("OrderData['0'].ItemList['1'].Refund").ToString());
             Assert.True(Ui.Until(() => Ui.PrintedSince(start).Replace(" ", "").Contains("Subtotal$3.00")));   // the refunded item's ticket
+            Assert.Contains("Cardfee$0.00", Ui.PrintedSince(start).Replace(" ", ""));   // a cash row's refund
 
             Ui.Answer(() => clickCell(grid, 1, "Refund"), refund => { Ui.Click(Ui.Find<CheckBox>(refund, "Apply to all?")); Ui.Click(refund, "OK"); }, confirm => Ui.Click(confirm, "Yes"));
             Assert.True(Ui.Until(() => cloudDay(today).SelectToken("OrderData['0'].ItemList['1'].Refund").ToString() == "3.00"));
@@ -432,16 +438,20 @@ namespace POSRest.Tests
             checkout.Dispose();
         }
 
-        [Fact, Trait("Window", "Main")]
-        public void SplitBillMovesAnItemToASecondBillAndTodaysReceiptListsTheOrder()
-        {
-            CheckOut checkout = openCheckout();
-            takeOrder(checkout, "Fries $3.00", "Fries $3.00");
+        /// <summary>Split bill: the second item is moved to a new, second bill.</summary>
+        static void splitSecondItem(CheckOut checkout) =>
             Ui.Answer(() => Ui.Click(checkout, "Split bill"),
                 split => { Ui.Click(split, "+New bill"); Ui.Click(split, "Item #1"); Ui.Click(Ui.Find<Panel>(split, "Panel #1")); },
                 confirm => Ui.Click(confirm, "Yes"),
                 split => Ui.Click(split, "Save"),
                 confirm => Ui.Click(confirm, "Yes"));
+
+        [Fact, Trait("Window", "Main")]
+        public void SplitBillMovesAnItemToASecondBillAndTodaysReceiptListsTheOrder()
+        {
+            CheckOut checkout = openCheckout();
+            takeOrder(checkout, "Fries $3.00", "Fries $3.00");
+            splitSecondItem(checkout);
             DataGridView grid = Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay");
             Assert.Equal(new[] { "Bill #0", "Bill #1" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["BillNumber"].Value));
             Assert.Equal(2, new Order_functions_share().estimateBillNumber(grid).Count);   // Checkout Order offers both
@@ -451,6 +461,44 @@ namespace POSRest.Tests
             Assert.Equal(2, receipt.Count(line => line.Contains("Fries")));   // both bills' rows, read back from the today-ticket log
             Assert.Contains("Total    $6.45", receipt);
             checkout.Dispose();
+        }
+
+        [Fact, Trait("Window", "Main")]
+        public void BillsScreenChargesEachBillOfASplitOrderOnTheTerminal()
+        {
+            CheckOut checkout = openCheckout();
+            takeOrder(checkout, "Fries $3.00", "Fries $3.00");
+            splitSecondItem(checkout);
+            var terminal = Ui.Field<com.clover.remotepay.sdk.CloverConnector>(checkout, "cloverConnector");
+            DataGridView grid = Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay");
+            string[] payTypes = null, labels = null;
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            Ui.Answer(() => Ui.Click(checkout, "Bills"),
+                bills => Ui.Click(bills, "Pay with credit card"), confirm => Ui.Click(confirm, "Yes"),
+                bills =>
+                {
+                    payTypes = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["PayType"].Value.ToString()).ToArray();
+                    Ui.Click(Ui.All(bills).OfType<Button>().Last(b => b.Text == "Pay with credit card"));
+                },
+                confirm => Ui.Click(confirm, "Yes"),
+                bills => { labels = Ui.All(bills).OfType<Label>().Where(l => l.Text.StartsWith("Bill #:")).Select(l => l.Text).ToArray(); Ui.Click(bills, "Close"); },
+                confirm => Ui.Click(confirm, "Yes"));
+            Assert.Equal(new[] { "Credit Card", "Unpaid" }, payTypes);   // the first bill alone
+            Assert.Equal(new[] { "Bill #:0; Paid", "Bill #:1; Paid" }, labels);
+            Assert.Equal(new long[] { 332, 332 }, terminal.Journal.Select(r => r.Amount));   // as Checkout Order's Pay Credit Card charges a bill
+            Assert.True(Ui.Until(() => cloudDay(DateTime.Now.ToString("yyyy-MM-dd"))?.SelectToken("OrderData['0'].Status")?.ToString() == "Paid"));
+            // Each bill's receipt totals its own rows: the last one's too, which completes the order.
+            Assert.True(Ui.Until(() => Regex.Matches(Ui.PrintedSince(start).Replace(" ", ""), @"Total\$3\.32").Count == 2));
+            checkout.Dispose();
+        }
+
+        [Fact, Trait("Window", "Main")]
+        public void CheckoutFromTheStartWindowLeavesNoLoadingWindow()
+        {
+            bool loading = true;
+            Ui.Answer(() => startWindow("Checkout"),
+                main => { loading = Application.OpenForms.OfType<status_form>().Any(f => f.Visible); main.Close(); });
+            Assert.False(loading);
         }
 
         [Fact, Trait("Window", "Main")]

@@ -32,11 +32,15 @@ namespace POSRest.Tests
             // As Program.Main sets it: amounts are US dollars.
             System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("en-US");
             System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
-            foreach (string f in new[] { "userConfig.txt", "POSIDInfo.txt", "menus.json" })
+            foreach (string f in new[] { "userConfig.txt", "POSIDInfo.txt", "menus.json", "carriers_info.txt" })
                 File.Copy(Path.Combine(data, f), Global.ConfigDir + "\\" + f);
         }
 
         public void Dispose() => Directory.Delete(dir, true);
+
+        /// <summary>Clicks a button of the start window's tool bar.</summary>
+        static void startWindow(string button) =>
+            new StartupForm().toolStrip.Items.Cast<ToolStripItem>().First(item => item.Text == button).PerformClick();
 
         void saveCompany(string name, string tel)
         {
@@ -62,13 +66,17 @@ namespace POSRest.Tests
         }
 
         [Fact]
-        public void PosIdDialogWritesThePosIdFile()
+        public void PosIdDialogShowsTheStoredIdAndWritesThePickedOne()
         {
-            Ui.Answer(() => { string id = ""; new POS_ID_config_dialog().POS_ID_InfoDialog(ref id); }, form =>
+            string shown = null;
+            Ui.Answer(() => startWindow("POS ID"), form =>
             {
-                form.Controls.OfType<ComboBox>().First().Text = "2";
+                ComboBox id = form.Controls.OfType<ComboBox>().First();
+                shown = id.Text;
+                id.Text = "2";
                 form.DialogResult = DialogResult.OK;
             });
+            Assert.Equal("1", shown);   // the sample file's id
             Assert.Equal(new[] { "POS-Station", "2" }, File.ReadAllLines(Global.ConfigDir + "\\POSIDInfo.txt"));
         }
 
