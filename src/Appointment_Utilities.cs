@@ -627,11 +627,16 @@ namespace POSRest
                 buffer = new byte[2048];
                 int N = 1;
                 int totalRead = 0;
-                // Reads stop at the first status word or once more than 2048 bytes have arrived.
+                // Reads stop at the first status word, at the end of the stream, or once more than
+                // 2048 bytes have arrived.
                 // Bytes not read yet stay on the stream and are seen by the next command.
                 while (true)
                 {
                     bytesRead = ssl.Read(buffer, 0, 2048);
+                    if (bytesRead <= 0)
+                    {
+                        break;
+                    }
                     totalRead = totalRead + bytesRead;
                     byte[] dummyBuf = new byte[bytesRead];
                     for (int i = 0; i < bytesRead; i++)
@@ -762,12 +767,13 @@ namespace POSRest
         }
 
         /// <summary>
-        /// Static, and not reset at the start of buildOnlineAppt, so each call resumes in the state
-        /// the previous call ended in.
+        /// Static, and reset to SEARCH_NAME at the start of buildOnlineAppt, so each call scans
+        /// from the first state.
         /// </summary>
         private static APP_ONLINE_STATE_DEF appOnlineOpState = APP_ONLINE_STATE_DEF.SEARCH_NAME;
         private static string buildOnlineAppt(DataGridView DGV, int ColumnIndex)
         {
+            appOnlineOpState = APP_ONLINE_STATE_DEF.SEARCH_NAME;
             string onlineApptString = "";
             DataGridViewColumn tmptCol = DGV.Columns[ColumnIndex];
             Color cellColor = Color.White;
@@ -838,6 +844,8 @@ namespace POSRest
                             if ((cellColor == Color.White) || (cellColor.Name == "0"))//empty style color code 
                             {
                                 onlineDetail += onlineD.ToString();//close offset cell
+                                onlineApptString = onlineApptString + onlineDetail;
+                                onlineDetail = "";
                                 appOnlineOpState = APP_ONLINE_STATE_DEF.SEARCH_NAME;
                             }
                             if ((String.IsNullOrEmpty(nameString) == false))
@@ -847,6 +855,7 @@ namespace POSRest
                                 if (val[0] == "Name") //name tag 
                                 {
                                     onlineApptString = onlineApptString + onlineDetail;//new appt
+                                    onlineDetail = "";
                                     if (i < row12PM_index)
                                     {
                                         onlineTime = DGV.Rows[i].Cells["Time"].Value.ToString().Trim() + " AM";
@@ -865,6 +874,7 @@ namespace POSRest
                             break;
                     }//end switch
                 }//end for each row in dgv
+                onlineApptString = onlineApptString + onlineDetail;
             }//end try
             catch (Exception e)
             {
