@@ -19,20 +19,18 @@ namespace POSRest
                 string link = "fileupload";
                 string folderPath = @"C:\Csharp\POS\bin\Debug";
                 string Filename = "temp.txt";
-                File.OpenRead(Path.Combine(folderPath, Filename));
+                File.OpenRead(Path.Combine(folderPath, Filename)).Dispose();
                 BlobContainerClient cont = new BlobContainerClient(conn, link);
                 BlobClient blob = cont.GetBlobClient("temp.txt");
                 string path = "temp.txt";
                 // This relative path resolves against the process's current working directory.
-                FileStream file = File.OpenRead(path);
-                // The lambda runs synchronously up to its first await, so UploadFile returns
-                // before the upload finishes, and failures after that point never reach the catch
-                // below.
-                new Action(async () =>
+                using (FileStream file = File.OpenRead(path))
                 {
-                    await blob.UploadAsync(file);
+                    // The upload runs synchronously, so UploadFile returns after it finishes and
+                    // any failure reaches the catch below.
+                    blob.Upload(file);
                     Console.WriteLine("Upload complete");
-                }).Invoke();
+                }
             }
             catch (Exception ex)
             {

@@ -188,7 +188,7 @@ namespace POSRest.Tests
                 TextWriter console = Console.Out, output = new StringWriter();
                 Console.SetOut(output);
                 AzureFileUpload.UploadFile();
-                // The upload goes on after UploadFile returns; it says when it is done.
+                // UploadFile says when the upload is done.
                 Assert.True(Ui.Until(() => output.ToString().Contains("Upload complete")));
                 Console.SetOut(console);
                 Assert.Equal("daily totals", container.GetBlobClient("temp.txt").DownloadContent().Value.Content.ToString());
