@@ -168,7 +168,8 @@ namespace POSRest
                     btnArray[i] = new Button();
                     btnArray[i].Visible = true;
                     btnArray[i].Click += new EventHandler(btn_clk);
-                    monthPanelContainer.Controls.Add(btnArray[i]);
+                    if (i < Numb_Days_Per_Month)
+                        monthPanelContainer.Controls.Add(btnArray[i]);
                 }
 
                 // NDAYS_PER_MONTH is 31 buttons; only the days of the current month are placed.
@@ -223,17 +224,17 @@ namespace POSRest
 
                 }
 
-                // The row count is the day count divided by 7 rounded up, plus one row for the
-                // title. A 30-day month gives 5 + 1 = 6.
-                int numberofWeek = btnIndxCnt / numberofWeekday;
-                if (btnIndxCnt % numberofWeekday != 0)
+                // The row count is the most rows a month can fill, 31 days after a first-day
+                // offset of up to 6, (31 + 6) / 7 rounded up, plus one row for the title: 6 + 1 = 7.
+                int numberofWeek = (NDAYS_PER_MONTH + numberofWeekday - 1) / numberofWeekday;
+                if ((NDAYS_PER_MONTH + numberofWeekday - 1) % numberofWeekday != 0)
                     numberofWeek++;
 
                 numberofWeek++;                   // fpr there is a month Year title.
 
                 // month pannel size (includes day label)
                 int monthPanelWidth = numberofWeekday * (btn_xSize + 5) + (50 );
-                // For 6 rows, 6 × 71 + 101 = 527.
+                // For 7 rows, 7 × 71 + 101 = 598.
                 int monthPanelHeight = numberofWeek * (btn_ySize + 1) + tempYPositionNextAfterWeekLabel;
                 monthPanelContainer.Size = new Size( monthPanelWidth, monthPanelHeight);
                 // Centres the panel horizontally on the primary screen.
@@ -322,10 +323,10 @@ namespace POSRest
             // Get the dates
             try
             {
-                // Builds month/day/year text. Convert.ToDateTime parses it with the current
-                // culture, so it reads as intended only where that culture puts the month first.
+                // Builds month/day/year text. Convert.ToDateTime parses it with the invariant
+                // culture, which puts the month first.
                 string sd_str = month.ToString() + "/" + textContent + "/" + year.ToString();
-                selectedDate = Convert.ToDateTime(sd_str);
+                selectedDate = Convert.ToDateTime(sd_str, CultureInfo.InvariantCulture);
             }
             catch (Exception err)
             {
@@ -415,7 +416,7 @@ namespace POSRest
                 btnArray[0].BackColor = selectColor;
 
                 string selectedDateStr = month.ToString() + "/1/" + year.ToString();
-                selectedDate = Convert.ToDateTime(selectedDateStr);
+                selectedDate = Convert.ToDateTime(selectedDateStr, CultureInfo.InvariantCulture);
 
             }
             catch (Exception ex)
@@ -501,7 +502,7 @@ namespace POSRest
 
                 btnArray[0].BackColor = selectColor;
                 string selectedDateStr = month.ToString() + "/1/" + year.ToString();
-                selectedDate = Convert.ToDateTime(selectedDateStr);
+                selectedDate = Convert.ToDateTime(selectedDateStr, CultureInfo.InvariantCulture);
             }
             catch (Exception ex)
             {
