@@ -15,7 +15,7 @@ namespace POSRest
         /// <summary>
         /// Shows a full-screen dialog of toggle buttons for the first step of the first
         /// BuildWithOption entry. On Done, type is "Add or Sub: " followed by the checked names,
-        /// and price is the base price plus their listed costs. On Cancel, only the prefix and the
+        /// and price is the base price plus their listed costs and any over-limit charges. On Cancel, only the prefix and the
         /// base price come back.
         /// </summary>
         public BWO_selectDef BWO_Entry_Dialog(SubMenu SubMenu, DataGridView orderDGV)
@@ -277,6 +277,7 @@ namespace POSRest
                         }
 
                     }
+                    nf.price = Convert.ToDouble(basePrice) + extraTotalCost + proteinTotalCost;
                 }
                 else //Cancel
                 {
