@@ -27,14 +27,11 @@ namespace POSRest
         /// </summary>
         public BYO_selectDef BYO_Entry_Dialog(SubMenu SubMenu, DataGridView orderDGV)
         {
-            // The price is the text between the first and second '$' in NameSub, e.g. "Bowl
-            // $12.50" gives "12.50". Without a '$' this throws, and the catch returns the
-            // selection with an empty type.
-            string basePrice = SubMenu.NameSub.Split('$')[1];
+            string basePrice = "0";
             BYO_selectDef finalSelect = new BYO_selectDef();
             // An empty type means "nothing to add", and BYO_insertOrder checks for it.
             finalSelect.type = "";
-            finalSelect.price = Convert.ToDouble(basePrice);
+            finalSelect.price = 0;
 
             double totalCost = 0.0;
 
@@ -50,6 +47,11 @@ namespace POSRest
 
             try
             {
+                // The price is the text between the first and second '$' in NameSub, e.g. "Bowl
+                // $12.50" gives "12.50". Without a '$' this throws, and the catch returns the
+                // selection with an empty type.
+                basePrice = SubMenu.NameSub.Split('$')[1];
+                finalSelect.price = Convert.ToDouble(basePrice);
                 Form form = new Form();
                 Button btnOK = new Button();
                 Button btnCANCEL = new Button();
