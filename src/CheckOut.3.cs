@@ -299,9 +299,9 @@ namespace POSRest
 
                         {
 
-                            // Converts dollars to cents for the terminal. The cast truncates
-                            // toward zero, so 12.349 becomes 1234 cents.
-                            long dollarAmount = (long)(payedAmount * 100.0);
+                            // Converts dollars to cents for the terminal, rounded to the nearest
+                            // cent, so 12.349 becomes 1235 cents.
+                            long dollarAmount = (long)Math.Round(payedAmount * 100.0);
 
                             string strQuantity = DGV_utilities.geDGVCell_returnNULL_if_Empty(billDGV.Rows[i].Cells["Quanity"]);
                             // Convert.ToInt16 throws on non-numeric text and on values above
@@ -326,7 +326,7 @@ namespace POSRest
 
                 if(totalCost.totalCreditCardFee > 0)
                 {
-                    long dollarAmount = (long)(totalCost.totalCreditCardFee * 100.0);
+                    long dollarAmount = (long)Math.Round(totalCost.totalCreditCardFee * 100.0, MidpointRounding.AwayFromZero);
                     isCreditCardPayment = false;
 
                     // The card fee goes to the terminal as its own line and is not flagged as a
@@ -344,7 +344,7 @@ namespace POSRest
                     string percent = Math.Abs(totalCost.creditCardDiscount).ToString();
                     discount.Name = label + " Off";
                     discount.PercentageOff = 0;
-                    long dollarAmount = (long)(System.Convert.ToDouble(percent) * 100);
+                    long dollarAmount = (long)Math.Round(System.Convert.ToDouble(percent) * 100);
                     discount.AmountOff = dollarAmount;
                     StoreItems_DiscountSelected(discount);
                 }
@@ -380,6 +380,8 @@ namespace POSRest
 				{
 					// save order to dataname
 					new Action(async () =>
+					{
+					try
 					{
 						// SalonRec must hold at least one record.
 						string restPhone = Appointment_Utilities.SalonRec[0].tel.Trim();
@@ -518,6 +520,13 @@ namespace POSRest
 						// the order number is set.
 						NewCallInOrderBtn.Enabled = true;
 						NewOrderBtn.Enabled = true;
+					}
+					catch (Exception ex)
+					{
+						NewCallInOrderBtn.Enabled = true;
+						NewOrderBtn.Enabled = true;
+						MessageBox.Show("Error " + ex);
+					}
 
 					}).Invoke();
 					
