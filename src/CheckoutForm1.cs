@@ -762,6 +762,8 @@ namespace POSRest
 
                                 NewCallInOrderBtn.Enabled = true;
                                 NewOrderBtn.Enabled = true;
+                                PayCashBtn.Enabled = false;
+                                PayCCardBtn.Enabled = false;
                             }
 
                         };
