@@ -137,11 +137,16 @@ namespace POSRest
                 string[] recs = FileUtilities.readFile("C:\\TELREVEXRest\\", "SubMenuSelected.txt");
                 // The first line is read as "<name> @ $<price>". E.g. "Soup @ $4.50" gives "Soup"
                 // and "4.50", since the first character after '@' is dropped once trimmed.
-                string[] testsel = recs[0].Split(priceSeparaterChar);
-                otherMenu.serviceType = testsel[0].Trim();
-                // A first line with no '@' throws IndexOutOfRangeException here, and nothing in
-                // this method catches it.
-                otherMenu.servicePrice = testsel[1].Trim().Substring(1);
+                if (recs != null && recs.Length > 0)
+                {
+                    string[] testsel = recs[0].Split(priceSeparaterChar);
+                    // A first line with no '@' keeps the default values set above.
+                    if (testsel.Length > 1)
+                    {
+                        otherMenu.serviceType = testsel[0].Trim();
+                        otherMenu.servicePrice = testsel[1].Trim().Substring(1);
+                    }
+                }
             }
 
             // Runs for both OK and Cancel.
