@@ -229,9 +229,14 @@ namespace POSRest
                     //total amount of used
                     usedAmt = tipUsedAmt + maxAmt;
 
+                    // A zero card total, with or without card rows, adds nothing.
+                    if (usedAmt == 0)
+                    {
+                        return;
+                    }
+
                     // The refund share is the same for every card row. Example: 16.50 out of 33.00
-                    // gives 0.5, so a 20.00+3.00 row gets -10.00 and -1.50. With no card rows the
-                    // second loop adds nothing, so a zero total is never applied.
+                    // gives 0.5, so a 20.00+3.00 row gets -10.00 and -1.50.
                     double propotion;
 
                     //find proportion
