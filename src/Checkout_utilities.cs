@@ -41,9 +41,8 @@ namespace POSRest
                 rckgvTicketOrder.Columns.Add("TipAmount", "Tip$");
                 rckgvTicketOrder.Rows.Clear();
 
-                // The grid has columns but no rows. The Incomes passed here are the ones left by
-                // the previous update, since the reload runs after this call; on the first call
-                // they are the fresh 100-slot array.
+                // The grid has columns but no rows. The Incomes passed here are the ones just
+                // loaded by updateDailyWorkLogTotalDB before this call.
                 ADayAllEmployeesSum = workform_dataGridView.totalWorkLogFormDGVDaily(Utilities, rckgvTicketOrder, ADayAllEmployeesSum, Incomes, employeeRec, numEmployees);
             }
             catch (Exception e)
@@ -56,11 +55,10 @@ namespace POSRest
 
         public void updateDailyWorkLogTotalDB(dirPathDef dirPath, string dateString, employeeRecDef[] employeeRec, int numEmployees)
         {
-            // This must run before Incomes is replaced on the next line, so the daily total is
-            // built from the prior Incomes.
-            makeIncomeDataStructure(dirPath, dateString, employeeRec, numEmployees);
+            // Incomes is replaced first, so the daily total is built from the current Incomes.
             string incomeFilePath = dirPath.incomeFileDirPath;
             Incomes = IncomeFuncs.getDailyTotalIncomeEachEmployeeFromWorkLog(incomeFilePath, dateString, employeeRec, numEmployees);
+            makeIncomeDataStructure(dirPath, dateString, employeeRec, numEmployees);
         }
 
 
@@ -101,10 +99,9 @@ namespace POSRest
                         string refundStr = DGV_utilities.geDGVCell_returnFloat_if_Empty(dgvr.Cells["Refund"]);
 
                         string ccFeeStr = DGV_utilities.geDGVCell_returnFloat_if_Empty((dgvr.Cells["CreditCardFee"]));
-                        // The fee cell must hold a '$' sign; the value is taken from the text
-                        // after the first '$', so "$0.27" gives 0.27, and text without a '$'
-                        // throws here instead of being parsed whole as getAmount does.
-                        double ccFee = Convert.ToDouble(ccFeeStr.Split('$')[1]);
+                        // The fee cell is read as getAmount reads it, so "$0.27" and "0.27"
+                        // both give 0.27.
+                        double ccFee = getAmount(ccFeeStr);
 
                         double discount = Convert.ToDouble(discountStr);
                         double refund = Convert.ToDouble(refundStr);
@@ -187,7 +184,7 @@ namespace POSRest
                         string discountStr = DGV_utilities.geDGVCell_returnFloat_if_Empty(dgvr.Cells["Discount"]);
                         string refundStr = DGV_utilities.geDGVCell_returnFloat_if_Empty(dgvr.Cells["Refund"]);
                         string ccFeeStr = DGV_utilities.geDGVCell_returnFloat_if_Empty((dgvr.Cells["CreditCardFee"]));
-                        double ccFee = Convert.ToDouble(ccFeeStr.Split('$')[1]);
+                        double ccFee = getAmount(ccFeeStr);
 
                         double discount = Convert.ToDouble(discountStr);
                         double refund = Convert.ToDouble(refundStr);
@@ -266,11 +263,8 @@ namespace POSRest
             {
                 DataGridViewRow dgvr = dgv.Rows[i];
 
-                // Each row cost is formatted as currency and read back, which rounds it to cents
-                // before summing: 3.456 becomes "$3.46" and then 3.46. This only works while the
-                // current culture's currency symbol is '$'.
-                string[] totalamountStr = Checkout_funcs.getDGVRow_totalItemCost(dgvr).ToString("C2").Split('$');
-                totalItemAmount += Convert.ToDouble(totalamountStr[1].Trim()); 
+                // Each row cost is rounded to cents before summing: 3.456 becomes 3.46.
+                totalItemAmount += Math.Round(Checkout_funcs.getDGVRow_totalItemCost(dgvr), 2, MidpointRounding.AwayFromZero);
             }
             result.totalDiscount = 0.0f;
             result.totalAmount = totalItemAmount;
