@@ -141,9 +141,9 @@ namespace POSRest
                     NUM_EMPLOYEES++;
                 }
             }
-            // Set before the handler is attached, so preselecting the first name writes no cell
-            // and does not close the form.
-            employeeComboBox.SelectedIndex = 0;
+            // Set before the handler is attached, and no name is preselected, so choosing any
+            // name, the first included, writes the cell and closes the form.
+            employeeComboBox.SelectedIndex = -1;
             employeeComboBox.Font = new System.Drawing.Font("Microsoft Sans Serif", 14.25f, System.Drawing.FontStyle.Bold);
             employeeComboBox.SelectedIndexChanged += new EventHandler(employeeActiveComboBox_SelectedIndexChanged); ;
             returnValue = "Cancel";
@@ -241,9 +241,9 @@ namespace POSRest
             payTypeComboBox.Items.Clear();
             payTypeComboBox.Items.Add("Credit Card");
             payTypeComboBox.Items.Add("Cash");
-            // Set before the handler is attached, so "Credit Card" is preselected without writing
-            // the cell or closing the form.
-            payTypeComboBox.SelectedIndex = 0;
+            // Set before the handler is attached, and nothing is preselected, so choosing either
+            // item writes the cell and closes the form.
+            payTypeComboBox.SelectedIndex = -1;
             // Removing before adding leaves at most one subscription of this handler on the box.
             payTypeComboBox.SelectedIndexChanged -= new EventHandler(payTypeCombox_SelectedIndexChanged);
             payTypeComboBox.SelectedIndexChanged += new EventHandler(payTypeCombox_SelectedIndexChanged);
