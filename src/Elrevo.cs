@@ -230,6 +230,8 @@ namespace POSRest
 
         private async void firebase_update(System.Windows.Forms.DataGridViewRow dgvRow)
         {
+            try
+            {
             string _OrderDate = DateTime.Now.ToString("MM-dd-yyyy");
             string HostPhone = "5550100000";
             string ClientPhone = dgvRow.Cells["ClientPhone"].Value.ToString().Trim();
@@ -249,6 +251,8 @@ namespace POSRest
             // ToClient/01-23-2021/5551234/5551234. Only ClientPhone comes from the row; every
             // other field is fixed.
             await firebaseClient.UpdateTaskAsync(ToClientPath + "/" + ClientPhone, toClientMsg);
+            }
+            catch (Exception e) { MessageBox.Show("Error " + e); }
         }
 
         private async void read_toHost_msg(string clientPhoneNum)
