@@ -148,6 +148,7 @@ namespace POSRest
                     Incomes_initialize.arrayPayType_clear(StationPayOrder, 1);
                     Incomes_initialize.arrayPayType_clear(StationUnPayOrder, 1);
                     monthTotalDGV.Visible = false;
+                    bigCalendar.Enabled = false;
                     // The bound is inclusive so the last day of the month is fetched too: when the
                     // first and last day are 29 days apart the loop makes 30 passes. Days are
                     // awaited one at a time, in date order.
@@ -167,6 +168,7 @@ namespace POSRest
                     monthTotalDGV.Visible = true;
                     topPos = progressBar.Bottom + spaceBetween;
                     displaceMonthTotal(TopPos, monthTotal, monthTotalDGV, MonthDateTimePicker);
+                    bigCalendar.Enabled = true;
                 }).Invoke();
             };
 
@@ -238,6 +240,7 @@ namespace POSRest
             // opens the form and the remaining days load while it is visible.
             new Action(async delegate ()
             {
+                bigCalendar.Enabled = false;
                 date = DateTime.Now.ToString("MM/d/yyyy");
                 dateTime = MonthDateTimePicker.Value;
                 firstDayOfMonth = DateTimeUtilityFunction.FirstDayOfMonth(dateTime);
@@ -280,6 +283,7 @@ namespace POSRest
                 displaceMonthTotal(TopPos, monthTotal, monthTotalDGV, MonthDateTimePicker);
                 topPos = progressBar.Bottom + spaceBetween;
                 displaceMonthTotal(TopPos, monthTotal, monthTotalDGV, MonthDateTimePicker);
+                bigCalendar.Enabled = true;
             }).Invoke();
 
             Month_Income.ShowDialog();
