@@ -147,6 +147,7 @@ namespace POSRest
                 // the first pending await.
                 new Action(async () =>
                 {
+                    calendar_btn.Enabled = false;
                     // get_Date_income, fillOrderPay and getAllOrdertypeTotal only ever add, so
                     // every accumulator is reset here first. Without the reset, a newly picked
                     // week would be summed on top of the week shown before.
@@ -192,6 +193,7 @@ namespace POSRest
                     displaceWeelyTotal(TopPos, grandTotals.total, weekTotalDGV, dateTimePicker);
                     topPos = weekTotalDGV.Bottom + spaceBetween;
                     displaceEachDay(topPos, grandTotals.dt, orderSaleDGV);
+                    calendar_btn.Enabled = true;
 
                 }).Invoke();
             };
@@ -261,6 +263,7 @@ namespace POSRest
             // thread, not in this method.
             new Action(async () =>
             {
+                calendar_btn.Enabled = false;
                 date = DateTime.Now.ToString("MM/d/yyyy");
 
                 DateTime selected_date = dateTimePicker.Value;
@@ -301,6 +304,7 @@ namespace POSRest
                 displaceWeelyTotal(TopPos, grandTotals.total, weekTotalDGV, dateTimePicker);
                 topPos = weekTotalDGV.Bottom + spaceBetween;
                 displaceEachDay(topPos, grandTotals.dt, orderSaleDGV);
+                calendar_btn.Enabled = true;
 
             }).Invoke();
 
