@@ -270,7 +270,7 @@ namespace POSRest
                     int index_ = get_CHECKBOX_CheckedIndx(mainMenuPanel);
                     int index_SubMenu = get_CHECKBOX_CheckedIndx(subMenuPanel);
                     List<SubMenu> _submenuList = MenuRoot.Menu[index_].SubMenu;
-                    string sizee = _submenuList[index_SubMenu].Size[0].type + ", " + _submenuList[index_SubMenu].Size[0].price;
+                    string sizee = _submenuList[index_SubMenu].Size.Count > 0 ? _submenuList[index_SubMenu].Size[0].type + ", " + _submenuList[index_SubMenu].Size[0].price : "";
                     display_size_panel(subMenuPanel, sizePanel, sizeLabel, _submenuList, defaultCheckIndex);
                 });
 
