@@ -349,6 +349,7 @@ namespace POSRest
             tbxStr.Height = 100;
             // With gap 10 the key block starts at 960 - 245 = 715 on a form 1920 wide.
             tbxStr.Left = (numPadForm.Width / 2) - ((3 * wBig + 4 * gap10) / 2);
+            tbxStr.UseSystemPasswordChar = true;
             tbxStr.Font = new System.Drawing.Font("Microsoft Sans Serif", 18, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             tbxStr.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
 
@@ -1476,14 +1477,18 @@ namespace POSRest
                         giftCardTextBox.Text = "0";
                     }
 
-                    checkOut_payCash.tips = Convert.ToDouble(tipsTextBox.Text);
-                    double cashAmounnt = Convert.ToDouble(cashTextBox.Text);
-                    double giftCardAmount = Convert.ToDouble(giftCardTextBox.Text);
+                    double tipsAmount, cashAmounnt, giftCardAmount;
+                    if (!double.TryParse(tipsTextBox.Text, out tipsAmount) || !double.TryParse(cashTextBox.Text, out cashAmounnt) || !double.TryParse(giftCardTextBox.Text, out giftCardAmount))
+                    {
+                        MessageBox.Show("Invalid amount");
+                        return;
+                    }
+                    checkOut_payCash.tips = tipsAmount;
 
                     // Change is what cash and gift card cover beyond total plus tips. Example:
                     // cash 20, gift card 5, total "18.50" and tips 2 give 25 - 20.5 = 4.5. It is
                     // worked out only here, when Check out is pressed, not as keys are pressed.
-                    change = (cashAmounnt + giftCardAmount) - (Convert.ToDouble(total) + checkOut_payCash.tips);
+                    change = (double)(((decimal)cashAmounnt + (decimal)giftCardAmount) - (Convert.ToDecimal(total) + (decimal)checkOut_payCash.tips));
                     // The box is updated before the confirmation box opens, so the change due is
                     // on screen while the question is answered.
                     changeTextBox.Text = change.ToString();
