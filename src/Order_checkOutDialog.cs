@@ -306,9 +306,9 @@ namespace POSRest
                                     _cbItemName[i].Enabled = true;
                                 }
                             }
-                            // A lone bill is preselected and parsed here so OK works without a
-                            // click.
-                            if (nUnpaidItems == 1)
+                            // A lone enabled bill is preselected and parsed here so OK works
+                            // without a click.
+                            if (nUnpaidItems == 1 && _cbItemName[i].Enabled)
                             {
                                 _cbItemName[i].Checked = true;
                                 order_checkOut.Bill.Number = Lines[0];
