@@ -232,9 +232,11 @@ namespace POSRest
                 receiptDGV[j].Columns.Add("Amount", "Amount");
                 receiptDGV[j].Columns.Add("Date", "Date");
                 receiptDGV[j].Columns.Add("OrderNumber", "OrderNumber");
+                receiptDGV[j].Columns.Add("TableNumber", "TableNumber");
 
                 receiptDGV[j].Columns["Date"].Visible = false;
                 receiptDGV[j].Columns["OrderNumber"].Visible = false;
+                receiptDGV[j].Columns["TableNumber"].Visible = false;
                 receiptDGV[j].AllowUserToAddRows = false;
 
                 double subTotal = 0;
@@ -259,6 +261,10 @@ namespace POSRest
                     receiptDGV[j].Rows[row].Cells["Quanity"].Value = itemDGVrow.Cells["Quanity"].Value;
                     receiptDGV[j].Rows[row].Cells["Date"].Value = itemDGVrow.Cells["Date"].Value;
                     receiptDGV[j].Rows[row].Cells["OrderNumber"].Value = itemDGVrow.Cells["OrderNumber"].Value;
+                    if (itemsOrderDGV.Columns.Contains("TableNumber"))
+                    {
+                        receiptDGV[j].Rows[row].Cells["TableNumber"].Value = itemDGVrow.Cells["TableNumber"].Value;
+                    }
 
                     double itemCost = this.Checkout_funcs.getDGVRow_totalItemCost(itemDGVrow);
                     // Amount is stored as culture-formatted currency text, so later code cannot
@@ -429,7 +435,7 @@ namespace POSRest
                     // bill is assumed to share them.
                     POS_PayAfterOrder_PrintTicket.Info.TicketDate = currentDGV.Rows[0].Cells["Date"].Value.ToString().Trim();
                     POS_PayAfterOrder_PrintTicket.Info.TicketNo = currentDGV.Rows[0].Cells["OrderNumber"].Value.ToString().Trim();
-                    POS_PayAfterOrder_PrintTicket.Info.TableNo = currentDGV.Rows[0].Cells["TableNumber"].Value.ToString().Trim();
+                    POS_PayAfterOrder_PrintTicket.Info.TableNo = Convert.ToString(currentDGV.Rows[0].Cells["TableNumber"].Value).Trim();
                     POS_PayAfterOrder_PrintTicket.Info.itemDGV = currentDGV;
 
                     string printerName = userConfig.receiptPrinterName;
