@@ -285,11 +285,10 @@ namespace POSRest
 
             int xOffset = 10;
             int topOffset = 5;
-            string replaceMentToken = "?";
-            // Expects at least three lines, each shaped "label: value". Any kind of line break
-            // becomes "?" before splitting, so a "?" already in the text also starts a new field.
+            // Expects at least three lines, each shaped "label: value". The text is split on any
+            // kind of line break.
             // Fewer than three parts, or a part without ':', makes the indexing below throw.
-            string[] sepArator = key.Replace("\r\n", replaceMentToken).Replace("\n", replaceMentToken).Replace("\r", replaceMentToken).Split('?');
+            string[] sepArator = key.Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
             string[] fields_detail1 = sepArator[0].Split(':');
             // Values are trimmed, so a field that holds only spaces counts as empty, and its block
             // is neither drawn nor measured.
@@ -298,7 +297,7 @@ namespace POSRest
             string[] fields_detail2 = sepArator[1].Split(':');
             string extraValue = fields_detail2[1].Trim();
             string[] detail2_subs = extraValue.Split(',');
-            string[] fields_detail3 = sepArator[2].Split(':');
+            string[] fields_detail3 = sepArator[2].Split(new[] { ':' }, 2);
             string lineValue = fields_detail3[1].Trim();
 
             int startPort_tocompe_withItemName = 20;
