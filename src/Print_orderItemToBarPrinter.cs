@@ -183,13 +183,14 @@ namespace POSRest
             int xOffset = 10;
             int yOffsetInit = 5;
 
-            string delimter = "?";
-            // Line breaks of every style are turned into one "?" separator, with "\r\n" replaced
-            // first so it yields one split, not two. For example, "Options: a,b\r\nExtras:
-            // c$1\r\nNote: hi" gives three lines. The text must hold at least three lines, each
-            // with a ':', or the indexing below throws. A literal '?' in the text also splits a
-            // line.
-            string[] strLine = key.Replace("\r\n", delimter).Replace("\n", delimter).Replace("\r", delimter).Split(delimter[0]);
+            // The text is split on any kind of line break. For example, "Options: a,b\r\nExtras:
+            // c$1\r\nNote: hi" gives three lines. Text without at least three lines, each
+            // with a ':', draws nothing.
+            string[] strLine = key.Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
+            if (strLine.Length < 3 || strLine[0].IndexOf(':') < 0 || strLine[1].IndexOf(':') < 0 || strLine[2].IndexOf(':') < 0)
+            {
+                return yOffsetReturned;
+            }
             string[] masterOption = strLine[0].Split(':');
             // Only the text between the first and second ':' is kept. Anything after a second ':'
             // on the same line is dropped.
@@ -197,11 +198,10 @@ namespace POSRest
             string[] masterOptionValueArray = masterOptionValue.Split(',');
             //----
             string[] attributeName = strLine[1].Split(':');
-            // The second line must contain a ':' or this index throws.
             string attributeNameValue = attributeName[1].Trim();
             string[] attributeNameValueArray = attributeNameValue.Split(',');
             //---
-            string[] attributeCustomizeName = strLine[2].Split(':');
+            string[] attributeCustomizeName = strLine[2].Split(new[] { ':' }, 2);
             string attributeCustomizeNameValue = attributeCustomizeName[1].Trim();
 
             //----
@@ -289,7 +289,7 @@ namespace POSRest
                 yOffsetReturned = yOffsetReturned + largeinc;
             }
             // The result is never less than the offset passed in. It equals it only when all three
-            // sections are empty.
+            // sections are empty or the text lacks three lines with a ':'.
             return yOffsetReturned;
         }
 
