@@ -141,7 +141,7 @@ namespace POSRest
 							}
 							else if (j == 1)
 							{   //remove id part of "002-name"
-								tmpStrCol = tmpStrCol.Split('-')[1].Trim();
+								tmpStrCol = tmpStrCol.Split(new char[] { '-' }, 2)[1].Trim();
 							}
 
 							DGV.Rows[i].Cells[j].Value = tmpStrCol.Trim();
@@ -165,6 +165,7 @@ namespace POSRest
 				SQL_dbCommon.SQL_dbCheckTableExist(tableName, CONN_employee))
 				{
 					//drop and recreate table even it existed 
+					new SqlCommand("BEGIN TRANSACTION", CONN_employee).ExecuteNonQuery();
 					SQL_dbEmpRecDropTable(tableName);
 					SQL_dbEmpRecCreateTable(tableName, DGV);
 
@@ -199,26 +200,26 @@ namespace POSRest
 							{
 								if (DGV.Columns[j].HeaderText == "ID")
 								{
-									values.Add(DGV.Rows[i].Cells[j].Value.ToString().Trim());
+									values.Add(Convert.ToString(DGV.Rows[i].Cells[j].Value).Trim());
 									strVal = strVal + "@p" + j + ", ";
 								}
 								else if (DGV.Columns[j].HeaderText == "Name")
 								{
 									//emp num was combined with name in POs_dgv.....need to revert back
 									//change "002" to "*** 2"
-									String newStr = Utilities.changeIDnChar(DGV.Rows[i].Cells[j - 1].Value.ToString().Trim(), 3).Trim() + "-" + DGV.Rows[i].Cells[j].Value.ToString().Trim();
+									String newStr = Utilities.changeIDnChar(Convert.ToString(DGV.Rows[i].Cells[j - 1].Value).Trim(), 3).Trim() + "-" + Convert.ToString(DGV.Rows[i].Cells[j].Value).Trim();
 									values.Add(newStr);
 									strVal = strVal + "@p" + j + ", ";
 								}
 								else
 								{
-									values.Add(DGV.Rows[i].Cells[j].Value.ToString().Trim());
+									values.Add(Convert.ToString(DGV.Rows[i].Cells[j].Value).Trim());
 									strVal = strVal + "@p" + j + ", ";
 								}
 							}
 							else
 							{
-								values.Add(DGV.Rows[i].Cells[j].Value.ToString().Trim());
+								values.Add(Convert.ToString(DGV.Rows[i].Cells[j].Value).Trim());
 								strVal = strVal + "@p" + j;
 							}
 						}
@@ -228,10 +229,15 @@ namespace POSRest
 						for (int k = 0; k < values.Count; k++) { cmd.Parameters.AddWithValue("@p" + k, values[k]); }
 						cmd.ExecuteNonQuery();
 					}
+					new SqlCommand("COMMIT TRANSACTION", CONN_employee).ExecuteNonQuery();
 				}
 			}
 			catch
 			{
+				if (CONN_employee != null && CONN_employee.State == ConnectionState.Open)
+				{
+					new SqlCommand("IF @@TRANCOUNT > 0 ROLLBACK TRANSACTION", CONN_employee).ExecuteNonQuery();
+				}
 				throw;
 			}
 			SQL_dbClose(CONN_employee);

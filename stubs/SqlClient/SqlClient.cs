@@ -49,8 +49,12 @@ namespace System.Data.SqlClient
     {
         internal readonly SqliteCommand Inner;
 
+        /// <summary>T-SQL's "IF @@TRANCOUNT > 0 ROLLBACK": SQLite refuses a rollback with no transaction open.</summary>
+        readonly bool rollbackIfOpen;
+
         public SqlCommand(string cmdText, SqlConnection connection)
         {
+            rollbackIfOpen = Regex.IsMatch(cmdText, @"^IF\s+@@TRANCOUNT\s*>\s*0\s+ROLLBACK", RegexOptions.IgnoreCase);
             Inner = new SqliteCommand(Translate(cmdText), connection?.Inner);
             Parameters = new SqlParameterCollection(Inner.Parameters);
         }
@@ -61,6 +65,7 @@ namespace System.Data.SqlClient
         {
             sql = Regex.Replace(sql, @"FROM\s+dbo\.sysobjects\s+where\s+id\s*=\s*object_id\((@\w+)\)",
                 "FROM sqlite_master WHERE type = 'table' AND lower('[dbo].[' || name || ']') = lower($1)", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"^IF\s+@@TRANCOUNT\s*>\s*0\s+", "", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bsys\.Tables\b", "(SELECT name FROM sqlite_master WHERE type = 'table')", RegexOptions.IgnoreCase);
             return Regex.Replace(sql, @",\s*\)\s*$", ")");
         }
@@ -71,7 +76,11 @@ namespace System.Data.SqlClient
             catch (SqliteException e) { throw new SqlException(e.Message); }
         }
 
-        public int ExecuteNonQuery() => Run(() => Inner.ExecuteNonQuery());
+        public int ExecuteNonQuery() => Run(() =>
+        {
+            try { return Inner.ExecuteNonQuery(); }
+            catch (SqliteException) when (rollbackIfOpen) { return 0; }
+        });
 
         /// <summary>COUNT(*) comes back from SQLite as long; SQL Server gives int, which the callers cast to.</summary>
         public object ExecuteScalar() => Run(() => Inner.ExecuteScalar() is long n && n <= int.MaxValue && n >= int.MinValue ? (object)(int)n : Inner.ExecuteScalar());
