@@ -203,7 +203,7 @@ namespace POSRest
 								}
 								else if (k == 1)
 								{   //remove id part of "002-name"
-									tmpStrCol = tmpStrCol.Split('-')[1].Trim();
+									tmpStrCol = tmpStrCol.Split(new[] { '-' }, 2).Last().Trim();
 								}
 
 								dt_in.Rows[j][k] = tmpStrCol.Trim();
