@@ -223,11 +223,12 @@ namespace POSRest
                 string query = "SELECT name FROM sys.Tables";
 
                 SqlCommand command = new SqlCommand(query, connection);
-                SqlDataReader reader = command.ExecuteReader();
-
-                while (reader.Read())
+                using (SqlDataReader reader = command.ExecuteReader())
                 {
-                    tables.Add(reader["name"].ToString());
+                    while (reader.Read())
+                    {
+                        tables.Add(reader["name"].ToString());
+                    }
                 }
                 return tables.ToArray();
             }

@@ -90,7 +90,7 @@ namespace System.Data.SqlClient
         public void Dispose() => Inner.Dispose();
     }
 
-    public class SqlDataReader
+    public class SqlDataReader : IDisposable
     {
         readonly SqliteDataReader inner;
         internal SqlDataReader(SqliteDataReader inner) { this.inner = inner; }
@@ -98,6 +98,7 @@ namespace System.Data.SqlClient
         public bool Read() => inner.Read();
         public object this[string name] => inner[name];
         public object GetValue(int i) => inner.GetValue(i);
+        public void Dispose() => inner.Dispose();
     }
 
     public class SqlDataAdapter
