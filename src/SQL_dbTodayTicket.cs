@@ -1412,7 +1412,8 @@ namespace POSRest
                         // str_del" appended to the label if there is Payment_1 field name
                         // make it back to org form
                         int numindx = strField.IndexOf("_1");
-                        strField = strField.Substring(0, numindx);
+                        if (numindx >= 0)
+                            strField = strField.Substring(0, numindx);
 
                         if (i < colNum - 1)
                             sql1 = sql1 + strField + ", ";
@@ -1600,10 +1601,10 @@ namespace POSRest
                 if (CONN.State == ConnectionState.Open && SQL_dbCommon.SQL_dbCheckTableExist(dbTableName, CONN) &&
                     billDGV.Rows.Count > 0)
                 {
-                    string queryDate = DGV_utilities.geDGVCell_returnNULL_if_Empty(billDGV.Rows[1].Cells["Date"]);
-                    string queryServer = DGV_utilities.geDGVCell_returnNULL_if_Empty(billDGV.Rows[1].Cells["Server"]);
-                    string queryTableNum = DGV_utilities.geDGVCell_returnNULL_if_Empty(billDGV.Rows[1].Cells["TableNumber"]);
-                    string queryOrderNum = DGV_utilities.geDGVCell_returnNULL_if_Empty(billDGV.Rows[1].Cells["OrderNumber"]);
+                    string queryDate = DGV_utilities.geDGVCell_returnNULL_if_Empty(billDGV.Rows[0].Cells["Date"]);
+                    string queryServer = DGV_utilities.geDGVCell_returnNULL_if_Empty(billDGV.Rows[0].Cells["Server"]);
+                    string queryTableNum = DGV_utilities.geDGVCell_returnNULL_if_Empty(billDGV.Rows[0].Cells["TableNumber"]);
+                    string queryOrderNum = DGV_utilities.geDGVCell_returnNULL_if_Empty(billDGV.Rows[0].Cells["OrderNumber"]);
 
                     DataTable dt = new DataTable();
                     SqlDataAdapter da = new SqlDataAdapter("select * from " + dbTableName + " WHERE (Date = @Date)and(Server = @Server)and(TableNumber = @TableNumber)and(OrderNumber = @OrderNumber)", CONN);
@@ -2077,11 +2078,13 @@ namespace POSRest
                     SqlCommand cmd = new SqlCommand("SELECT OrderNumber FROM " + tableName + " WHERE OrderNumber = (SELECT MAX(OrderNumber) FROM " + tableName + " );", CONN);
 
                     // Execute the SQL Query and Get the Data reader which hold the result of SQL Query
-                    SqlDataReader DREAD = cmd.ExecuteReader();
-                    if (DREAD.Read())
+                    using (SqlDataReader DREAD = cmd.ExecuteReader())
                     {
-                        // The value read must convert to an int.
-                        ret = Convert.ToInt32(DREAD.GetValue(0).ToString()); //Setting the highest number which is Total number
+                        if (DREAD.Read())
+                        {
+                            // The value read must convert to an int.
+                            ret = Convert.ToInt32(DREAD.GetValue(0).ToString()); //Setting the highest number which is Total number
+                        }
                     }
                 }
             }
