@@ -22,8 +22,8 @@ namespace POSRest
         {   // return = -1: Date1 < Date2
             //        = 0:  Date1 = Date2
             //        = 1:  Date1 > Date2
-            DateTime date1 = DateTime.Parse(Date1.ToString("MM/d/yyyy"));
-            DateTime date2 = DateTime.Parse(Date2.ToString("MM/d/yyyy"));
+            DateTime date1 = Date1.Date;
+            DateTime date2 = Date2.Date;
 
             int compareDate = DateTime.Compare(date1, date2);
 
