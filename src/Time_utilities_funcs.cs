@@ -19,6 +19,10 @@ namespace POSRest
 				}
 				hours += 12;
 			}
+			else if (hours == 12 && startTime.Contains("AM"))
+			{
+				hours = 0;
+			}
 			TimeSpan ob1 = TimeSpan.Parse((hours).ToString() + ":" + temp[1].Trim());
 			var ob1_min = ob1.Hours * 60 + ob1.Minutes;
 
@@ -31,6 +35,10 @@ namespace POSRest
 					hours = 0;
 				}
 				hours += 12;
+			}
+			else if (hours == 12 && stopTime.Contains("AM"))
+			{
+				hours = 0;
 			}
 			TimeSpan ob2 = TimeSpan.Parse((hours).ToString() + ":" + temp[1].Trim());
 			var ob2_min = ob2.Hours * 60 + ob2.Minutes;
