@@ -61,11 +61,10 @@ namespace POSRest
                 dgv.ScrollBars = ScrollBars.Both;
 
 
-                // The lambda has no await, so action() runs the whole body before it returns, and
-                // the grid is already filled when it is returned. Because the lambda is async
-                // void, an exception thrown inside it does not reach the catch below. It is raised
-                // on the UI synchronization context instead.
-                Action action = async () =>
+                // The lambda is synchronous, so action() runs the whole body before it returns, and
+                // the grid is already filled when it is returned. An exception thrown inside it
+                // reaches the catch below.
+                Action action = () =>
                 {
                     DataGridViewRow each_row;
                     int tempRow;
@@ -229,10 +228,9 @@ namespace POSRest
                 dataGridViewMainDisplay.ScrollBars = ScrollBars.Both;
 
 
-                // The lambda has no await, so the grid is fully filled by the time action()
-                // returns. Because the lambda is async void, an exception inside it does not reach
-                // the catch below. It is raised on the UI synchronization context instead.
-                Action action = async () =>
+                // The lambda is synchronous, so the grid is fully filled by the time action()
+                // returns. An exception inside it reaches the catch below.
+                Action action = () =>
                 {
                     DataGridViewRow each_row;
                     int tempRow;
@@ -490,8 +488,7 @@ namespace POSRest
             DGV.Columns["Size"].Visible = true;
             DGV.Columns["Amount"].Visible = true;
             DGV.Columns["Customize"].Visible = true;
-            // Column names are matched case-insensitively, so "Paytype" finds the PayType column.
-            DGV.Columns["Paytype"].Visible = true;
+            DGV.Columns["PayType"].Visible = true;
             DGV.Columns["OrderType"].Visible = true;
         }
     }
