@@ -191,6 +191,9 @@ namespace POSRest
             numBtn = orderStatusList.Count;
             ButtonWithCheckBox[] ordersUploadBtnChkBox = new ButtonWithCheckBox[numBtn];
 
+            buttonLeftOrder = buttonRowSpace;
+            buttonTopOrder = labelOrderStatus.Bottom + 5;
+
             
 
             for (int i = 0; i < orderStatusList.Count; i++)
