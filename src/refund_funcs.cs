@@ -370,7 +370,7 @@ namespace POSRest
                                         CashDrawer_volcora.open_cashDraw();
                                     }
 
-                                    (new Action(async () => {
+                                    (new Action(() => {
 
                                         REFUND_Def refund_type;
                                         refund_type.type = REFUND_TYPE.INDIVIDUAL;
