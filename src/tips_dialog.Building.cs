@@ -175,8 +175,8 @@ namespace POSRest
         }
 
         /// <summary>
-        /// Checkbox ii is matched to grid row ii. Only the first count rows are visited, where
-        /// count is the number of rows that are not Discount, Refund or Void.
+        /// Checkbox ii is matched to the ii-th grid row that is not Discount, Refund or Void.
+        /// count is the number of such rows.
         /// </summary>
         public void computeReceiptTips(DataGridView DGV, CheckBox [] chkBox, double tips, bool isEquallyDivide)
         {///// compute only checkbox was selected in loop
@@ -185,6 +185,7 @@ namespace POSRest
             int nrSelected = 0;   //// Nr checkbox was selected, = 1 really av employees
             double ratio = 0;
             int count = 0;     ////To check the logic how to deal with Manager
+            int[] rowOf = new int[DGV.RowCount];
 
             for (int ii = 0; ii < DGV.RowCount; ii++)
             {
@@ -192,7 +193,7 @@ namespace POSRest
                 && DGV.Rows[ii].Cells["ItemName"].Value.ToString().Trim() != "Refund"
                 && DGV.Rows[ii].Cells["ItemName"].Value.ToString().Trim() != "Void")
                 {
-                    count++;   //// Delete invisible row which not show checkbox
+                    rowOf[count++] = ii;   //// Delete invisible row which not show checkbox
                 }
             }
 
@@ -200,9 +201,9 @@ namespace POSRest
             {
                 if (chkBox[ii].Checked)
                 {
-                    if (DGV.Rows[ii].Cells["ItemName"].Value.ToString().Trim() != "Discount")
+                    if (DGV.Rows[rowOf[ii]].Cells["ItemName"].Value.ToString().Trim() != "Discount")
                     {
-                        sum += Convert.ToDouble(DGV.Rows[ii].Cells["Amount"].Value);
+                        sum += Convert.ToDouble(DGV.Rows[rowOf[ii]].Cells["Amount"].Value);
                         nrSelected++;  //
                     }
                         
@@ -228,11 +229,11 @@ namespace POSRest
                 {
                     if (isEquallyDivide)
                     {
-                        DGV.Rows[ii].Cells["TipAmount"].Value = avgTip;
+                        DGV.Rows[rowOf[ii]].Cells["TipAmount"].Value = avgTip;
                     }
                     else
-                    DGV.Rows[ii].Cells["TipAmount"].Value
-                        = Convert.ToDouble(DGV.Rows[ii].Cells["Amount"]
+                    DGV.Rows[rowOf[ii]].Cells["TipAmount"].Value
+                        = Convert.ToDouble(DGV.Rows[rowOf[ii]].Cells["Amount"]
                         .Value) * ratio;
                 }
             }
@@ -274,6 +275,8 @@ namespace POSRest
             dataGridViewCheckoutTotal.Rows[rowIdx++].HeaderCell.Value = "Others";
             dataGridViewCheckoutTotal.Rows[rowIdx].Height = rowH;
             dataGridViewCheckoutTotal.Rows[rowIdx++].HeaderCell.Value = "Cash";
+            dataGridViewCheckoutTotal.Rows[rowIdx].Height = rowH;
+            dataGridViewCheckoutTotal.Rows[rowIdx++].HeaderCell.Value = "Extra";
             dataGridViewCheckoutTotal.Rows[rowIdx].Height = rowH;
             dataGridViewCheckoutTotal.Rows[rowIdx++].HeaderCell.Value = "Credit Card";
             dataGridViewCheckoutTotal.Rows[rowIdx].Height = rowH;
@@ -503,7 +506,9 @@ namespace POSRest
                 row.Cells["Total"].Value = strTotalPayout;
             }
             catch (Exception ex)
-            { }
+            {
+                MessageBox.Show("Error " + ex.ToString());
+            }
         }
 
         /// <summary>
