@@ -186,6 +186,7 @@ namespace POSRest
             // two days at once. An exception after the first await surfaces on the UI thread
             // rather than in Yearly_income_Entry.
             async void RatePrintFunc() {
+                CalendarBtn.Enabled = false;
                 date = DateTime.Now.ToString("MM/d/yyyy");
                 dateTime = getDateTimePicker.Value;
                 firstDayOfYear = DateTimeUtilityFunction.FirstDayOfYear(dateTime);
@@ -247,6 +248,7 @@ namespace POSRest
                 // must run first.
                 topPos = yearTotalDGV.Bottom + spaceBetween;
                 displaceEachMonth(topPos, eachMonthTotal.dt, eachMonthTotalDGV);
+                CalendarBtn.Enabled = true;
             }
 
             RatePrintFunc();
