@@ -362,7 +362,7 @@ namespace POSRest.Tests
         }
 
         [Fact, Trait("Window", "Main")]
-        public void AddItemExtendsTheOrderWithABuildYourOwnBowlAndClearEmptiesTheWindow()
+        public void AddItemExtendsTheOrderWithABuildYourOwnBowlAndAComboAndClearEmptiesTheWindow()
         {
             CheckOut checkout = openCheckout();
             takeOrder(checkout, "Fries $3.00");
@@ -372,8 +372,13 @@ namespace POSRest.Tests
             Assert.Equal(2, grid.RowCount);
             Assert.Contains("Protein: Chicken", grid.Rows[1].Cells["ItemName"].Value.ToString());
             Assert.Equal("$10.99", grid.Rows[1].Cells["Amount"].Value);   // $8.99 and the chicken's $2.00
+            Ui.Answer(() => Ui.Click(checkout, "+ item"), menu => { Ui.Click(menu, "Combo $10.00"); Ui.Click(menu, "Done"); },
+                combo => { foreach (string pick in new[] { "Fries", "Salad", "Onion rings, $0.50", "Done" }) Ui.Click(combo, pick); });
+            Assert.Equal("$11.50", grid.Rows[2].Cells["Amount"].Value);   // $10.00, the rings' $0.50 and $1.00 for a third side
+            checkoutBill(checkout, "Cash");
             Ui.Answer(() => Ui.Click(checkout, "Clear for next Order"), confirm => Ui.Click(confirm, "Yes"));
             Assert.Equal(0, grid.RowCount);
+            Assert.False(Ui.Field<Button>(checkout, "PayCashBtn").Enabled);
             checkout.Dispose();
         }
 
