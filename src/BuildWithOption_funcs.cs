@@ -278,6 +278,7 @@ namespace POSRest
 
                     }
                     nf.price = Convert.ToDouble(basePrice) + extraTotalCost + proteinTotalCost;
+                    nf.note = q2.Text.Trim();
                 }
                 else //Cancel
                 {
@@ -474,7 +475,7 @@ namespace POSRest
             keyword.Add("Include:");
             keyword.Add("Extra:");
             keyword.Add("Special Note:");
-            orderDGV.Rows[orderDGV.RowCount - 1].Cells["Customize"].Value = "No: \r\nExtra: \r\nSpecial Note: \r\n";
+            orderDGV.Rows[orderDGV.RowCount - 1].Cells["Customize"].Value = "No: \r\nExtra: \r\nSpecial Note: " + byoSelect.note + "\r\n";
         }
     }
 }

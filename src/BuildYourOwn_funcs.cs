@@ -22,8 +22,8 @@ namespace POSRest
         /// <summary>
         /// Shows a full-screen modal dialog and returns the built dish. type holds the base or
         /// broth, sauce, protein and extra names on separate lines. price is the base price plus
-        /// listed protein and extra prices plus the protein surcharge. type is "" when the dialog
-        /// is cancelled or fails.
+        /// listed sauce, protein and extra prices plus the protein surcharge. type is "" when the
+        /// dialog is cancelled or fails.
         /// </summary>
         public BYO_selectDef BYO_Entry_Dialog(SubMenu SubMenu, DataGridView orderDGV)
         {
@@ -42,6 +42,7 @@ namespace POSRest
 
             double proteinTotalCost = 0;
             double extraTotalCost = 0;
+            double sauceTotalCost = 0;
 
             int LIMIT_ALLOW_WITHOUT_CHARGE;
 
@@ -345,6 +346,12 @@ namespace POSRest
                         {
                             ButtonWithCheckBox btn_tmp = (ButtonWithCheckBox)base_NormalButton_Add;
                             buttonWithCheckBox_allowOne_Click(base_NormalButton_Add, e, step2BtnCkBox, step2BtnCkBox.Length);
+                            // The clicked sauce stays picked. "Spicy, $0.50" costs 0.5, and an
+                            // unpriced sauce costs nothing.
+                            string[] sauceTokens = btn_tmp.Text.Split('$');
+                            sauceTotalCost = sauceTokens.Length > 1 ? Convert.ToDouble(sauceTokens[1]) : 0;
+                            totalCost = proteinTotalCost + Convert.ToDouble(basePrice) + extraTotalCost + sauceTotalCost;
+                            orderAmountLabel.Text = "Cost $" + totalCost.ToString();
                         };
 
                         string imagePath = BYO_step2.Ingredient[i].Image;
@@ -403,9 +410,9 @@ namespace POSRest
                         // at click time: 1 when a sauce step exists, otherwise 2.
                         proteinTotalCost = buttonWithCheckBox_allowAll_Click(this_BtnMember, e, step3BtnCkBox, step3BtnCkBox.Length, LIMIT_ALLOW_WITHOUT_CHARGE);
                         // Each handler recomputes the total from its own fresh part and the other
-                        // handler's last result, so both parts must stay in these outer locals.
+                        // handlers' last results, so all parts must stay in these outer locals.
                         // Example: base 12, proteins 8 and extras 1.5 show "Cost $21.5".
-                        totalCost = proteinTotalCost + Convert.ToDouble(basePrice) + extraTotalCost;
+                        totalCost = proteinTotalCost + Convert.ToDouble(basePrice) + extraTotalCost + sauceTotalCost;
                         orderAmountLabel.Text = "Cost $" + totalCost.ToString();
                     };
 
@@ -460,7 +467,7 @@ namespace POSRest
                     {
                         ButtonWithCheckBox btn_tmp = (ButtonWithCheckBox)this_BtnMember;
                         extraTotalCost = buttonWithCheckBox_StepExtra_allowMultiple_Click(this_BtnMember, e, stepExtraBtnCkBox, stepExtraBtnCkBox.Length);
-                        totalCost = extraTotalCost + Convert.ToDouble(basePrice) + proteinTotalCost;
+                        totalCost = extraTotalCost + Convert.ToDouble(basePrice) + proteinTotalCost + sauceTotalCost;
                         orderAmountLabel.Text = "Cost $" + totalCost.ToString();
                     };
 
@@ -533,6 +540,7 @@ namespace POSRest
                                     curBtnCost = Convert.ToDouble(tokens_test[1]);
                                 }
                                 finalSelect.type = finalSelect.type + tokens_test[0];
+                                finalSelect.price += curBtnCost;
                             }
                         }
                         finalSelect.type = finalSelect.type + "\r\n Protein: ";
@@ -742,6 +750,7 @@ namespace POSRest
                     finalSelect.type = "";
                     finalSelect.price = 0;
                 }
+                finalSelect.note = txtNote.Text.Trim();
 
             }
             catch (Exception e)
@@ -817,7 +826,7 @@ namespace POSRest
                 tmp.Add("Include:");
                 tmp.Add("Extra:");
                 tmp.Add("Special Note:");
-                orderDGV.Rows[orderDGV.RowCount - 1].Cells["Customize"].Value = "No: " + "\r\n" + "Extra: " + "\r\n" + "Special Note: " + "\r\n";
+                orderDGV.Rows[orderDGV.RowCount - 1].Cells["Customize"].Value = "No: " + "\r\n" + "Extra: " + "\r\n" + "Special Note: " + byoSelect.note + "\r\n";
 
             }
         }

@@ -618,7 +618,9 @@ namespace POSRest
                 string deliveryMsgStr = "Are you sure you want to close this?";
                 if (ShowMessage_Dialog.Show_msgDialog(deliveryMsgStr, deliveryNoBtnStr, deliveryYesBtnStr) == deliveryYesBtnStr)
                 {
-                    form.Close();
+                    // Closes the form: OK once every bill is paid, Cancel otherwise.
+                    form.DialogResult = Array.TrueForAll(receiptDGV, bill => Bill_receipt_funcs.check_and_see_if_it_paid(dataGridViewMainDisplay, Bill_receipt_funcs.count_itemList_of_thisBill(bill)))
+                        ? DialogResult.OK : DialogResult.Cancel;
                 }
             };
 
@@ -631,8 +633,8 @@ namespace POSRest
             // another bill's grid sends that one instead.
             toStation_dataGridView = receiptDGV[0];
             show_every_items_to_merchant_terminal(toStation_dataGridView);
-            // ShowDialog blocks until the form closes. Only a DialogResult of OK marks the whole
-            // order's PaidStatus as "Paid".
+            // ShowDialog blocks until the form closes. Only a DialogResult of OK (Close with every
+            // bill paid) marks the whole order's PaidStatus as "Paid".
             if (form.ShowDialog() == DialogResult.OK)
             {
                 string restPhone = Appointment_Utilities.SalonRec[0].tel.Trim();

@@ -121,11 +121,10 @@ namespace POSRest
                     otherMenu.servicePrice = "0";
                 }
                 // Simply remove the leftover if entries are too long...
-                else if (otherMenu.servicePrice.Length > 4)
+                else if (otherMenu.servicePrice.Length > 8)
                 {
-                    // Cutting to 4 characters can change the amount, e.g. "12.50" becomes "12.5"
-                    // and "125.00" becomes "125.".
-                    otherMenu.servicePrice = otherMenu.servicePrice.Substring(0, (4));
+                    // 8 characters hold any price with cents up to "$9999.99".
+                    otherMenu.servicePrice = otherMenu.servicePrice.Substring(0, (8));
                 }
             }  // end of if (form.ShowDialog() == DialogResult.OK)
             else  // User presses close or something..

@@ -129,9 +129,6 @@ namespace POSRest
             employeeComboBox.DropDownHeight = 300;
 
             int NUM_EMPLOYEES = 0;
-            // This writes into the caller's array, so the first record is listed whenever its type
-            // is "Server".
-            employeeRec[0].status = "Active";
             string returnValue;
             for (int i = 0; i < numEmployees; i++)
             {

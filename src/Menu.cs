@@ -101,6 +101,7 @@ namespace POSRest
     {
         public string type { get; set; }
         public double price { get; set; }
+        public string note { get; set; }
 
     }
 
@@ -132,6 +133,7 @@ namespace POSRest
     {
         public string type { get; set; }
         public double price { get; set; }
+        public string note { get; set; }
 
     }
 

@@ -26,13 +26,13 @@ namespace POSRest
         /// <summary>
         /// Shows the sizes of SubMenu[subIndex] as single-choice boxes labelled "type, price".
         /// Cancel returns oldSizeSelected. OK returns the text newSizeSelected holds from the last
-        /// box change.
+        /// box change, or oldSizeSelected when no box changed.
         /// </summary>
         public string changeSizeDialog(List<SubMenu> SubMenu, int subIndex, string oldSizeSelected)
         {
             CheckBox[] _cb;
             string oldSelect = oldSizeSelected;
-            string newSizeSelected = "";
+            string newSizeSelected = oldSizeSelected;
             try
             {
                 Form prompt = new Form();
@@ -286,19 +286,19 @@ namespace POSRest
         }
         public void incBtn_Click(object sender, EventArgs e, TextBox quanityTxtBox)
         {
-            // Convert.ToInt32 throws on text that is not a whole number, and the box also accepts
-            // typed input.
-            quanityTxtBox.Text = (Convert.ToInt32(quanityTxtBox.Text.Trim()) + 1).ToString().Trim();
+            // The box also accepts typed input; text that is not a whole number is left as it is.
+            if (int.TryParse(quanityTxtBox.Text.Trim(), out int quanity))
+                quanityTxtBox.Text = (quanity + 1).ToString().Trim();
 
         }
         public void decBtn_Click(object sender, EventArgs e, TextBox quanityTxtBox)
         {
             // Only the exact text "1" stops the decrement; the floor is a text check, not a
             // numeric one.
-            if (quanityTxtBox.Text != "1")
+            if (quanityTxtBox.Text != "1" && int.TryParse(quanityTxtBox.Text.Trim(), out int quanity))
             {
 
-                quanityTxtBox.Text = (Convert.ToInt32(quanityTxtBox.Text.Trim()) - 1).ToString().Trim();
+                quanityTxtBox.Text = (quanity - 1).ToString().Trim();
             }
         }
         /// <summary>

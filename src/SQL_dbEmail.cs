@@ -17,9 +17,9 @@ namespace POSRest
         private SqlCommand cmd;
         private string sql;
         /// <summary>
-        /// Creates the database file if needed, opens it, creates the table and loads every row
-        /// into dt. The CONN argument is replaced by a new connection, and if a step throws,
-        /// SQL_dbClose is skipped.
+        /// Creates the database file if needed, opens it, creates the table when absent and loads
+        /// every row into dt. The CONN argument is replaced by a new connection, and if a step
+        /// throws, SQL_dbClose is skipped.
         /// </summary>
         public void SQL_emailEntry(SqlConnection CONN, DataTable dt, string DirPath, string date)
         {
@@ -29,7 +29,7 @@ namespace POSRest
             {
                 SQL_dbCommon.SQL_dbCheckAndCreateDatabaseFile(dir, Global.EmailFileName);
                 CONN = SQL_dbCommon.SQL_dbConnectAndOpen(dir, Global.EmailFileName);
-                SQL_dbEmailCreateTable(CONN, Global.EmailTable);
+                SQL_dbEmailCheckAndCreateTable(CONN, Global.EmailTable);
 
                 SQL_readAllEmailFromSQLTo_dt(CONN, dt, Global.EmailTable);
 
@@ -181,9 +181,10 @@ namespace POSRest
         {
             try
             {
-                if (CONN.State == ConnectionState.Open && SQL_dbCommon.SQL_dbTableRowCountBaseOnField(tableName, CONN, date) > 0)
+                if (CONN.State == ConnectionState.Open && SQL_dbCommon.SQL_dbCheckTableExist(tableName, CONN))
                 {
-                    SqlDataAdapter DA = new SqlDataAdapter("select * from " + tableName + " WHERE Date = @Date", CONN);
+                    // An e-mail's date is its received date, RxDate.
+                    SqlDataAdapter DA = new SqlDataAdapter("select * from " + tableName + " WHERE RxDate = @Date", CONN);
                     DA.SelectCommand.Parameters.AddWithValue("@Date", date ?? "");
                     DataSet DS = new DataSet();
                     DA.Fill(DS, tableName);
@@ -196,7 +197,8 @@ namespace POSRest
             }
         }
         /// <summary>
-        /// Opens its own connection from dir; the CONN argument is only used as a local.
+        /// Opens its own connection from dir and closes it after the save; the CONN argument is
+        /// only used as a local.
         /// </summary>
         public void SQL_saveEmailFrom_dtToSQL(SqlConnection CONN, string dir, DataTable dt, string tableName)
         {
@@ -250,6 +252,7 @@ namespace POSRest
                         cmd.ExecuteNonQuery();
                     }
                 }
+                SQL_dbClose(CONN);
             }
             catch
             {

@@ -284,9 +284,8 @@ namespace POSRest
                 yesButton.Click += (sender, EventArgs) =>
                 {
 
-                    // Rows[0] needs at least one row. If the database read leaves the grid empty,
-                    // the indexer throws.
-                    if (string.IsNullOrEmpty(restPhone) == false && string.IsNullOrEmpty(restName) == false &&
+                    // An empty grid (nothing read from the database) asks for an item number too.
+                    if (string.IsNullOrEmpty(restPhone) == false && string.IsNullOrEmpty(restName) == false && DGV.RowCount > 0 &&
                         string.IsNullOrEmpty(DGV_utilities.geDGVCell_returnNULL_if_Empty(DGV.Rows[0].Cells["ItemNumber"])) == false)
                     {
                         put_scanItems.Save_newScanItem_toFireBaseDatabase(restPhone, restName, DGV);

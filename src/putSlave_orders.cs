@@ -68,7 +68,7 @@ namespace POSRest
         /// Writes the order header plus one ItemList entry per grid row. It also writes the order
         /// number into each grid row's OrderNumber cell.
         /// </summary>
-        public void Save_NewOrder_toFireBaseDatabase(string restPhone, string restName,
+        public async void Save_NewOrder_toFireBaseDatabase(string restPhone, string restName,
             string orderDate, string pickupTime,
             DataGridView OrderDGV, string orderType, string status,
             string serverName, string serverID, string TableNumberStr,
@@ -82,9 +82,9 @@ namespace POSRest
                 firebaseClient = new FirebaseClient(firebaseConfig);
                 if (firebaseClient == null) { MessageBox.Show("Database is not connected"); }
 
-                // The writes run inside an async lambda, so this method returns before they
-                // finish.
-                new Action(async () =>
+                // The writes run inside an async lambda, so this method returns to its caller
+                // before they finish; it is awaited, so an error from it reaches the catch below.
+                await new Func<Task>(async () =>
                 {
                     var orderNumberNode = restName + "-" + restPhone.Replace("-", "").Trim();
                     string orderNumberNode2 = "/" + orderNumberNode +

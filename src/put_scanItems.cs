@@ -25,7 +25,7 @@ namespace POSRest
             AuthSecret = "YOUR_FIREBASE_AUTH_SECRET",
             BasePath = "https://pos-database.example/"
         };
-        public void Save_newScanItem_toFireBaseDatabase(string restPhone, string restName, DataGridView scanItemDGV)
+        public async void Save_newScanItem_toFireBaseDatabase(string restPhone, string restName, DataGridView scanItemDGV)
         {
             string country = "USA";
             // Writes target USA/Food/, and each dictionary key carries the rest of the path.
@@ -39,9 +39,9 @@ namespace POSRest
                     MessageBox.Show("Database is not connected");
                 }
 
-                // The async lambda runs as fire-and-forget, so this method returns before any
-                // write has finished.
-                Action actionCall = async () =>
+                // The lambda is awaited, so an error from a write reaches the catch below; the
+                // method still returns to its caller at the first write.
+                Func<Task> actionCall = async () =>
                 {
                     // Add a scan item into a restName.
                     string restNametoPhonenumber = restName + "-" + restPhone.Replace("-", "").Trim();
@@ -75,7 +75,7 @@ namespace POSRest
                     }
                 };
 
-                actionCall();
+                await actionCall();
 
             }
             catch (Exception ex)
@@ -106,7 +106,7 @@ namespace POSRest
                     MessageBox.Show("Database is not connected");
                 }
 
-                Action actionCall = async () =>
+                Func<Task> actionCall = async () =>
                 {
                     // Update the fields of a scan item of a restName.
                     string restNametoPhonenumber = restName + "-" + restPhone.Replace("-", "").Trim();
@@ -139,6 +139,7 @@ namespace POSRest
                         // An update writes only the listed child paths and leaves the item's other
                         // fields as they are.
                         await firebaseClient.UpdateTaskAsync(node, childUpdates);
+                        b_updateSaveRestaurantInfo = true;
                     }
                     else
                     {
@@ -147,9 +148,8 @@ namespace POSRest
 
                 };
 
-                // Returns before the update completes, and any message from the lambda appears
-                // later.
-                actionCall();
+                // True once the update has been written; an error from it reaches the catch below.
+                await actionCall();
 
 
             }

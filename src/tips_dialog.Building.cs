@@ -512,12 +512,12 @@ namespace POSRest
         }
 
         /// <summary>
-        /// Returns 20 fixed slots: 3 header lines plus 2 lines per non-Discount row, so at most 8
-        /// item rows fit. Slots that are never filled stay null.
+        /// Returns 3 header lines plus 2 lines per non-Discount row. The slots of Discount rows
+        /// stay null.
         /// </summary>
         public string[] build_ownerDetailReceipt(DataGridView dataGridViewWorkLog)
         {
-            string[] initial = new string[20];
+            string[] initial = new string[3 + 2 * dataGridViewWorkLog.Rows.Count];
             int i = 0;
 
             string strDate = DateTime.Now.ToString();

@@ -68,6 +68,9 @@ namespace POSRest.Tests
         [Fact]
         public void ScanItemIsUploadedAndReadBack()
         {
+            saveCompany("Grill", "555-123-4567");
+            Ui.Answer(() => startWindow("Scan items"), main => Ui.Click(main, "All items"), all => Ui.Click(all, "Save"),
+                refused => Ui.Click(refused, "OK"), main => Ui.Click(main, "Cancel"));   // nothing stored yet: an empty list isn't saved
             DataGridView item = new DataGridView();
             foreach (string col in new[] { "ItemNumber", "ItemName", "Quanity", "SoldQuanity", "Price" }) item.Columns.Add(col, col);
             item.Rows.Add("12345", "Chips", "10", "", "$2.50");
@@ -75,6 +78,9 @@ namespace POSRest.Tests
             EACH_SCAN_ITEM_MSG back = null;
             Assert.True(Ui.Until(() => (back = new pull_scanItems().firebase_read_individual_item("555-123-4567", "Grill", "12345"))?.ItemName == "Chips", 10));
             Assert.Equal("$2.50", back.Price);
+            var price = new List<updateFieldScanItemListDef> { new updateFieldScanItemListDef { fieldName = "Price", fieldValue = "$2.75" } };
+            Assert.True(Ui.Await(new put_scanItems().update_Field("555-123-4567", "Grill", "12345", price)));
+            Assert.Equal("$2.75", new pull_scanItems().firebase_read_individual_item("555-123-4567", "Grill", "12345").Price);
         }
 
         [Fact]
@@ -354,6 +360,56 @@ namespace POSRest.Tests
             new Backup().backupAll(new PathDirFuncs(), paths);
             Assert.Equal("employees", File.ReadAllText(Path.Combine(paths.backupDirPath + DateTime.Today.ToString("MM_dd_yyyy"), "EmployeeRec.mdf")));
             Assert.False(Directory.Exists(paths.backupDirPath + DateTime.Today.AddDays(-3).ToString("MM_dd_yyyy")));
+        }
+
+        [Fact]
+        public void ActiveServerListLeavesOutAnInactiveFirstRecord()
+        {
+            employeeRecDef[] employees = { new employeeRecDef { name = "Ann", status = "Inactive", employeeType = "Server" }, new employeeRecDef { name = "Bob", status = "Active", employeeType = "Server" } };
+            DataGridView grid = new DataGridView();
+            grid.Columns.Add("Server", "Server");
+            grid.Rows.Add("");
+            string[] listed = null;
+            Ui.Answer(() => new Dialog_utilities().employeeActiveRequestDialog(employees, 2, "", grid, grid.Rows[0].Cells[0]),
+                form => { listed = Ui.All(form).OfType<ComboBox>().Single().Items.Cast<string>().ToArray(); form.Close(); });
+            Assert.Equal(new[] { "Bob" }, listed);
+            Assert.Equal("Inactive", employees[0].status);
+        }
+
+        [Fact]
+        public void OwnerDetailReceiptHasTwoLinesForEachOfNineItems()
+        {
+            DataGridView log = new DataGridView();
+            foreach (string col in new[] { "TicketNumber", "ItemName", "Employees", "Amount", "PayType", "TipAmount" }) log.Columns.Add(col, col);
+            log.AllowUserToAddRows = false;
+            for (int i = 0; i < 9; i++) log.Rows.Add("7", "Fries", "1-Ann", "3.00", "Cash", "0");
+            string[] lines;
+            using (new Dialogs(error => error.Close())) lines = new tips_dialog().build_ownerDetailReceipt(log);
+            Assert.Equal(21, lines.Length);
+            Assert.StartsWith("-- Tip - Cash", lines[20]);
+        }
+
+        [Fact]
+        public void EmailStoreOpensAgainQuietlyAndReadsTheMailsOfADay()
+        {
+            string mailDir = Path.Combine(dir, "mail");
+            SQL_dbEmail store = new SQL_dbEmail();
+            DataTable mails = new DataTable();
+            bool errorShown = false;
+            using (new Dialogs(box => { errorShown = true; box.Close(); }))
+            {
+                store.SQL_emailEntry(null, mails, mailDir, "");
+                store.SQL_emailEntry(null, mails, mailDir, "");
+            }
+            Assert.False(errorShown);   // the table already there is not created again
+            mails.Rows.Add("1", "In", "Inbox", "a@mail.example", "b@mail.example", "", "12/14/2026", "Hi", "Body");
+            mails.Rows.Add("2", "In", "Inbox", "c@mail.example", "b@mail.example", "", "12/15/2026", "Hello", "Body");
+            store.SQL_saveEmailFrom_dtToSQL(null, mailDir + "\\", mails, Global.EmailTable);
+            DataTable day = new DataTable();
+            var conn = store.SQL_dbConnectAndOpen(mailDir + "\\");
+            store.SQL_readSelectedDateEmailFromSQLTo_dt(conn, day, Global.EmailTable, "12/15/2026");
+            store.SQL_dbClose(conn);
+            Assert.Equal(new[] { "c@mail.example" }, day.Rows.Cast<DataRow>().Select(r => r["EmailFrom"].ToString().Trim()));
         }
 
         [Fact]

@@ -261,10 +261,20 @@ namespace POSRest.Tests
             DataGridView grid = Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay");
             Ui.Answer(() => clickCell(grid, 0, "Size"), size => { Ui.All(size).OfType<CheckBox>().Last().Checked = true; Ui.Click(size, "Done"); });
             Assert.Equal(new[] { "Large, $9.50", "$9.50" }, new[] { "Size", "Amount" }.Select(c => grid.Rows[0].Cells[c].Value.ToString()));
+            Ui.Answer(() => clickCell(grid, 0, "Size"), size => Ui.Click(size, "Done"));   // no box touched: the size stays
+            Assert.Equal("Large, $9.50", grid.Rows[0].Cells["Size"].Value);
             Ui.Answer(() => clickCell(grid, 1, "Remove"), confirm => Ui.Click(confirm, "Yes"));
             Assert.Equal("Cheeseburger $8.00", grid.Rows.Cast<DataGridViewRow>().Single().Cells["ItemName"].Value);
 
-            Ui.Answer(() => clickCell(grid, 0, "Quanity"), quantity => { Ui.Click(quantity, "+"); Ui.Click(quantity, "Done"); });
+            Ui.Answer(() => clickCell(grid, 0, "Quanity"), quantity =>
+            {
+                TextBox box = Ui.All(quantity).OfType<TextBox>().Single();
+                box.Text = "x";
+                Ui.Click(quantity, "+");   // not a number: left as typed
+                box.Text = "1";
+                Ui.Click(quantity, "+");
+                Ui.Click(quantity, "Done");
+            });
             Assert.Equal(new[] { "2", "$19.00" }, new[] { "Quanity", "Amount" }.Select(c => grid.Rows[0].Cells[c].Value.ToString()));
             Ui.Answer(() => clickCell(grid, 0, "Customize"), customize => { Ui.Find<CheckBox>(customize, "Cheese $1.00").Checked = true; Ui.Click(customize, "Done"); });
             Assert.Contains("Extra:Cheese", grid.Rows[0].Cells["Customize"].Value.ToString());
@@ -367,14 +377,30 @@ namespace POSRest.Tests
             CheckOut checkout = openCheckout();
             takeOrder(checkout, "Fries $3.00");
             Ui.Answer(() => Ui.Click(checkout, "+ item"), menu => { Ui.Click(menu, "Build Your Own Bowl $8.99"); Ui.Click(menu, "Done"); },
-                bowl => { foreach (string pick in new[] { "Rice", "Teriyaki", "Chicken, $2.00", "Done" }) Ui.Click(bowl, pick); });
+                bowl =>
+                {
+                    Ui.All(bowl).OfType<TextBox>().Single().Text = "no onions";
+                    foreach (string pick in new[] { "Rice", "Spicy, $0.50", "Chicken, $2.00" }) Ui.Click(bowl, pick);
+                    Assert.Contains(Ui.All(bowl).OfType<Label>(), label => label.Text == "Cost $11.49");
+                    Ui.Click(bowl, "Done");
+                });
             DataGridView grid = Ui.Field<DataGridView>(checkout, "dataGridViewMainDisplay");
             Assert.Equal(2, grid.RowCount);
             Assert.Contains("Protein: Chicken", grid.Rows[1].Cells["ItemName"].Value.ToString());
-            Assert.Equal("$10.99", grid.Rows[1].Cells["Amount"].Value);   // $8.99 and the chicken's $2.00
+            Assert.Equal("$11.49", grid.Rows[1].Cells["Amount"].Value);   // $8.99, the sauce's $0.50 and the chicken's $2.00
+            Assert.Contains("Special Note: no onions", grid.Rows[1].Cells["Customize"].Value.ToString());
             Ui.Answer(() => Ui.Click(checkout, "+ item"), menu => { Ui.Click(menu, "Combo $10.00"); Ui.Click(menu, "Done"); },
-                combo => { foreach (string pick in new[] { "Fries", "Salad", "Onion rings, $0.50", "Done" }) Ui.Click(combo, pick); });
+                combo =>
+                {
+                    Ui.All(combo).OfType<TextBox>().Single().Text = "no salt";
+                    foreach (string pick in new[] { "Fries", "Salad", "Onion rings, $0.50", "Done" }) Ui.Click(combo, pick);
+                });
             Assert.Equal("$11.50", grid.Rows[2].Cells["Amount"].Value);   // $10.00, the rings' $0.50 and $1.00 for a third side
+            Assert.Contains("Special Note: no salt", grid.Rows[2].Cells["Customize"].Value.ToString());
+            Ui.Answer(() => Ui.Click(checkout, "+ item"), menu => Ui.Click(menu, "Other item"),
+                other => { var boxes = Ui.All(other).OfType<TextBox>().ToArray(); boxes[0].Text = "Catering"; boxes[1].Text = "12.99"; Ui.Click(other, "OK"); },
+                menu => Ui.Click(menu, "Done"));
+            Assert.Equal("$12.99", grid.Rows[3].Cells["Amount"].Value);
             checkoutBill(checkout, "Cash");
             Ui.Answer(() => Ui.Click(checkout, "Clear for next Order"), confirm => Ui.Click(confirm, "Yes"));
             Assert.Equal(0, grid.RowCount);
@@ -492,6 +518,7 @@ namespace POSRest.Tests
             Assert.Equal(new[] { "Bill #:0; Paid", "Bill #:1; Paid" }, labels);
             Assert.Equal(new long[] { 332, 332 }, terminal.Journal.Select(r => r.Amount));   // as Checkout Order's Pay Credit Card charges a bill
             Assert.True(Ui.Until(() => cloudDay(DateTime.Now.ToString("yyyy-MM-dd"))?.SelectToken("OrderData['0'].Status")?.ToString() == "Paid"));
+            Assert.True(Ui.Until(() => cloudDay(DateTime.Now.ToString("yyyy-MM-dd")).SelectToken("OrderData['0'].PaidStatus")?.ToString() == "Paid"));   // closed with every bill paid
             // Each bill's receipt totals its own rows: the last one's too, which completes the order.
             Assert.True(Ui.Until(() => Regex.Matches(Ui.PrintedSince(start).Replace(" ", ""), @"Total\$3\.32").Count == 2));
             checkout.Dispose();
